@@ -1,0 +1,405 @@
+using System;
+using System.Linq;
+using System.IO;
+using System.Xml.Serialization;
+
+#region Using Statements
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Microsoft.Xna.Framework.Storage;
+#endregion
+
+namespace WinSolitaire
+{
+    //structured data to save
+    [Serializable]
+    public struct SaveOptions
+    {
+        /// <summary>
+        /// XmlSerializer matches these public fields by name, so renaming one makes older files
+        /// load it as default: false, 0 or null.
+        /// </summary>
+        public bool usewidescreen;
+        public bool usedragndrop;
+
+        public bool autologin;
+        public string autologinname;
+        public bool disableautoatend;
+        public bool autonewgame;
+        public bool usesoundfx;
+        public float soundfxvolume;
+        public string lastgameplayed;
+        public string cardback;
+        public float gamepadspeed;
+        public bool dndvision;
+        public float musicvolume;
+        public bool usemusic;
+        public string background;
+        public bool freecursor;
+    }
+
+    //game options data that can be read/written to disk easily
+    public class Options
+    {
+        //game options
+        //stuff that should be default
+        bool usewidescreen;
+        /// <summary>
+        /// LoadOptions overwrites every field below except profile, device and firsttime, so these
+        /// initial values never survive construction. First-run values come from UseDefaults.
+        /// </summary>
+        bool usedragndrop = true;
+
+        //stuff changed from the option screen
+        bool autologin;
+        string autologinname = "none";
+        bool disableautoatend;
+        bool usesoundfx = true;
+        float soundfxvolume = 0.5f;
+        bool autonewgame;
+        string lastgameplayed = "Klondike";
+        string cardback = "Renveto";
+        float gamepadspeed = 15f;
+        bool dndvision = true;
+        bool usemusic = true;
+        float musicvolume = 0.3f;
+        string background = "Green Canvas";
+        string profile = "";
+        bool freecursor;
+        StorageDevice device;
+        bool firsttime;
+
+        /// <summary>
+        /// True only when Load found no options file and wrote the defaults. Nothing here sets it
+        /// back to false.
+        /// </summary>
+        public bool FirstTime
+        {
+            get { return firsttime; }
+            set { firsttime = value; }
+        }
+
+        //constructor
+        public Options(StorageDevice StorageDev)
+        {
+            device = StorageDev;
+            // device must be assigned before this call, because LoadOptions reads through it.
+            LoadOptions();
+        }
+
+        // this is to be used for profile specific options
+        public Options(StorageDevice StorageDev, string ProfileName)
+        {
+            profile = ProfileName;
+            device = StorageDev;
+            // The profile name is not part of the file name or container, so this reads and writes
+            // the same file as the other constructor.
+            LoadOptions();
+        }
+
+        private void LoadOptions()
+        {
+            // May write to storage: a missing file makes Load save the defaults first.
+            SaveOptions g = Load();
+            usewidescreen = g.usewidescreen;
+            usedragndrop = g.usedragndrop;
+            autologin = g.autologin;
+            autologinname = g.autologinname;
+            disableautoatend = g.disableautoatend;
+            soundfxvolume = g.soundfxvolume;
+            usesoundfx = g.usesoundfx;
+            autonewgame = g.autonewgame;
+            lastgameplayed = g.lastgameplayed;
+            cardback = g.cardback;
+            gamepadspeed = g.gamepadspeed;
+            // A file without this element, or with 0 stored, yields 0, so the default 15 is put
+            // back. Other fields get no such repair, so a missing string stays null.
+            if (gamepadspeed == 0)
+                gamepadspeed = 15;
+            dndvision = g.dndvision;
+            usemusic = g.usemusic;
+            musicvolume = g.musicvolume;
+            background = g.background;
+            freecursor = g.freecursor;
+        }
+
+
+        //get/put data to storage
+        private SaveOptions Load()
+        {
+            SaveOptions save = new SaveOptions();
+            string filename = "GameOptions.xml";
+            // Load and Save must use the same container name and file name.
+            StorageContainer container = device.OpenContainer("WSOptions");
+            string filenamepath = System.IO.Path.Combine(container.Path, filename);
+
+            if (!File.Exists(filenamepath))
+            {
+                // Disposed before UseDefaults, since Save opens the same container again.
+                container.Dispose();
+                save = UseDefaults();
+                firsttime = true;
+                return save;
+            }
+
+            // The file is known to exist here, so OpenOrCreate only opens it.
+            FileStream fileStream = File.Open(filenamepath, FileMode.OpenOrCreate, FileAccess.Read);
+            XmlSerializer serializer = new XmlSerializer(typeof(SaveOptions));
+            save = (SaveOptions)serializer.Deserialize(fileStream);
+            fileStream.Close();
+            container.Dispose();
+
+            return save;
+        }
+
+        /// <summary>
+        /// Persists the defaults straight away, so the next run finds a file.
+        /// </summary>
+        private SaveOptions UseDefaults()
+        {
+            SaveOptions g = new SaveOptions();
+
+            g.usewidescreen = true;
+            g.usedragndrop = true;
+            g.autologin = false;
+            g.autologinname = "none";
+            g.disableautoatend = false;
+            g.soundfxvolume = 0.5f;
+            g.usesoundfx = true;
+            g.autonewgame = false;
+            g.lastgameplayed = "Klondike";
+            g.cardback = "Renveto";
+            g.gamepadspeed = 15f;
+            g.dndvision = true;
+            g.usemusic = true;
+            g.musicvolume = 0.3f;
+            g.background = "Green Canvas";
+            g.freecursor = true;
+
+            Save(g);
+            return g;
+        }
+
+        /// <summary>
+        /// Rewrites the whole file from the current fields. Every setter below calls this, so each
+        /// change costs one full write, even when the value is unchanged.
+        /// </summary>
+        public void OptionsChange()
+        {
+            SaveOptions g = new SaveOptions();
+            g.usewidescreen = usewidescreen;
+            g.usedragndrop = usedragndrop;
+            g.autologin = autologin;
+            g.autologinname = autologinname;
+            g.disableautoatend = disableautoatend;
+            g.usesoundfx = usesoundfx;
+            g.soundfxvolume = soundfxvolume;
+            g.autonewgame = autonewgame;
+            g.lastgameplayed = lastgameplayed;
+            g.cardback = cardback;
+            g.gamepadspeed = gamepadspeed;
+            g.dndvision = dndvision;
+            g.usemusic = usemusic;
+            g.musicvolume = musicvolume;
+            g.background = background;
+            g.freecursor = freecursor;
+
+            Save(g);
+        }
+
+        /// <summary>
+        /// FileMode.Create truncates an existing file, so shorter XML leaves no stale bytes at the
+        /// end.
+        /// </summary>
+        private void Save(SaveOptions sg)
+        {
+            string filename = "GameOptions.xml";
+            StorageContainer container = device.OpenContainer("WSOptions");
+            string filenamepath = System.IO.Path.Combine(container.Path, filename);
+
+            // Write the data to the file
+            FileStream fileStream = File.Open(filenamepath, FileMode.Create);
+            // Must serialize the same type that Load deserializes.
+            XmlSerializer serializer = new XmlSerializer(typeof(SaveOptions));
+            serializer.Serialize(fileStream, sg);
+            fileStream.Close();
+            container.Dispose();
+        }
+
+        //public access to game options
+        public bool UseWidescreen
+        {
+            get { return usewidescreen; }
+            set 
+            {  
+                usewidescreen = value;
+                OptionsChange();
+            }
+        }
+
+        public bool UseSoundFX
+        {
+            get { return usesoundfx; }
+            set
+            {
+                usesoundfx = value;
+                OptionsChange();
+            }
+        }
+
+        public float FXVolume
+        {
+            get { return soundfxvolume; }
+            set
+            {
+                soundfxvolume = value;
+                OptionsChange();
+            }
+        }
+
+        public bool UseMusic
+        {
+            get { return usemusic; }
+            set
+            {
+                usemusic = value;
+                OptionsChange();
+            }
+        }
+
+        public float MusicVolume
+        {
+            get { return musicvolume; }
+            set
+            {
+                musicvolume = value;
+                OptionsChange();
+            }
+        }
+
+        public bool UseFreeCursor
+        {
+            get { return freecursor; }
+            set
+            {
+                freecursor = value;
+                OptionsChange();
+            }
+        }
+
+        public bool UseDragNDrop
+        {
+            get { return usedragndrop; }
+            set
+            {
+                usedragndrop = value;
+                OptionsChange();
+            }
+        }
+
+        public bool UseAutoLogin
+        {
+            get { return autologin; }
+            set 
+            {
+                autologin = value;
+                OptionsChange();
+            }
+        }
+
+        public bool DisableAutoAtEnd
+        {
+            get { return disableautoatend; }
+            set 
+            { 
+                disableautoatend = value;
+                OptionsChange();
+            }
+        }
+
+        public bool AutoNewGame
+        {
+            get { return autonewgame; }
+            set 
+            {
+                autonewgame = value;
+                OptionsChange();
+            }
+        }
+
+        public bool DndVision
+        {
+            get { return dndvision; }
+            set
+            {
+                dndvision = value;
+                OptionsChange();
+            }
+        }
+
+        public string AutoLoginName
+        {
+            get { return autologinname; }
+            set
+            {
+                autologinname = value;
+                OptionsChange();
+            }
+        }
+
+        public string CardBack
+        {
+            get { return cardback; }
+            set
+            {
+                cardback = value;
+                OptionsChange();
+            }
+        }
+
+        public float GamePadSpeed
+        {
+            get { return gamepadspeed; }
+            set
+            {
+                gamepadspeed = value;
+                OptionsChange();
+            }
+        }
+
+        public string LastGamePlayed
+        {
+            get { return lastgameplayed; }
+            set
+            {
+                lastgameplayed = value;
+                OptionsChange();
+            }
+        }
+
+        public string Background
+        {
+            get { return background; }
+            set
+            {
+                background = value;
+                OptionsChange();
+            }
+        }
+
+        /// <summary>
+        /// Only swaps the device and reloads nothing. The next setter writes the values in memory
+        /// to the new device.
+        /// </summary>
+        public StorageDevice UpdateDevice
+        {
+            set { device = value; }
+        }
+
+    }
+}
