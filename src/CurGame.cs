@@ -439,8 +439,7 @@ namespace WinSolitaire
             if (GameType == "Yukon" && myTime <= 140) return true;
             if (GameType == "Ace to King" && GameScore >= 89) return true;
             if (GameType == "Batsford" && gameswon >= 10) return true;
-            // This checks for equality, not a maximum, so only exactly one storage use earns gold.
-            if (GameType == "FreeCell" && StorageUsed == 1) return true;
+            if (GameType == "FreeCell" && StorageUsed < 2) return true;
             // Percentage challenges count only after at least 30 games (GamesPlayed > 29). For
             // example, 6 wins in 30 games is 20%, which earns gold here, but the same 20% after 29
             // games earns nothing.
@@ -465,8 +464,7 @@ namespace WinSolitaire
 
         /// <summary>
         /// Same layout as GoldMedalTest with looser limits. A result that earns gold also meets the
-        /// silver limit for every time, score, percentage and win-count challenge, but not for
-        /// FreeCell, which matches StorageUsed exactly.
+        /// silver limit for every time, score, percentage, win-count and storage challenge.
         /// </summary>
         public bool SilverMedalTest(string GameType, int myTime, int StorageUsed, int GameScore, int GamesPlayed, float pcntwon, int gameswon)
         {
@@ -482,7 +480,7 @@ namespace WinSolitaire
             if (GameType == "Yukon" && myTime <= 160) return true;
             if (GameType == "Ace to King" && GameScore >= 87) return true;
             if (GameType == "Batsford" && gameswon >= 5) return true;
-            if (GameType == "FreeCell" && StorageUsed == 2) return true;
+            if (GameType == "FreeCell" && StorageUsed < 3) return true;
             if (GameType == "Klondike by Threes" && pcntwon >= 18f && GamesPlayed > 29) return true;
             if (GameType == "Maria" && gameswon >= 5) return true;
             if (GameType == "Memory" && GameScore >= 93) return true;
@@ -518,7 +516,7 @@ namespace WinSolitaire
             if (GameType == "Yukon" && myTime <= 180) return true;
             if (GameType == "Ace to King" && GameScore >= 85) return true;
             if (GameType == "Batsford" && gameswon >= 1) return true;
-            if (GameType == "FreeCell" && StorageUsed == 3) return true;
+            if (GameType == "FreeCell" && StorageUsed < 4) return true;
             if (GameType == "Klondike by Threes" && pcntwon >= 15f && GamesPlayed > 29) return true;
             if (GameType == "Maria" && gameswon >= 1) return true;
             if (GameType == "Memory" && GameScore >= 90) return true;
@@ -551,8 +549,6 @@ namespace WinSolitaire
             if (PageNum == 4) { ChallengeL1 = "Win a game within the required time"; ChallengeL2 = "Gold: 2:40  Silver; 3:00  Bronze: 3:20"; }
             if (PageNum == 5) { ChallengeL1 = "Win a game within the required time"; ChallengeL2 = "Gold: 1:30  Silver; 1:40  Bronze: 1:50"; }
             if (PageNum == 6) { ChallengeL1 = "Win a required number of games"; ChallengeL2 = "Gold:  10   Silver;  5   Bronze:  1"; }
-            // Page 7 is FreeCell. The medal tests match StorageUsed exactly: 1 for gold, 2 for
-            // silver and 3 for bronze.
             if (PageNum == 7) { ChallengeL1 = "Use the Storage Cells less than"; ChallengeL2 = "Gold: 2  Silver; 3  Bronze: 4 times"; }
             if (PageNum == 8) { ChallengeL1 = "Achieve a Percentage Won of"; ChallengeL2 = "Gold: 12% Silver; 10%  Bronze: 8%"; }
             if (PageNum == 9) { ChallengeL1 = "Win a required number of games"; ChallengeL2 = "Gold:  10   Silver;  5   Bronze:  1"; }

@@ -415,7 +415,7 @@ namespace WinSolitaire
             }
 
             // In Osmosis and Peek the foundation is sorted by rank after each placement.
-            if ((GameSel == "Osmosis") || (GameSel == "Peek"))
+            if ((GameType == "Osmosis") || (GameType == "Peek"))
             {
                 OsmosisFoundationSort(ref DestinationPile);
             }
@@ -540,9 +540,8 @@ namespace WinSolitaire
 
             // Osmosis and Peek rules apply here. F1 accepts any card of its suit. F2 to F4 set
             // their suit from the first card, which must have rank F1Base. After that, a card is
-            // allowed only if its rank already appears in the previous foundation. This test uses
-            // GameType while the other Osmosis branches use GameSel.
-            if ((GameType == "Osmosis") || (GameSel == "Peek"))
+            // allowed only if its rank already appears in the previous foundation.
+            if ((GameType == "Osmosis") || (GameType == "Peek"))
             {
                 if (DestPile.Name == "F1Pile")
                 {
@@ -1554,23 +1553,22 @@ namespace WinSolitaire
                 return "F4Pile";
             }
 
-            // Foundations five to eight pass 1 to 4 as their index, which matches F1 to F4.
-            if (FoundationSelTest(ref F5Pile, 1))
+            if (FoundationSelTest(ref F5Pile, 5))
             {
                 return "F5Pile";
             }
 
-            if (FoundationSelTest(ref F6Pile, 2))
+            if (FoundationSelTest(ref F6Pile, 6))
             {
                 return "F6Pile";
             }
 
-            if (FoundationSelTest(ref F7Pile, 3))
+            if (FoundationSelTest(ref F7Pile, 7))
             {
                 return "F7Pile";
             }
 
-            if (FoundationSelTest(ref F8Pile, 4))
+            if (FoundationSelTest(ref F8Pile, 8))
             {
                 return "F8Pile";
             }

@@ -212,6 +212,7 @@ namespace WinSolitaire
 
         private bool FoundationSelTest(ref CardPile myPile, int myInt)
         {
+            if (FoundationPositions < myInt) { return false; }
             // A RightSpread foundation grows rightward by 71 per card. The wide box is only a drop
             // target, so it applies only when some other pile is selected.
             if ((CurrentGame.GetFoundationStyle() == "RightSpread")

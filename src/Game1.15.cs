@@ -1187,7 +1187,7 @@ namespace WinSolitaire
 	        }
         }
         /// <summary>
-        /// Same as SetupMCard but for the second flight, using CurSpeed.
+        /// Same as SetupMCard but for the second flight.
         /// </summary>
         private void SetupM2Card(int n, int myXPos, int myYPos, ref CardPile myCardPile)
         {
@@ -1216,7 +1216,7 @@ namespace WinSolitaire
 		        }
 	        }
 	        /* Optional location for Reserve cards */
-	        if (MPile == "Reserve")
+	        if (M2Pile == "Reserve")
 	        {
 		        myDCard = this.ChooseCard(myCardPile.PackOrder[ReserveNumber]);
 		        /* Reserve cards only spread vertically anyway */
@@ -1226,21 +1226,21 @@ namespace WinSolitaire
 
 	        if (myTargetX > myXPos)
 	        {
-		        myX = (float)((CurSpeed * Math.Cos(Angle)));
+		        myX = (float)((MCardSpeed * Math.Cos(Angle)));
 	        }
 	        else
 	        {
-		        myX = -(float)((CurSpeed * Math.Cos(Angle)));
+		        myX = -(float)((MCardSpeed * Math.Cos(Angle)));
 	        }
 	        // Y speed is flipped against the result of Sin here; the later checks restore the sign
 	        // for some quadrants.
 	        if (myTargetY > myYPos)
 	        {
-		        myY = -(float)((CurSpeed * Math.Sin(Angle)));
+		        myY = -(float)((MCardSpeed * Math.Sin(Angle)));
 	        }
 	        else
 	        {
-		        myY = (float)((CurSpeed * Math.Sin(Angle)));
+		        myY = (float)((MCardSpeed * Math.Sin(Angle)));
 	        }
 	        /* Vertical case */
 	        if (myTargetY == myYPos)
@@ -1249,11 +1249,11 @@ namespace WinSolitaire
 	        }
 	        if ((myTargetY > myYPos) & (myCardPile.Location.X > myXPos))
 	        {
-		        myY = (float)((CurSpeed * Math.Sin(Angle)));
+		        myY = (float)((MCardSpeed * Math.Sin(Angle)));
 	        }
 	        if ((myTargetY < myYPos) & (myCardPile.Location.X < myXPos))
 	        {
-		        myY = -(float)((CurSpeed * Math.Sin(Angle)));
+		        myY = -(float)((MCardSpeed * Math.Sin(Angle)));
 	        }
 	        myMCard = new MovingCard(new Vector2((float)myXPos, (float)myYPos), new Vector2((float)(myX), (float)(myY)), myDCard.Texture, new Vector2((float)(Math.Abs(myTargetX-myXPos)), (float)(Math.Abs(myTargetY-myYPos))));
 	        M2Deck[n]=myMCard;

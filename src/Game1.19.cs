@@ -776,8 +776,7 @@ namespace WinSolitaire
 
 					}
 
-					// currenttrack is not reset here, so it must already be a valid index for the
-					// chosen album.
+					currenttrack = 0;
 					MediaPlayer.Play(sampleMediaLibrary.Albums[MusicLibrayAlbum].Songs[currenttrack]);
 					// The 5-second window keeps the ActiveSongChanged event raised by this Play
 					// from skipping straight to the next track.

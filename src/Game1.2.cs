@@ -29,7 +29,7 @@ namespace WinSolitaire
         Boolean ShowSplash = true;
         Boolean ShowStart = true;
         Boolean ShowProfilePage = true;
-        Int32 NoOfGameTypes = 29; // Based on 0 so is one less than actual amount
+        Int32 NoOfGameTypes = 29; // Count of game types, indexes 0 to 28
         Int32 OptionsPageNum = 1;
         Int32 MaxOptionsPageNum = 7;
         String GameType = "none";
@@ -170,18 +170,18 @@ namespace WinSolitaire
             }
             // Start the game list four entries above the saved game, so the saved game shows a few
             // rows into the visible list. Then clamp the value to the range 0 to NoOfGameTypes -
-            // 11. With NoOfGameTypes at 29, a game at index 2 gives -2 and becomes 0, and a game
-            // at index 28 gives 24 and becomes 18.
+            // 10. With NoOfGameTypes at 29, a game at index 2 gives -2 and becomes 0, and a game
+            // at index 28 gives 24 and becomes 19.
             GameSelIndex = CurrentGame.GetIndex(GameSel) - 4;
             if (GameSelIndex < 0)
             {
                 GameSelIndex = 0;
             }
-            // NoOfGameTypes is the highest index, not the count, so 11 rows starting at
-            // NoOfGameTypes - 11 still fit inside the list.
-            if (GameSelIndex > NoOfGameTypes - 11)
+            // NoOfGameTypes is the count, so the 10 rows starting at NoOfGameTypes - 10 end
+            // at the last game.
+            if (GameSelIndex > NoOfGameTypes - 10)
             {
-                GameSelIndex = NoOfGameTypes - 11;
+                GameSelIndex = NoOfGameTypes - 10;
             }
             // Defaults Widescreen to the adapter's setting on first run
             if (GameOptions.FirstTime)
@@ -201,6 +201,7 @@ namespace WinSolitaire
             // 15. This also covers an unset value of 0.
             if (CurSpeed < 5) { CurSpeed = 15; }
             FXVolume = GameOptions.FXVolume;
+            MusicVolume = GameOptions.MusicVolume;
             preferWidescreen = enableWidescreen;
             // Scale stuff for non - 720p screens such as 480i
             ScaleRatio = preferredWindowHeight / (float)FixedDrawingHeight;

@@ -673,8 +673,6 @@ namespace WinSolitaire
                 int CardLength = 20;
                 if (GameType == "Memory Hard")
                     CardLength = 32;
-                // Ace to King has only 13 cards, but here it uses GetMemCardPos, while the
-                // widescreen path uses GetA2KCardPos.
                 if (GameType == "Ace to King") // Only 13 cards there
                     CardLength = 13;
 
@@ -682,7 +680,7 @@ namespace WinSolitaire
                 {
                     if (MemDeck[i] == null)
                         return;
-                    MemDeck[i].Location = GetMemCardPos(i, MemVector);
+                    MemDeck[i].Location = GameType == "Ace to King" ? GetA2KCardPos(i, MemVector) : GetMemCardPos(i, MemVector);
                 }
             }
             else

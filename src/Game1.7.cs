@@ -577,9 +577,9 @@ namespace WinSolitaire
                 StatsPageNum--;
 
                 // Statistics pages wrap round: stepping back from page 0 goes to NoOfGameTypes -
-                // 2, the last page the forward step allows.
+                // 1, the last page the forward step allows.
                 if (StatsPageNum < 0)
-                    StatsPageNum = NoOfGameTypes - 2;
+                    StatsPageNum = NoOfGameTypes - 1;
 
                 AddSoundCue("ScrollDown", DateTime.Now);
 
@@ -624,7 +624,7 @@ namespace WinSolitaire
         }
 
         /// <summary>
-        /// Scrolls the open page or list down by one step; game select stops at NoOfGameTypes - 11,
+        /// Scrolls the open page or list down by one step; game select stops at NoOfGameTypes - 10,
         /// which keeps a full screen of entries in view.
         /// </summary>
         private void RightTriggerHeld()
@@ -633,8 +633,8 @@ namespace WinSolitaire
             {
                 GameSelIndex++;
 
-                if (GameSelIndex > NoOfGameTypes - 11)
-                    GameSelIndex = NoOfGameTypes - 11;
+                if (GameSelIndex > NoOfGameTypes - 10)
+                    GameSelIndex = NoOfGameTypes - 10;
                 else
                     AddSoundCue("ScrollDown", DateTime.Now);
 
@@ -677,8 +677,8 @@ namespace WinSolitaire
             {
                 StatsPageNum++;
 
-                // Statistics pages run from 0 to NoOfGameTypes - 2 and wrap to 0 after the last.
-                if (StatsPageNum >= NoOfGameTypes - 1)
+                // Statistics pages run from 0 to NoOfGameTypes - 1 and wrap to 0 after the last.
+                if (StatsPageNum >= NoOfGameTypes)
                     StatsPageNum = 0;
 
                 AddSoundCue("ScrollDown", DateTime.Now);
@@ -804,6 +804,7 @@ namespace WinSolitaire
             if (WaitEvent == "ExitLB")
             {
                 ShowLeaderboard = false;
+                HighScoreList = new LBStorage().Load(GameType, device);
 
                 // With auto new game on and no menu open, closing the leaderboard sets up a new
                 // game one second later, returning early so this new event is not wiped.
@@ -858,7 +859,7 @@ namespace WinSolitaire
                 SnapMenuIndex = 3;
                 SnapStats(0);
                 Mouse.SetPosition((int)(Cursor.X * ScaleRatio), (int)(Cursor.Y * ScaleRatio));
-                BtnOptions.Down = true;
+                BtnStats.Down = true;
             }
 
             if (WaitEvent == "OpenGameSel")
@@ -892,8 +893,8 @@ namespace WinSolitaire
                 {
                     GameSelIndex++;
 
-                    if (GameSelIndex > NoOfGameTypes - 11)
-                        GameSelIndex = NoOfGameTypes - 11;
+                    if (GameSelIndex > NoOfGameTypes - 10)
+                        GameSelIndex = NoOfGameTypes - 10;
                     else
                         AddSoundCue("ScrollDown", DateTime.Now);
 

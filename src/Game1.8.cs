@@ -42,7 +42,7 @@ namespace WinSolitaire
                 HeldNum = PileSelection + 1;
 
                 // Single-card piles only ever hold their top card.
-                Game1.CardPile SinglePile = null;
+                Game1.CardPile? SinglePile = null;
                 switch (HeldPile)
                 {
                     case "Waste": SinglePile = Waste; break;
@@ -52,7 +52,7 @@ namespace WinSolitaire
                     case "Storage4": SinglePile = Storage4; break;
                 }
                 if (SinglePile != null)
-                    HeldNum = SinglePile.TotalCards > 0 ? 1 : 0;
+                    HeldNum = SinglePile.Value.TotalCards > 0 ? 1 : 0;
 
                 if (HeldPile != "none")
                     AddSoundCue("Card Tick", DateTime.Now);
@@ -412,9 +412,9 @@ namespace WinSolitaire
                 {
                     ScrollDownPressed = false;
                     AddSoundCue("ScrollDown", DateTime.Now);
-                    // The scroll index stops at NoOfGameTypes - 11, so the list never scrolls past
+                    // The scroll index stops at NoOfGameTypes - 10, so the list never scrolls past
                     // its last full page of rows.
-                    GameSelIndex = Math.Min(GameSelIndex + 1, NoOfGameTypes - 11);
+                    GameSelIndex = Math.Min(GameSelIndex + 1, NoOfGameTypes - 10);
                     // Pushing the hold timer a day ahead keeps auto-repeat scrolling from firing
                     // after the button is released; the press handler sets it to 500 ms to start
                     // the repeat.
@@ -515,9 +515,9 @@ namespace WinSolitaire
                     ScrollDownPressed = false;
                     AddSoundCue("ScrollUp", DateTime.Now);
                     StatsPageNum++;
-                    // Stats pages wrap over indexes 0 to NoOfGameTypes - 2, so one game type never
-                    // gets a stats page; with 20 types, page 18 steps forward to 0.
-                    if (StatsPageNum >= NoOfGameTypes - 1)
+                    // Stats pages wrap over indexes 0 to NoOfGameTypes - 1; with 29 types, page 28
+                    // steps forward to 0.
+                    if (StatsPageNum >= NoOfGameTypes)
                         StatsPageNum = 0;
                     HoldTimer = DateTime.Now.AddDays(1);
                     return;
@@ -527,10 +527,10 @@ namespace WinSolitaire
                     ScrollUpPressed = false;
                     AddSoundCue("ScrollDown", DateTime.Now);
                     StatsPageNum--;
-                    // Stepping back from page 0 wraps to the last stats page, NoOfGameTypes - 2,
+                    // Stepping back from page 0 wraps to the last stats page, NoOfGameTypes - 1,
                     // matching the forward wrap.
                     if (StatsPageNum < 0)
-                        StatsPageNum = NoOfGameTypes - 2;
+                        StatsPageNum = NoOfGameTypes - 1;
                     HoldTimer = DateTime.Now.AddDays(1);
                     return;
                 }
@@ -755,13 +755,13 @@ namespace WinSolitaire
             if (InArrowRow && Cursor.X > Origin.X + 25f && Cursor.X < Origin.X + 45f)
                 StatsPageNum--;
             // The wrap checks run even when no arrow was hit, so they also pull an out-of-range
-            // page number back into 0 to NoOfGameTypes - 2.
+            // page number back into 0 to NoOfGameTypes - 1.
             if (StatsPageNum < 0)
-                StatsPageNum = NoOfGameTypes - 2;
+                StatsPageNum = NoOfGameTypes - 1;
 
             if (InArrowRow && Cursor.X > Origin.X + 370f && Cursor.X < Origin.X + 395f)
                 StatsPageNum++;
-            if (StatsPageNum > NoOfGameTypes - 2)
+            if (StatsPageNum > NoOfGameTypes - 1)
                 StatsPageNum = 0;
         }
     }

@@ -1,0 +1,20 @@
+using System.IO;
+using Xunit;
+
+namespace WinSolitaire.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void StartShowsGameListAndSavesOptionsAndProfile()
+        {
+            GameRun run = new GameRun().Play(GameRun.ToGameList + "screen\n");
+
+            Assert.Contains("text 420 239 Klondike\n", run.Output);
+            Assert.Contains("text 420 143 Forty Thieves\n", run.Output);
+            Assert.Contains("text 420 359 Memory Hard\n", run.Output);
+            Assert.Contains("<lastgameplayed>Klondike</lastgameplayed>", run.File("WSOptions", "GameOptions.xml"));
+            Assert.Contains("<playername>Tester</playername>", run.File("WSProfiles", "TesterWSP.xml"));
+        }
+    }
+}
