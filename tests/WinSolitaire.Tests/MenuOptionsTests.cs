@@ -15,7 +15,7 @@ namespace WinSolitaire.Tests
         private const string ToPlay = GameRun.ToGameList + "press A\nwait 40\n";
         private const string OpenMenu = "press Start\nwait 10\n";
         private const string OpenOptions = OpenMenu + "stick left -1 0\nwait 2\nstick left 0 0\npress A\nwait 30\n";
-        private const string NextPage = "trigger right 1\nwait 2\ntrigger right 0\n";
+        private const string NextPage = "trigger right 1\nwait 2\ntrigger right 0\nwait 1\n";
         private const string FrameEnd = "sprite RenderTarget2D 0 0\n";
 
         /// <summary>
@@ -88,6 +88,169 @@ namespace WinSolitaire.Tests
             Assert.Contains("text 340 143     The top card may be played to the Foundations.\n", frames[3]);
             Assert.DoesNotContain("RulesMenu", frames[4]);
             Assert.Contains("text 600 643", frames[4]);
+        }
+
+        [Fact]
+        public void OptionsPagesTakeEffectAreSavedAndReadBackAtTheNextStart()
+        {
+            GameRun run = new GameRun().Play(ToPlay + "press X\nwait 2\n" + OpenOptions + "screen\n"
+                + "press DPadLeft\npress A\nwait 2\nscreen\n"
+                + "press DPadUp\npress A\npress DPadUp\npress A\npress DPadUp\npress A\npress DPadUp\npress DPadUp\npress A\nwait 2\nscreen\n"
+                + Repeat("press DPadDown\n", 4) + NextPage
+                + "press DPadUp\npress A\npress DPadDown\n" + Repeat("press DPadRight\n", 8) + "press A\nwait 2\nscreen\n"
+                + NextPage + "press DPadUp\npress A\npress DPadUp\npress A\npress DPadDown\npress DPadDown\n"
+                + Repeat("press DPadLeft\n", 8) + "press A\nwait 2\nscreen\n"
+                + NextPage + "press DPadUp\npress A\n" + NextPage + "press DPadUp\npress A\n" + NextPage + "wait 2\nscreen\n"
+                + "trigger left 1\nwait 2\ntrigger left 0\n" + Repeat("press DPadDown\n", 3) + "press A\nwait 30\nscreen\n"
+                + OpenMenu + "press DPadUp\npress A\nwait 30\nscreen\n");
+            string[] frames = Frames(run.Output);
+
+            Assert.Contains("sprite MenuImages/ControlsPage 390 100\ntext 830 120 1/7\n", frames[0]);
+            Assert.Contains("text 830 120 2/7\n", frames[1]);
+            Assert.Contains("text 426 191 X\ntext 426 335 X\ntext 450 143", frames[1]);
+            Assert.Contains("shape 421 144 441 354\n", frames[1]);
+            Assert.Contains("text 426 143 X\ntext 426 191 X\ntext 426 239 X\ntext 426 287 X\ntext 450 143", frames[2]);
+            Assert.Contains("text 830 120 3/7\n", frames[3]);
+            Assert.DoesNotContain("text 427 143 X", frames[3]);
+            Assert.Contains("shape 421 144 748 208\n", frames[3]);
+            // With no music library the music box unticks itself; the effects knob stands at 0.9.
+            Assert.Contains("text 427 143 X\n", frames[4]);
+            Assert.DoesNotContain("text 427 239 X", frames[4]);
+            Assert.Contains("shape 421 144 748 304\n", frames[4]);
+            Assert.Contains("sprite MenuImages/CreditsPage 390 100\ntext 830 120 7/7\n", frames[5]);
+            Assert.Contains("sprite Backgrounds/Winter 0 0\n", frames[6]);
+            Assert.Contains("sprite CardImages/Backs/Daisy 310 180\n", frames[6]);
+            Assert.Contains("sprite RadialMenu/MiniMenuLeft", frames[6]);
+            Assert.DoesNotContain("sprite RadialMenu/MiniMenuLeft", frames[7]);
+            Assert.Equal("false", Option(run, "usedragndrop"));
+            Assert.Equal("false", Option(run, "dndvision"));
+            Assert.Equal("true", Option(run, "autonewgame"));
+            Assert.Equal("true", Option(run, "disableautoatend"));
+            Assert.Equal("false", Option(run, "freecursor"));
+            Assert.Equal("19", Option(run, "gamepadspeed"));
+            Assert.Equal("0.9", Option(run, "soundfxvolume"));
+            Assert.Equal("0.1", Option(run, "musicvolume"));
+            Assert.Equal("false", Option(run, "usemusic"));
+            Assert.Equal("Daisy", Option(run, "cardback"));
+            Assert.Equal("Winter", Option(run, "background"));
+
+            run.Play(GameRun.ToGameList + "screen\npress A\nwait 40\n" + OpenOptions + "press DPadLeft\npress A\nwait 2\nscreen\n"
+                + Repeat("press DPadUp\n", 4) + "press A\n" + Repeat("press DPadDown\n", 3) + NextPage + "wait 2\nscreen\n"
+                + "press DPadUp\npress A\n" + NextPage + "wait 2\nscreen\n"
+                + "press DPadUp\npress A\nwait 2\nscreen\n"
+                + Repeat("press DPadDown\n", 3) + "press A\nwait 30\nscreen\n"
+                + "stick left 1 0\nwait 6\nstick left 0 0\nwait 1\nscreen\n");
+            frames = Frames(run.Output);
+
+            Assert.Contains("sprite Backgrounds/Winter 0 0\n", frames[0]);
+            Assert.Contains("text 426 143 X\ntext 426 191 X\ntext 426 239 X\ntext 426 287 X\ntext 450 143", frames[1]);
+            // Widescreen off: the page and its knob move to the 960-wide layout.
+            Assert.Contains("sprite MenuImages/BasicMenu 230 100\ntext 670 120 3/7\n", frames[2]);
+            Assert.Contains("shape 261 144 588 208\n", frames[2]);
+            Assert.Contains("shape 261 144 588 304\n", frames[3]);
+            // Effects down to 0.1 leaves the music knob, read back at 0.1, as far right as it.
+            Assert.Contains("shape 261 144 460 304\n", frames[4]);
+            Assert.Contains("sprite CardImages/Backs/Daisy 150 180\n", frames[5]);
+            // The free cursor moves half the cursor speed of 19 each frame.
+            float start = float.Parse(Regex.Match(frames[5], "cursor1 ([0-9.]+) ").Groups[1].Value);
+            float end = float.Parse(Regex.Match(frames[6], "cursor1 ([0-9.]+) ").Groups[1].Value);
+            Assert.Equal(57f, end - start);
+            Assert.Equal("false", Option(run, "usewidescreen"));
+            Assert.Equal("true", Option(run, "freecursor"));
+            Assert.Equal("0.1", Option(run, "soundfxvolume"));
+        }
+
+        [Fact]
+        public void ActionsPlayTheirCuesAndSoundOffSilencesThem()
+        {
+            // A seeded deal puts the ace of clubs on top of the first column, under the cursor.
+            GameRun run = new GameRun().Play(GameRun.ToGameList + GameRun.ArrangeLine + "\npress A\nwait 40\nscreen\n"
+                + "down A\nwait 3\nstick left 0 -1\nwait 2\nstick left 0 0\nup A\nwait 2\npress Y\nwait 5\nscreen\n"
+                + OpenOptions + "press DPadLeft\npress A\nwait 2\npress DPadLeft\npress A\nwait 2\nscreen\n"
+                + NextPage + NextPage + NextPage + Repeat("press DPadUp\n", 4) + "press A\nwait 2\nscreen\n"
+                + NextPage + Repeat("press DPadDown\n", 4) + "press A\nwait 30\n" + OpenMenu + "press DPadUp\npress A\nwait 30\n"
+                + "press A\nwait 2\nscreen\n", game => GameRun.Set(game, "rand", new Random(30)));
+            string[] frames = Frames(run.Output);
+
+            Assert.Contains("sprite CardImages/HD/AceC 310 312\n", frames[0]);
+            Assert.Contains("cue Card Tick\ncue Card Tick Low\n", frames[1]);
+            Assert.Contains("cue Plip\n", frames[1]);
+            Assert.Contains("cue BtnDown\ncue BtnUp\ncue ScrollUp\ncue ScrollDown\n", frames[2]);
+            Assert.Contains("text 450 143 Play Sound Effects\n", frames[3]);
+            Assert.DoesNotContain("text 427 143 X", frames[3]);
+            Assert.DoesNotContain("cue ", frames[4]);
+            Assert.Contains("text 600 643", frames[4]);
+            Assert.Equal("false", Option(run, "usesoundfx"));
+        }
+
+        [Fact]
+        public void TrialExitShowsBuyPageWhereXOpensMarketplaceAndBExitsSavingProfile()
+        {
+            GameRun run = new GameRun().Play(GameRun.ToGameList + "screen\npress A\nwait 40\n" + OpenMenu
+                + "press DPadDown\npress A\nwait 5\nscreen\npress X\nwait 5\nscreen\npress B\nwait 5\nscreen\n");
+            string[] frames = Frames(run.Output);
+
+            Assert.Contains("sprite MenuImages/BuyBtn 750 400\n", frames[0]);
+            Assert.Contains("sprite MenuImages/BuyItPage 608 150\n", frames[1]);
+            Assert.DoesNotContain("CardImages", frames[1]);
+            Assert.Contains("marketplace\n", frames[2]);
+            Assert.Contains("sprite MenuImages/BuyItPage 608 150\n", frames[2]);
+            // B ended the game: the last screen was never drawn.
+            Assert.Equal(4, frames.Length);
+            Assert.Equal("", frames[3]);
+            XElement played = XDocument.Parse(run.File("WSProfiles", "TesterWSP.xml")).Root.Element("gamesplayed");
+            Assert.Equal("1", played.Elements().ElementAt(10).Value);
+        }
+
+        [Fact]
+        public void MusicPlaysFromLibraryFollowsWithNextTrackAndTheBoxStopsAndStartsIt()
+        {
+            string music = Path.Combine(Path.GetTempPath(), "ws-music-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(music, "Album"));
+            WriteSilence(Path.Combine(music, "Album", "One.wav"), 6);
+            WriteSilence(Path.Combine(music, "Album", "Two.wav"), 1);
+            Environment.SetEnvironmentVariable("XNA_MUSIC", music);
+            try
+            {
+                GameRun run = new GameRun().Play(ToPlay + "wait 420\n" + OpenOptions + NextPage + NextPage + NextPage
+                    + "press DPadUp\npress DPadUp\npress A\nwait 2\nscreen\npress A\nwait 2\nscreen\n");
+                string[] frames = Frames(run.Output);
+
+                Assert.Equal("song One\nsong Two\n", string.Concat(Regex.Matches(frames[0], "song .*\n").Select(m => m.Value)));
+                Assert.DoesNotContain("text 427 239 X", frames[0]);
+                Assert.Contains("song One\n", frames[1]);
+                Assert.Contains("text 427 239 X\n", frames[1]);
+                Assert.Equal("true", Option(run, "usemusic"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XNA_MUSIC", null);
+                Directory.Delete(music, true);
+            }
+        }
+
+        /// <summary>
+        /// Writes a wave file of silence, 8 kHz mono 8-bit, lasting the given seconds.
+        /// </summary>
+        private static void WriteSilence(string file, int seconds)
+        {
+            int size = 8000 * seconds;
+            using (BinaryWriter writer = new BinaryWriter(File.Create(file)))
+            {
+                writer.Write(Encoding.ASCII.GetBytes("RIFF"));
+                writer.Write(36 + size);
+                writer.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+                writer.Write(16);
+                writer.Write((short)1);
+                writer.Write((short)1);
+                writer.Write(8000);
+                writer.Write(8000);
+                writer.Write((short)1);
+                writer.Write((short)8);
+                writer.Write(Encoding.ASCII.GetBytes("data"));
+                writer.Write(size);
+                writer.Write(Enumerable.Repeat((byte)128, size).ToArray());
+            }
         }
     }
 }
