@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
-using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
 
 namespace WinSolitaire.Tests
