@@ -1,0 +1,199 @@
+using System;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace WinSolitaire.Tests
+{
+    /// <summary>
+    /// Foundations, the stock, undo and the screen mode, played through the pad from the
+    /// program's start.
+    /// </summary>
+    public class FoundationStockUndoTests
+    {
+        private const string Screen = "sprite Backgrounds/GreenCanvas 0 0\n";
+
+        [Fact]
+        public void YShoulderAndAutoModeSendCardsUpScoringTwoEach()
+        {
+            Pad pad = new Pad(GameRun.ToGameList + "press A\nwait 120\n" + GameRun.ArrangeLine + "\n");
+            pad.To(346, 228).Add("press Y\nwait 5\nscreen\n");
+            pad.Add("down RightShoulder\nwait 40\nup RightShoulder\nwait 5\nscreen\n");
+            pad.Add("press X\nwait 2\n").To(256, 93).Add("press A\nwait 10\nscreen\n");
+            GameRun run = new GameRun().Play(pad.Script, game =>
+            {
+                Lay(game, "Position1", "AceS");
+                Lay(game, "Position2", "AceH");
+                Lay(game, "Position3", "TwoS");
+                Lay(game, "Position4", "ThreeH");
+                Lay(game, "Position5", "KingC");
+                Lay(game, "Position6", "KingD");
+                Lay(game, "Position7", "QueenC");
+                Lay(game, "Stock", "ThreeS", "FourD");
+            });
+
+            string[] screens = Screens(run);
+            Assert.Contains("/AceS 580 45\n", screens[0]);
+            Assert.Contains("text 620 618 2\n", screens[0]);
+            Assert.Contains("/AceH 670 45\n", screens[1]);
+            Assert.Contains("/TwoS 580 45\n", screens[1]);
+            Assert.Contains("/ThreeH 580 180\n", screens[1]);
+            Assert.Contains("text 620 618 6\n", screens[1]);
+            Assert.Contains("sprite RadialMenu/MiniMenuLeft", screens[2]);
+            Assert.Contains("/ThreeS 580 45\n", screens[2]);
+            Assert.Contains("sprite CardImages/CardSpace 310 45\n", screens[2]);
+            Assert.Contains("text 620 618 8\n", screens[2]);
+        }
+
+        [Fact]
+        public void ScorpionLiftsCompleteKingToAceRun()
+        {
+            Pad pad = new Pad(GameRun.ToGameList + Pick(19) + GameRun.ArrangeLine + "\n");
+            pad.To(436, 228).Add("press Y\nwait 60\nscreen\n");
+            GameRun run = new GameRun().Play(pad.Script, game =>
+            {
+                Lay(game, "Position1", "TwoS", "ThreeS", "FourS", "FiveS", "SixS", "SevenS", "EightS", "NineS", "TenS", "JackS", "QueenS", "KingS");
+                Lay(game, "Position2", "AceS");
+            });
+
+            string[] screens = Screens(run);
+            Assert.Contains("/KingS 580 45\n", screens[0]);
+            Assert.DoesNotContain("/AceS ", screens[0]);
+            Assert.Contains("text 620 618 26\n", screens[0]);
+        }
+
+        [Fact]
+        public void CardSentWhereUnusedFifthFoundationWouldBeStaysPut()
+        {
+            Pad pad = new Pad(GameRun.ToGameList + "press A\nwait 120\n" + GameRun.ArrangeLine + "\n");
+            pad.To(346, 228).Add("press A\nwait 2\n").To(352, 38).Add("press A\nwait 10\nscreen\n");
+            GameRun run = new GameRun().Play(pad.Script, game => Lay(game, "Position1", "AceS"));
+
+            string[] screens = Screens(run);
+            Assert.Contains("/AceS 310 180\n", screens[0]);
+            Assert.Contains("text 620 618 0\n", screens[0]);
+        }
+
+        [Theory]
+        [InlineData("Osmosis", 16)]
+        [InlineData("Peek", 17)]
+        public void OsmosisFoundationTakesOnlyRanksInThePreviousOneAndRefusesUndo(string game, int index)
+        {
+            Pad pad = new Pad(GameRun.ToGameList + Pick(index) + GameRun.ArrangeLine + "\n");
+            pad.To(456, 396).Add("press Y\nwait 5\n").To(456, 280).Add("press Y\nwait 5\n").To(456, 164).Add("press Y\nwait 5\n");
+            pad.Add("down LeftShoulder\nwait 20\nup LeftShoulder\nwait 5\nscreen\n");
+            GameRun run = new GameRun().Play(pad.Script, arranged =>
+            {
+                Lay(arranged, "F1Pile", "FiveS", "AceS");
+                GameRun.Set(arranged, "F1Suit", "Spades");
+                GameRun.Set(arranged, "F1Base", 1);
+                Lay(arranged, "Position1", "FiveH");
+                Lay(arranged, "Position2", "SixH");
+                Lay(arranged, "Position3", "AceH");
+                Lay(arranged, "Position4", "KingC");
+            });
+
+            string[] screens = Screens(run);
+            Assert.Contains("/SixH 420 232\n", screens[0]);
+            Assert.DoesNotContain("/FiveH 420 116\n", screens[0]);
+            Assert.Contains("/FiveH ", screens[0]);
+            Assert.Contains("text 620 618 6\n", screens[0]);
+        }
+
+        /// <summary>
+        /// Chooses a game on the list, which opens scrolled to index 6 (Klondike less four), and
+        /// starts it.
+        /// </summary>
+        private static string Pick(int gameIndex)
+        {
+            StringBuilder script = new StringBuilder();
+            int listIndex = 6;
+            for (; listIndex < gameIndex - 9; listIndex++)
+            {
+                script.Append("trigger right 1\nwait 3\ntrigger right 0\nwait 2\n");
+            }
+            int steps = 10 - (gameIndex - listIndex);
+            for (int i = 0; i < steps; i++)
+            {
+                script.Append("press DPadUp\nwait 2\n");
+            }
+            script.Append("press A\nwait 2\n");
+            for (int i = 0; i < steps; i++)
+            {
+                script.Append("press DPadDown\nwait 2\n");
+            }
+            return script.Append("press A\nwait 120\n").ToString();
+        }
+
+        private static string[] Screens(GameRun run)
+        {
+            string[] parts = run.Output.Split(Screen);
+            return parts[1..];
+        }
+
+        /// <summary>
+        /// Lays face-up cards on a pile, the top card first.
+        /// </summary>
+        private static void Lay(Game1 game, string pile, params string[] cards)
+        {
+            object box = GameRun.Get<object>(game, pile);
+            Type type = box.GetType();
+            string[] order = (string[])type.GetField("PackOrder").GetValue(box);
+            int[] status = (int[])type.GetField("PackStatus").GetValue(box);
+            for (int i = 0; i < cards.Length; i++)
+            {
+                order[i] = cards[i];
+                status[i] = 3;
+            }
+            type.GetField("TotalCards").SetValue(box, cards.Length);
+            type.GetField("TopCard").SetValue(box, GameRun.Call(game, "ChooseCard", cards[0]));
+            type.GetField("BaseCard").SetValue(box, GameRun.Call(game, "ChooseCard", cards[cards.Length - 1]));
+            GameRun.Set(game, pile, box);
+        }
+
+        /// <summary>
+        /// Builds a script that moves the free cursor with the left stick at full push (7.5 pixels
+        /// a frame), starting from the top left corner.
+        /// </summary>
+        private class Pad
+        {
+            private readonly StringBuilder script = new StringBuilder();
+            private float x;
+            private float y;
+
+            public Pad(string start)
+            {
+                script.Append(start).Append("stick left -1 1\nwait 130\nstick left 0 0\nwait 1\n");
+            }
+
+            public string Script
+            {
+                get { return script.ToString(); }
+            }
+
+            public Pad Add(string lines)
+            {
+                script.Append(lines);
+                return this;
+            }
+
+            public Pad To(float toX, float toY)
+            {
+                int across = (int)Math.Round((toX - x) / 7.5f);
+                int down = (int)Math.Round((toY - y) / 7.5f);
+                if (across != 0)
+                {
+                    script.Append("stick left " + Math.Sign(across) + " 0\nwait " + Math.Abs(across) + "\n");
+                }
+                if (down != 0)
+                {
+                    script.Append("stick left 0 " + -Math.Sign(down) + "\nwait " + Math.Abs(down) + "\n");
+                }
+                script.Append("stick left 0 0\nwait 1\n");
+                x += across * 7.5f;
+                y += down * 7.5f;
+                return this;
+            }
+        }
+    }
+}
