@@ -46,38 +46,59 @@ namespace WinSolitaire.Tests
         }
 
         [Fact]
-        public void ScorpionLiftsCompleteKingToAceRun()
+        public void StockTurnsThreeOntoTheWasteAndTurnsBack()
         {
-            Pad pad = new Pad(GameRun.ToGameList + Pick(19) + GameRun.ArrangeLine + "\n");
-            pad.To(436, 228).Add("press Y\nwait 60\nscreen\n");
-            GameRun run = new GameRun().Play(pad.Script, game =>
-            {
-                Lay(game, "Position1", "TwoS", "ThreeS", "FourS", "FiveS", "SixS", "SevenS", "EightS", "NineS", "TenS", "JackS", "QueenS", "KingS");
-                Lay(game, "Position2", "AceS");
-            });
+            Pad pad = new Pad(GameRun.ToGameList + Pick(11) + GameRun.ArrangeLine + "\n");
+            pad.To(256, 93).Add("press A\nwait 5\nscreen\npress A\nwait 5\nscreen\npress A\nwait 5\nscreen\n");
+            GameRun run = new GameRun().Play(pad.Script, game => Lay(game, "Stock", "TwoC", "ThreeC", "FourC", "FiveC"));
 
             string[] screens = Screens(run);
-            Assert.Contains("/KingS 580 45\n", screens[0]);
-            Assert.DoesNotContain("/AceS ", screens[0]);
-            Assert.Contains("text 620 618 26\n", screens[0]);
+            Assert.Contains("/FourC 3", screens[0]);
+            Assert.DoesNotContain("/FiveC", screens[0]);
+            Assert.Contains("/FiveC 310 45\n", screens[1]);
+            Assert.Contains("sprite CardImages/StockContinue 220 45\n", screens[1]);
+            Assert.Contains("sprite CardImages/Backs/IndCardBack 220 45\n", screens[2]);
+            Assert.Contains("sprite CardImages/CardSpace 310 45\n", screens[2]);
         }
 
         [Fact]
-        public void CardSentWhereUnusedFifthFoundationWouldBeStaysPut()
+        public void LeftShoulderTakesBackStockTurnAndMoveWithPenalty()
         {
             Pad pad = new Pad(GameRun.ToGameList + "press A\nwait 120\n" + GameRun.ArrangeLine + "\n");
-            pad.To(346, 228).Add("press A\nwait 2\n").To(352, 38).Add("press A\nwait 10\nscreen\n");
+            pad.To(346, 228).Add("press Y\nwait 5\n").To(256, 93).Add("press A\nwait 5\nscreen\n");
+            pad.Add("down LeftShoulder\nwait 2\nup LeftShoulder\nwait 5\nscreen\n");
+            pad.Add("down LeftShoulder\nwait 2\nup LeftShoulder\nwait 30\nscreen\n");
             GameRun run = new GameRun().Play(pad.Script, game => Lay(game, "Position1", "AceS"));
 
             string[] screens = Screens(run);
-            Assert.Contains("/AceS 310 180\n", screens[0]);
-            Assert.Contains("text 620 618 0\n", screens[0]);
+            Assert.Contains("/AceS 580 45\n", screens[0]);
+            Assert.DoesNotContain("sprite CardImages/CardSpace 310 45\n", screens[0]);
+            Assert.Contains("sprite CardImages/CardSpace 310 45\n", screens[1]);
+            Assert.True(Seconds(screens[1]) >= Seconds(screens[0]) + 5);
+            Assert.Contains("/AceS 310 180\n", screens[2]);
+            Assert.Contains(" 618 -1\n", screens[2]);
+        }
+
+        [Fact]
+        public void WidescreenOptionMovesTheLayoutInPlay()
+        {
+            string tick = "press DPadUp\nwait 2\npress DPadUp\nwait 2\npress DPadUp\nwait 2\npress DPadUp\nwait 2\n"
+                + "press A\nwait 5\npress Start\nwait 20\npress Start\nwait 30\nscreen\n";
+            string options = "press Start\nwait 20\ndown DPadLeft\nwait 3\npress A\nup DPadLeft\nwait 40\n";
+            string nextPage = "trigger right 1\nwait 3\ntrigger right 0\nwait 3\n";
+            GameRun run = new GameRun().Play(GameRun.ToGameList + "press A\nwait 120\n" + options + nextPage + tick + options + tick);
+
+            string[] screens = Screens(run);
+            Assert.Contains("sprite CardImages/Backs/IndCardBack 60 45\n", screens[0]);
+            Assert.Contains("sprite CardImages/CardSpace 420 45\n", screens[0]);
+            Assert.Contains("sprite CardImages/Backs/IndCardBack 220 45\n", screens[1]);
+            Assert.Contains("sprite CardImages/CardSpace 580 45\n", screens[1]);
         }
 
         [Theory]
-        [InlineData("Osmosis", 16)]
-        [InlineData("Peek", 17)]
-        public void OsmosisFoundationTakesOnlyRanksInThePreviousOneAndRefusesUndo(string game, int index)
+        [InlineData(16)] // Osmosis
+        [InlineData(17)] // Peek
+        public void OsmosisFoundationTakesOnlyRanksInThePreviousOneAndRefusesUndo(int index)
         {
             Pad pad = new Pad(GameRun.ToGameList + Pick(index) + GameRun.ArrangeLine + "\n");
             pad.To(456, 396).Add("press Y\nwait 5\n").To(456, 280).Add("press Y\nwait 5\n").To(456, 164).Add("press Y\nwait 5\n");
@@ -123,6 +144,12 @@ namespace WinSolitaire.Tests
                 script.Append("press DPadDown\nwait 2\n");
             }
             return script.Append("press A\nwait 120\n").ToString();
+        }
+
+        private static int Seconds(string screen)
+        {
+            Match time = Regex.Match(screen, "text 600 643 (\\d+):(\\d+):(\\d+)\n");
+            return int.Parse(time.Groups[1].Value) * 3600 + int.Parse(time.Groups[2].Value) * 60 + int.Parse(time.Groups[3].Value);
         }
 
         private static string[] Screens(GameRun run)
