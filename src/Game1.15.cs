@@ -380,11 +380,10 @@ namespace WinSolitaire
                 // the result above.
                 if (this.SpaceRule == "King")
                 {
-                    // Only a King can open an empty column; a non-King keeps whatever the stacking
-                    // rule decided.
-                    if ((MoveFrom.Rank == 13) & (TargetPile.TotalCards == 0))
+                    // Only a King can open an empty column.
+                    if (TargetPile.TotalCards == 0)
                     {
-                        MoveOK = true;
+                        MoveOK = (MoveFrom.Rank == 13);
                     }
                 }
                 if (this.SpaceRule == "None")

@@ -125,7 +125,7 @@ namespace WinSolitaire.Tests
         /// Chooses a game on the list, which opens scrolled to index 6 (Klondike less four), and
         /// starts it.
         /// </summary>
-        private static string Pick(int gameIndex)
+        internal static string Pick(int gameIndex)
         {
             StringBuilder script = new StringBuilder();
             int listIndex = 6;
@@ -152,7 +152,7 @@ namespace WinSolitaire.Tests
             return int.Parse(time.Groups[1].Value) * 3600 + int.Parse(time.Groups[2].Value) * 60 + int.Parse(time.Groups[3].Value);
         }
 
-        private static string[] Screens(GameRun run)
+        internal static string[] Screens(GameRun run)
         {
             string[] parts = run.Output.Split(Screen);
             return parts[1..];
@@ -161,7 +161,7 @@ namespace WinSolitaire.Tests
         /// <summary>
         /// Lays face-up cards on a pile, the top card first.
         /// </summary>
-        private static void Lay(Game1 game, string pile, params string[] cards)
+        internal static void Lay(Game1 game, string pile, params string[] cards)
         {
             object box = GameRun.Get<object>(game, pile);
             Type type = box.GetType();
@@ -182,7 +182,7 @@ namespace WinSolitaire.Tests
         /// Builds a script that moves the free cursor with the left stick at full push (7.5 pixels
         /// a frame), starting from the top left corner.
         /// </summary>
-        private class Pad
+        internal class Pad
         {
             private readonly StringBuilder script = new StringBuilder();
             private float x;
