@@ -160,6 +160,35 @@ namespace WinSolitaire.Tests
         }
 
         [Fact]
+        public void DropHighlightingUntickedAndAutoNewGameTickedActInPlay()
+        {
+            // Drags the King of a nearly won deal over the empty second column and back, then wins.
+            string drag = "stick left -1 1\nwait 130\nstick left 1 0\nwait 46\nstick left 0 -1\nwait 30\nstick left 0 0\nwait 1\n"
+                + "down A\nwait 5\nstick left 1 0\nwait 12\nstick left 0 0\nwait 1\nscreen\nstick left -1 0\nwait 12\nstick left 0 0\nup A\nwait 40\n";
+            GameRun run = new GameRun().Play(ToPlay + GameRun.ArrangeLine + "\n" + drag + OpenOptions
+                + "press DPadLeft\npress A\npress DPadUp\npress A\npress DPadUp\npress A\n" + Repeat("press DPadDown\n", 3) + "press A\nwait 30\n"
+                + drag + "down RightShoulder\nwait 12\nup RightShoulder\nwait 160\nscreen\npress A\nwait 100\nscreen\n",
+                game =>
+                {
+                    // Two minutes on the clock: past the time that earns a Klondike medal.
+                    WinStatsTests.NearlyWon(game, 40);
+                    GameRun.Set(game, "GTCurrent", TimeSpan.FromMinutes(2));
+                });
+            string[] frames = Frames(run.Output);
+
+            // Held over the empty column, the King lights it only while highlighting is ticked.
+            Assert.Contains("/KingH 400 180\n", frames[0]);
+            Assert.Contains("shape 405 185 466 271\n", frames[0]);
+            Assert.Contains("/KingH 400 180\n", frames[1]);
+            Assert.DoesNotContain("shape 405 185 466 271\n", frames[1]);
+            Assert.Contains("sprite MenuImages/leaderboard ", frames[2]);
+            // The leaderboard closed, a new deal follows by itself: a full stock and a fresh clock.
+            Assert.DoesNotContain("leaderboard", frames[3]);
+            Assert.Contains("sprite CardImages/Backs/IndCardBack 220 45\n", frames[3]);
+            Assert.Contains("text 600 643 0:00:0", frames[3]);
+        }
+
+        [Fact]
         public void ActionsPlayTheirCuesAndSoundOffSilencesThem()
         {
             // A seeded deal puts the ace of clubs on top of the first column, under the cursor.
@@ -212,13 +241,17 @@ namespace WinSolitaire.Tests
             try
             {
                 GameRun run = new GameRun().Play(ToPlay + "wait 420\n" + OpenOptions + NextPage + NextPage + NextPage
-                    + "press DPadUp\npress DPadUp\npress A\nwait 2\nscreen\npress A\nwait 2\nscreen\n");
+                    + "press DPadUp\npress DPadUp\npress A\nwait 2\nscreen\npress A\nwait 2\nscreen\n"
+                    + "press A\nwait 420\nscreen\npress A\nwait 2\n");
                 string[] frames = Frames(run.Output);
 
                 Assert.Equal("song One\nsong Two\n", string.Concat(Regex.Matches(frames[0], "song .*\n").Select(m => m.Value)));
                 Assert.DoesNotContain("text 427 239 X", frames[0]);
                 Assert.Contains("song One\n", frames[1]);
                 Assert.Contains("text 427 239 X\n", frames[1]);
+                // Unticked at once, One is stopped: its end, a second past the five-second
+                // guard, no longer brings on Two as it did in the first frame.
+                Assert.DoesNotContain("song ", frames[2]);
                 Assert.Equal("true", Option(run, "usemusic"));
             }
             finally

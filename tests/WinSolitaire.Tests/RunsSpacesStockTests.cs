@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 using static WinSolitaire.Tests.FoundationStockUndoTests;
 
@@ -83,15 +85,34 @@ namespace WinSolitaire.Tests
         }
 
         [Fact]
-        public void SpiderStockDealsALineOntoEveryColumn()
+        public void SpiderStockDealsALineOntoEveryColumnAndLeftShoulderTakesItBack()
         {
             Pad pad = new Pad(GameRun.ToGameList + Pick(20) + GameRun.ArrangeLine + "\n");
-            pad.To(246, 93).Add("press A\nwait 10\nscreen\n");
+            pad.To(246, 93).Add("screen\npress A\nwait 10\nscreen\n");
+            pad.Add("down LeftShoulder\nwait 2\nup LeftShoulder\nwait 5\nscreen\npress A\nwait 10\nscreen\n");
             GameRun run = new GameRun().Play(pad.Script, game => Lay(game, "Stock", Hearts.Take(10).ToArray()));
 
-            string screen = Screens(run)[0];
-            for (int column = 0; column < 10; column++)
-                Assert.Matches("/" + Hearts[column] + " " + (210 + 85 * column) + " (?!45\n)\\d+\n", screen);
+            string[] screens = Screens(run);
+            foreach (int deal in new[] { 1, 3 })
+                for (int column = 0; column < 10; column++)
+                    Assert.Matches("/" + Hearts[column] + " " + (210 + 85 * column) + " (?!45\n)\\d+\n", screens[deal]);
+            // Undone, the columns are as before the deal and the ten are back in the stock (a
+            // second back shows past five cards, a third past ten); the first undo costs 5 seconds.
+            Assert.Equal(Columns(screens[0]), Columns(screens[2]));
+            Assert.Contains("sprite CardImages/Backs/IndCardBack 210 44\n", screens[2]);
+            Assert.DoesNotContain("IndCardBack 208 43", screens[2]);
+            Assert.True(Clock(screens[2]) >= Clock(screens[1]) + 5);
+            Assert.Contains("text 620 618 0\n", screens[2]);
+        }
+
+        private static string Columns(string screen)
+        {
+            return string.Concat(Regex.Matches(screen, "sprite CardImages/(?!cursor)\\S+ \\d+ \\d{3}\n").Select(m => m.Value));
+        }
+
+        private static double Clock(string screen)
+        {
+            return TimeSpan.Parse(Regex.Match(screen, "text 600 643 (\\S+)\n").Groups[1].Value).TotalSeconds;
         }
 
         private static readonly string[] Spades =

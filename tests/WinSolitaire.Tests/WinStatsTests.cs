@@ -394,7 +394,7 @@ namespace WinSolitaire.Tests
         /// Lays out a Klondike-style deal with every card on the foundations but the King of
         /// Hearts, which lies alone on the first tableau pile; the score shown is set too.
         /// </summary>
-        private static void NearlyWon(Game1 game, int score)
+        internal static void NearlyWon(Game1 game, int score)
         {
             GameRun.Call(game, "ResetAllPiles");
             string[] ranks = { "Ace", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine", "Ten", "Jack", "Queen", "King" };
