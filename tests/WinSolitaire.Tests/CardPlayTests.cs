@@ -24,7 +24,7 @@ namespace WinSolitaire.Tests
                 // Right twice is OK, and A there deals the marked game.
                 + "press DPadRight\nwait 3\npress DPadRight\nwait 3\npress A\nwait 60\nscreen\n";
             GameRun run = new GameRun().Play(script);
-            string[] screens = Screens(run.Output);
+            string[] screens = run.Screens();
 
             Assert.Contains("sprite CardImages/cursor1 637 410\n", screens[0]);
             Assert.Equal(Rows(19), ListRows(screens[1]));
@@ -66,7 +66,7 @@ namespace WinSolitaire.Tests
                 snap = 5;
             }
             GameRun run = new GameRun().Play(script.ToString(), game => GameRun.Set(game, "rand", new Random(7)));
-            string[] screens = Screens(run.Output);
+            string[] screens = run.Screens();
 
             // Each pile as drawn: stock, waste, cells and foundations above, the tableau below, with
             // the cards under each top card face down or face up as the deal function gives them.
@@ -126,7 +126,7 @@ namespace WinSolitaire.Tests
                 PutOnTop(game, "Position3", "SixH");
                 PutOnTop(game, "Position4", "FiveD");
             });
-            string[] screens = Screens(run.Output);
+            string[] screens = run.Screens();
 
             Assert.Equal(CardLines(screens[0]), CardLines(screens[1]));
             Assert.Contains("sprite CardImages/HD/SixH 310 334\n", screens[2]);
@@ -154,7 +154,7 @@ namespace WinSolitaire.Tests
                 PutOnTop(running, "Position1", target);
                 PutOnTop(running, "Position2", card);
             });
-            string[] screens = Screens(run.Output);
+            string[] screens = run.Screens();
 
             string[] name = CardLines(screens[1]).Where(line => line.Contains("/" + card + " " + pileX + " ")).ToArray();
             Assert.Equal(CardLines(screens[0]).Count(line => line.Contains("/" + card + " " + pileX + " ")) + moved, name.Length);
@@ -228,14 +228,6 @@ namespace WinSolitaire.Tests
         private static string Rows(int first)
         {
             return string.Join(",", GameNames.Skip(first).Take(10));
-        }
-
-        /// <summary>
-        /// Splits the output into the frames printed by each screen command.
-        /// </summary>
-        private static string[] Screens(string output)
-        {
-            return output.Split("sprite RenderTarget2D 0 0\n").Select(part => part.Substring(Math.Max(0, part.IndexOf("sprite Backgrounds/")))).ToArray();
         }
 
         private static string ListRows(string screen)

@@ -11,8 +11,6 @@ namespace WinSolitaire.Tests
     /// </summary>
     public class FoundationStockUndoTests
     {
-        private const string Screen = "sprite Backgrounds/GreenCanvas 0 0\n";
-
         [Fact]
         public void YShoulderAndAutoModeSendCardsUpScoringTwoEach()
         {
@@ -32,7 +30,7 @@ namespace WinSolitaire.Tests
                 Lay(game, "Stock", "ThreeS", "FourD");
             });
 
-            string[] screens = Screens(run);
+            string[] screens = run.Screens();
             Assert.Contains("/AceS 580 45\n", screens[0]);
             Assert.Contains("text 620 618 2\n", screens[0]);
             Assert.Contains("/AceH 670 45\n", screens[1]);
@@ -52,9 +50,9 @@ namespace WinSolitaire.Tests
             pad.To(256, 93).Add("press A\nwait 5\nscreen\npress A\nwait 5\nscreen\npress A\nwait 5\nscreen\n");
             GameRun run = new GameRun().Play(pad.Script, game => Lay(game, "Stock", "TwoC", "ThreeC", "FourC", "FiveC"));
 
-            string[] screens = Screens(run);
+            string[] screens = run.Screens();
             Assert.Contains("/FourC 3", screens[0]);
-            Assert.DoesNotContain("/FiveC", screens[0]);
+            Assert.DoesNotMatch("/FiveC \\d+ 45\n", screens[0]);
             Assert.Contains("/FiveC 310 45\n", screens[1]);
             Assert.Contains("sprite CardImages/StockContinue 220 45\n", screens[1]);
             Assert.Contains("sprite CardImages/Backs/IndCardBack 220 45\n", screens[2]);
@@ -70,7 +68,7 @@ namespace WinSolitaire.Tests
             pad.Add("down LeftShoulder\nwait 2\nup LeftShoulder\nwait 30\nscreen\n");
             GameRun run = new GameRun().Play(pad.Script, game => Lay(game, "Position1", "AceS"));
 
-            string[] screens = Screens(run);
+            string[] screens = run.Screens();
             Assert.Contains("/AceS 580 45\n", screens[0]);
             Assert.DoesNotContain("sprite CardImages/CardSpace 310 45\n", screens[0]);
             Assert.Contains("sprite CardImages/CardSpace 310 45\n", screens[1]);
@@ -88,7 +86,7 @@ namespace WinSolitaire.Tests
             string nextPage = "trigger right 1\nwait 3\ntrigger right 0\nwait 3\n";
             GameRun run = new GameRun().Play(GameRun.ToGameList + "press A\nwait 120\n" + options + nextPage + tick + options + tick);
 
-            string[] screens = Screens(run);
+            string[] screens = run.Screens();
             Assert.Contains("sprite CardImages/Backs/IndCardBack 60 45\n", screens[0]);
             Assert.Contains("sprite CardImages/CardSpace 420 45\n", screens[0]);
             Assert.Contains("sprite CardImages/Backs/IndCardBack 220 45\n", screens[1]);
@@ -114,7 +112,7 @@ namespace WinSolitaire.Tests
                 Lay(arranged, "Position4", "KingC");
             });
 
-            string[] screens = Screens(run);
+            string[] screens = run.Screens();
             Assert.Contains("/SixH 420 232\n", screens[0]);
             Assert.DoesNotContain("/FiveH 420 116\n", screens[0]);
             Assert.Contains("/FiveH ", screens[0]);
@@ -150,12 +148,6 @@ namespace WinSolitaire.Tests
         {
             Match time = Regex.Match(screen, "text 600 643 (\\d+):(\\d+):(\\d+)\n");
             return int.Parse(time.Groups[1].Value) * 3600 + int.Parse(time.Groups[2].Value) * 60 + int.Parse(time.Groups[3].Value);
-        }
-
-        internal static string[] Screens(GameRun run)
-        {
-            string[] parts = run.Output.Split(Screen);
-            return parts[1..];
         }
 
         /// <summary>

@@ -67,6 +67,17 @@ namespace WinSolitaire.Tests
             return this;
         }
 
+        /// <summary>
+        /// What each `screen` command printed, in order, with the cue and song lines printed
+        /// since the screen before it; every frame ends with the render target drawn to the
+        /// screen.
+        /// </summary>
+        public string[] Screens()
+        {
+            string[] parts = Output.Split("sprite RenderTarget2D 0 0\n");
+            return parts[..^1];
+        }
+
         public string File(string container, string name)
         {
             return System.IO.File.ReadAllText(Path.Combine(Storage, container, name));

@@ -15,16 +15,6 @@ namespace WinSolitaire.Tests
         private const string OpenMenu = "press Start\nwait 10\n";
         private const string OpenOptions = OpenMenu + "stick left -1 0\nwait 2\nstick left 0 0\npress A\nwait 30\n";
         private const string NextPage = "trigger right 1\nwait 2\ntrigger right 0\nwait 1\n";
-        private const string FrameEnd = "sprite RenderTarget2D 0 0\n";
-
-        /// <summary>
-        /// What each `screen` printed, in order, with any cue or song lines printed before it.
-        /// </summary>
-        private static string[] Frames(string output)
-        {
-            return output.Split(new[] { FrameEnd }, StringSplitOptions.None);
-        }
-
         private static string Option(GameRun run, string name)
         {
             return XDocument.Parse(run.File("WSOptions", "GameOptions.xml")).Root.Element(name).Value;
@@ -45,7 +35,7 @@ namespace WinSolitaire.Tests
                 + "press B\nwait 5\nscreen\n"
                 + OpenMenu + "screen\npress Start\nwait 10\nscreen\n"
                 + OpenMenu + "press DPadRight\npress A\nwait 30\nscreen\n");
-            string[] frames = Frames(run.Output);
+            string[] frames = run.Screens();
 
             Assert.Contains("sprite RadialMenu/RadGameType 490 210\n", frames[0]);
             Assert.Contains("shape 0 0 1280 720\n", frames[0]);
@@ -72,7 +62,7 @@ namespace WinSolitaire.Tests
                 + "trigger left 1\nwait 30\ntrigger left 0\nwait 2\nscreen\n"
                 + "trigger right 1\nwait 150\ntrigger right 0\nwait 2\nscreen\n"
                 + "press DPadRight\npress A\nwait 30\nscreen\n");
-            string[] frames = Frames(run.Output);
+            string[] frames = run.Screens();
 
             Assert.Contains("sprite MenuImages/RulesMenu 320 100\n", frames[0]);
             Assert.Contains("text 596 121 KLONDIKE\n", frames[0]);
@@ -102,7 +92,7 @@ namespace WinSolitaire.Tests
                 + NextPage + "press DPadUp\npress A\n" + NextPage + "press DPadUp\npress A\n" + NextPage + "wait 2\nscreen\n"
                 + "trigger left 1\nwait 2\ntrigger left 0\n" + Repeat("press DPadDown\n", 3) + "press A\nwait 30\nscreen\n"
                 + OpenMenu + "press DPadUp\npress A\nwait 30\nscreen\n");
-            string[] frames = Frames(run.Output);
+            string[] frames = run.Screens();
 
             Assert.Contains("sprite MenuImages/ControlsPage 390 100\ntext 830 120 1/7\n", frames[0]);
             Assert.Contains("text 830 120 2/7\n", frames[1]);
@@ -139,7 +129,7 @@ namespace WinSolitaire.Tests
                 + "press DPadUp\npress A\nwait 2\nscreen\n"
                 + Repeat("press DPadDown\n", 3) + "press A\nwait 30\nscreen\n"
                 + "stick left 1 0\nwait 6\nstick left 0 0\nwait 1\nscreen\n");
-            frames = Frames(run.Output);
+            frames = run.Screens();
 
             Assert.Contains("sprite Backgrounds/Winter 0 0\n", frames[0]);
             Assert.Contains("text 426 143 X\ntext 426 191 X\ntext 426 239 X\ntext 426 287 X\ntext 450 143", frames[1]);
@@ -174,7 +164,7 @@ namespace WinSolitaire.Tests
                     WinStatsTests.NearlyWon(game, 40);
                     GameRun.Set(game, "GTCurrent", TimeSpan.FromMinutes(2));
                 });
-            string[] frames = Frames(run.Output);
+            string[] frames = run.Screens();
 
             // Held over the empty column, the King lights it only while highlighting is ticked.
             Assert.Contains("/KingH 400 180\n", frames[0]);
@@ -198,7 +188,7 @@ namespace WinSolitaire.Tests
                 + NextPage + NextPage + NextPage + Repeat("press DPadUp\n", 4) + "press A\nwait 2\nscreen\n"
                 + NextPage + Repeat("press DPadDown\n", 4) + "press A\nwait 30\n" + OpenMenu + "press DPadUp\npress A\nwait 30\n"
                 + "press A\nwait 2\nscreen\n", game => GameRun.Set(game, "rand", new Random(30)));
-            string[] frames = Frames(run.Output);
+            string[] frames = run.Screens();
 
             Assert.Contains("sprite CardImages/HD/AceC 310 312\n", frames[0]);
             Assert.Contains("cue Card Tick\ncue Card Tick Low\n", frames[1]);
@@ -216,7 +206,7 @@ namespace WinSolitaire.Tests
         {
             GameRun run = new GameRun().Play(GameRun.ToGameList + "screen\npress A\nwait 40\n" + OpenMenu
                 + "press DPadDown\npress A\nwait 5\nscreen\npress X\nwait 5\nscreen\npress B\nwait 5\nscreen\n");
-            string[] frames = Frames(run.Output);
+            string[] frames = run.Screens();
 
             Assert.Contains("sprite MenuImages/BuyBtn 750 400\n", frames[0]);
             Assert.Contains("sprite MenuImages/BuyItPage 608 150\n", frames[1]);
@@ -224,8 +214,7 @@ namespace WinSolitaire.Tests
             Assert.Contains("marketplace\n", frames[2]);
             Assert.Contains("sprite MenuImages/BuyItPage 608 150\n", frames[2]);
             // B ended the game: the last screen was never drawn.
-            Assert.Equal(4, frames.Length);
-            Assert.Equal("", frames[3]);
+            Assert.Equal(3, frames.Length);
             XElement played = XDocument.Parse(run.File("WSProfiles", "TesterWSP.xml")).Root.Element("gamesplayed");
             Assert.Equal("1", played.Elements().ElementAt(10).Value);
         }
@@ -243,7 +232,7 @@ namespace WinSolitaire.Tests
                 GameRun run = new GameRun().Play(ToPlay + "wait 420\n" + OpenOptions + NextPage + NextPage + NextPage
                     + "press DPadUp\npress DPadUp\npress A\nwait 2\nscreen\npress A\nwait 2\nscreen\n"
                     + "press A\nwait 420\nscreen\npress A\nwait 2\n");
-                string[] frames = Frames(run.Output);
+                string[] frames = run.Screens();
 
                 Assert.Equal("song One\nsong Two\n", string.Concat(Regex.Matches(frames[0], "song .*\n").Select(m => m.Value)));
                 Assert.DoesNotContain("text 427 239 X", frames[0]);

@@ -32,7 +32,7 @@ namespace WinSolitaire.Tests
                 Lay(game, "Position4", "KingD");
             });
 
-            string[] screens = Screens(run);
+            string[] screens = run.Screens();
             Assert.DoesNotContain("/SixH " + left + " 180\n", screens[0]);
             Assert.Contains("/SixH " + (left + 2 * step) + " ", screens[0]);
             Assert.Contains("/FiveS " + (anyCard ? left : left + step) + " 180\n", screens[1]);
@@ -53,7 +53,7 @@ namespace WinSolitaire.Tests
                 Lay(game, "Position2", "AceS");
             });
 
-            string screen = Screens(run)[0];
+            string screen = run.Screens()[0];
             Assert.Contains("/KingS " + foundation + " 45\n", screen);
             Assert.Matches("sprite CardImages/CardSpace\\w* " + left + " 180\n", screen);
             Assert.DoesNotContain("/AceS " + (left + step) + " 180\n", screen);
@@ -72,7 +72,7 @@ namespace WinSolitaire.Tests
             pad.To(stock + 36, 93).Add("press A\nwait 5\nscreen\n" + cycle + cycle + cycle);
             GameRun run = new GameRun().Play(pad.Script, game => Lay(game, "Stock", "TwoC", "ThreeC"));
 
-            string[] screens = Screens(run);
+            string[] screens = run.Screens();
             Assert.Contains("/TwoC " + waste + " 45\n", screens[0]);
             Assert.DoesNotContain("/ThreeC " + waste + " 45\n", screens[0]);
             for (int turn = 1; turn <= 3; turn++)
@@ -92,7 +92,7 @@ namespace WinSolitaire.Tests
             pad.Add("down LeftShoulder\nwait 2\nup LeftShoulder\nwait 5\nscreen\npress A\nwait 10\nscreen\n");
             GameRun run = new GameRun().Play(pad.Script, game => Lay(game, "Stock", Hearts.Take(10).ToArray()));
 
-            string[] screens = Screens(run);
+            string[] screens = run.Screens();
             foreach (int deal in new[] { 1, 3 })
                 for (int column = 0; column < 10; column++)
                     Assert.Matches("/" + Hearts[column] + " " + (210 + 85 * column) + " (?!45\n)\\d+\n", screens[deal]);

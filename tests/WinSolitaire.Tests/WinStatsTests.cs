@@ -53,7 +53,7 @@ namespace WinSolitaire.Tests
                 }
             });
 
-            string[] screens = Screens(run.Output);
+            string[] screens = run.Screens();
             // The mismatch: both cards were turned face up, then both turn back and cost a point.
             Assert.Equal(2, Lines(screens[0], "sprite CardImages/").Count(l => !l.Contains("Backs/") && !l.Contains("cursor")));
             Assert.Equal(cards, Lines(screens[1], "sprite CardImages/Backs/").Length);
@@ -116,7 +116,7 @@ namespace WinSolitaire.Tests
                 }
             });
 
-            string[] screens = Screens(run.Output);
+            string[] screens = run.Screens();
             Assert.Contains("sprite CardImages/HD/AceS ", screens[1]);
             Assert.Contains("sprite CardImages/HD/TwoS ", screens[1]);
             Assert.Equal("100", Score(screens[1]));
@@ -138,7 +138,7 @@ namespace WinSolitaire.Tests
                 + "screen\nwait 80\nscreen\nwait 40\nscreen\n";
             GameRun run = new GameRun().Play(script, g => NearlyWon(g, 40));
 
-            string[] screens = Screens(run.Output);
+            string[] screens = run.Screens();
             string before = Clock(screens[0]);
             string atWin = Clock(screens[1]);
             Assert.Equal("40", Score(screens[0]));
@@ -157,7 +157,7 @@ namespace WinSolitaire.Tests
         {
             GameRun run = new GameRun().Play(StartLastGame + "wait 150\nscreen\npress Start\nwait 240\npress Start\nwait 10\nscreen\nwait 130\nscreen\n");
 
-            string[] screens = Screens(run.Output);
+            string[] screens = run.Screens();
             TimeSpan beforePause = TimeSpan.Parse(Clock(screens[0]));
             TimeSpan afterPause = TimeSpan.Parse(Clock(screens[1]));
             Assert.True(beforePause >= TimeSpan.FromSeconds(2));
@@ -172,7 +172,7 @@ namespace WinSolitaire.Tests
                 + "wait 60\nscreen\nwait 620\nscreen\npress A\nwait 30\n" + OpenStats + "screen\n";
             GameRun run = new GameRun().Play(script, g => NearlyWon(g, 0));
 
-            string[] screens = Screens(run.Output);
+            string[] screens = run.Screens();
             Assert.Contains("cue trumpets fanfar 2\n", run.Output);
             Assert.Contains("model GoldMedal\n", screens[0]);
             Assert.Contains("sprite CardImages/Winner ", screens[0]);
@@ -214,7 +214,7 @@ namespace WinSolitaire.Tests
             script.Append("press A\nwait 30\npress A\nwait 30\n" + GameRun.ArrangeLine + "\n" + WinningMove + "wait 130\nscreen\n");
             run.Play(script.ToString(), g => NearlyWon(g, 0));
 
-            string[] screens = Screens(run.Output);
+            string[] screens = run.Screens();
             CurGame names = new CurGame(null);
             Assert.Contains(" KLONDIKE BY THREES\n", screens[0]);
             Assert.Contains(" 30 Game Minimum \n", screens[0]);
@@ -254,7 +254,7 @@ namespace WinSolitaire.Tests
             int deal = 0;
             run.Play(script, g => NearlyWon(g, deal++ == 0 ? 50 : -2));
 
-            string[] screens = Screens(run.Output);
+            string[] screens = run.Screens();
             Assert.Contains("\ntext 420 215 Tester\ntext 660 215 52\n", screens[0]);
             Assert.Contains("\ntext 420 191 \ntext 660 191 52\n", screens[0]);
             Assert.Contains("\ntext 660 239 52\n", screens[0]);
@@ -279,7 +279,7 @@ namespace WinSolitaire.Tests
             Assert.Contains("<streak>", run.File("WSProfiles", "TesterWSP.xml"));
 
             run.Play(StartLastGame + OpenStats + "screen\n");
-            string stats = Screens(run.Output)[0];
+            string stats = run.Screens()[0];
             // Klondike: 3 deals, 1 won, the streak ended by leaving the second deal, best 1.
             Assert.Contains("text 545 168 3\n", stats);
             Assert.Contains("text 545 191 1\n", stats);
@@ -464,12 +464,6 @@ namespace WinSolitaire.Tests
             {
                 new XmlSerializer(typeof(T)).Serialize(stream, value);
             }
-        }
-
-        private static string[] Screens(string output)
-        {
-            // Each screen ends with the frame's render target line.
-            return Regex.Split(output, "sprite RenderTarget2D 0 0\n").Where(s => s.Contains("sprite ")).ToArray();
         }
 
         private static string[] Lines(string screen, string start)
