@@ -78,6 +78,25 @@ namespace WinSolitaire.Tests
         }
 
         [Fact]
+        public void CardDroppedWhereAnEarlierGamesFifthFoundationLayStaysPut()
+        {
+            // Forty Thieves leaves F5 to F8 placed; Klondike, dealt next, uses only F1 to F4. The
+            // list reopens with the cursor on Klondike's row, six rows above OK.
+            StringBuilder klondike = new StringBuilder("press Start\nwait 10\npress DPadRight\npress A\nwait 30\npress A\nwait 2\n");
+            for (int row = 0; row < 6; row++)
+            {
+                klondike.Append("press DPadDown\nwait 2\n");
+            }
+            Pad pad = new Pad(GameRun.ToGameList + Pick(6) + klondike + "press A\nwait 120\n" + GameRun.ArrangeLine + "\n");
+            pad.To(346, 228).Add("down A\nwait 5\n").To(1170, 80).Add("wait 5\nup A\nwait 40\nscreen\n");
+            GameRun run = new GameRun().Play(pad.Script, game => Lay(game, "Position1", "AceS"));
+
+            string screen = run.Screens()[0];
+            Assert.Contains("/AceS 310 180\n", screen);
+            Assert.Contains("text 620 618 0\n", screen);
+        }
+
+        [Fact]
         public void WidescreenOptionMovesTheLayoutInPlay()
         {
             string tick = "press DPadUp\nwait 2\npress DPadUp\nwait 2\npress DPadUp\nwait 2\npress DPadUp\nwait 2\n"
