@@ -389,8 +389,10 @@ namespace WinSolitaire
             }
 
             // Called before the origin pile changes, so it sees the pile as it was before the card
-            // left.
-            UpdateBackTurn(ref OriginPile);
+            // left. A full suit's entry is written by its first card only, when index 13 is the
+            // card under the run.
+            if (CurrentGame.GetFoundationRule() != "FullSuit" || TransferCard.Rank == F1Base)
+                UpdateBackTurn(ref OriginPile);
             if (PSel != "Reserve")
             {
                 if (JokerPlaced)
@@ -1111,8 +1113,10 @@ namespace WinSolitaire
                     i = StartPile.TotalCards - 1;
                     for (; i > -1; i--)
                     {
-                        // Shifts the existing cards up by 13 to make room for the returned run.
+                        // Shifts the existing cards and their status up by 13 to make room for
+                        // the returned run.
                         StartPile.PackOrder[i + 13] = StartPile.PackOrder[i];
+                        StartPile.PackStatus[i + 13] = StartPile.PackStatus[i];
                     }
 
                     if (BackStore[2, BackIndex] == "TurnOne")

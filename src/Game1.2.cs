@@ -387,7 +387,7 @@ namespace WinSolitaire
             if (AllowAutoMode == true)
             {
                 BtnAuto.Visible = true;
-                if (AutoStore == true) { AutoMode = true; BtnAuto.Down = true; }
+                AutoMode = AutoStore;
             }
             else
             {
@@ -395,8 +395,8 @@ namespace WinSolitaire
                 AutoMode = false;
             }
             // With full-suit foundations, auto mode is forced on and the button is hidden. This
-            // overrides the saved choice and DisableAutoAtEnd.
-            if (FoundationRule == "FullSuit") { BtnAuto.Visible = false; BtnAuto.Down = true; AutoMode = true; }
+            // overrides DisableAutoAtEnd for this game only; the player's choice stays in BtnAuto.
+            if (FoundationRule == "FullSuit") { BtnAuto.Visible = false; AutoMode = true; }
             if (CurrentGame.AllowBack() == true)
             {
                 AllowBack = true;
@@ -615,9 +615,12 @@ namespace WinSolitaire
             Waste.Name = "Waste";
             Stock.Name = "Stock";
             ResetCardPile(ref Stock); ResetCardPile(ref Waste);
-            // The stock gets 105 slots instead of 52, so it can hold two full packs and a joker.
+            // The stock and the waste get 105 slots instead of 52, so they can hold two full packs
+            // and a joker.
             Stock.PackOrder = new String[105];
             Stock.PackStatus = new Int32[105];
+            Waste.PackOrder = new String[105];
+            Waste.PackStatus = new Int32[105];
             F1Pile.Name = "F1Pile"; F2Pile.Name = "F2Pile"; F3Pile.Name = "F3Pile";
             F4Pile.Name = "F4Pile"; F5Pile.Name = "F5Pile"; F6Pile.Name = "F6Pile";
             F7Pile.Name = "F7Pile"; F8Pile.Name = "F8Pile";

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -41,6 +42,22 @@ namespace WinSolitaire.Tests
             Assert.Contains("/ThreeS 580 45\n", screens[2]);
             Assert.Contains("sprite CardImages/CardSpace 310 45\n", screens[2]);
             Assert.Contains("text 620 618 8\n", screens[2]);
+        }
+
+        [Fact]
+        public void AutoModeForcedOnInSpiderIsOffInTheNextKlondike()
+        {
+            // The list reopens at Spider's row; one row up puts Klondike at the top, four rows
+            // above the cursor and ten above OK.
+            string klondike = "press Start\nwait 10\npress DPadRight\npress A\nwait 30\ntrigger left 1\nwait 3\ntrigger left 0\nwait 2\n"
+                + string.Concat(Enumerable.Repeat("press DPadUp\nwait 2\n", 4)) + "press A\nwait 2\n"
+                + string.Concat(Enumerable.Repeat("press DPadDown\nwait 2\n", 10)) + "press A\nwait 120\n";
+            GameRun run = new GameRun().Play(GameRun.ToGameList + Pick(20) + klondike + GameRun.ArrangeLine + "\nwait 60\nscreen\n",
+                game => Lay(game, "Position1", "AceS"));
+
+            string screen = run.Screens()[0];
+            Assert.Contains("sprite CardImages/Backs/IndCardBack 220 45\n", screen);
+            Assert.Contains("/AceS 310 180\n", screen);
         }
 
         [Fact]

@@ -47,17 +47,38 @@ namespace WinSolitaire.Tests
         {
             Pad pad = new Pad(GameRun.ToGameList + Pick(index) + GameRun.ArrangeLine + "\n");
             pad.To(left + step + 36, 228).Add("down A\nwait 5\n").To(left + 36, 300).Add(Drop);
+            pad.Add("down LeftShoulder\nwait 2\nup LeftShoulder\nwait 30\nscreen\n");
             GameRun run = new GameRun().Play(pad.Script, game =>
             {
-                Lay(game, "Position1", Spades.Skip(1).ToArray());
+                // Under the run lie a face-up four and a face-down nine.
+                Lay(game, "Position1", Spades.Skip(1).Concat(new[] { "FourH", "NineC" }).ToArray());
+                GameRun.Get<int[]>(GameRun.Get<object>(game, "Position1"), "PackStatus")[13] = 0;
                 Lay(game, "Position2", "AceS");
             });
 
-            string screen = run.Screens()[0];
-            Assert.Contains("/KingS " + foundation + " 45\n", screen);
-            Assert.Matches("sprite CardImages/CardSpace\\w* " + left + " 180\n", screen);
-            Assert.DoesNotContain("/AceS " + (left + step) + " 180\n", screen);
-            Assert.Contains(" 618 26\n", screen);
+            string[] screens = run.Screens();
+            Assert.Contains("/KingS " + foundation + " 45\n", screens[0]);
+            Assert.Contains("sprite CardImages/Backs/IndCardBack " + left + " 180\n", screens[0]);
+            Assert.DoesNotContain("/AceS " + (left + step) + " 180\n", screens[0]);
+            Assert.Contains(" 618 26\n", screens[0]);
+            // Undone, the suit and the move before it come back over the same two cards.
+            Assert.Contains("/AceS " + (left + step) + " 180\n", screens[1]);
+            Assert.Contains("sprite CardImages/Backs/IndCardBack " + left + " 180\n", screens[1]);
+            Assert.Matches("/FourH " + left + " \\d+\n", screens[1]);
+        }
+
+        [Fact]
+        public void FortyThievesTurnsItsWholeStockAndThenRefusesARedeal()
+        {
+            Pad pad = new Pad(GameRun.ToGameList + Pick(6));
+            pad.To(161, 93).Add(string.Concat(Enumerable.Repeat("press A\n", 64)) + "wait 5\nscreen\npress A\nwait 5\nscreen\n");
+            GameRun run = new GameRun().Play(pad.Script);
+
+            foreach (string screen in run.Screens())
+            {
+                Assert.Contains("sprite CardImages/CardSpaceBan 125 45\n", screen);
+                Assert.Matches("/\\w+ 210 45\n", screen);
+            }
         }
 
         [Theory]
