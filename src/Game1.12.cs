@@ -800,6 +800,10 @@ namespace WinSolitaire
             
             // Leaderboard
             ShowLeaderboard = true; 
+            // The cursor goes to the board's OK, as for a card game's win.
+            Vector2 VPCenter = (enableWidescreen) ? new Vector2(390f, 124f) : new Vector2((VPW - 500f) / 2f, 124f);
+            Cursor = new Vector2(VPCenter.X + 247f, 410f);
+            Mouse.SetPosition((int)(Cursor.X * ScaleRatio), (int)(Cursor.Y * ScaleRatio));
             // The profile is saved after scoring, so any medal state set in ScoreGame is included.
             Player1.SavePlayer();
         } // End WinGame()

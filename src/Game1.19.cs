@@ -755,7 +755,7 @@ namespace WinSolitaire
 				// temp stays true and nothing is played.
 				while (temp)
 				{
-					MusicLibrayAlbum = rand.Next(0, sampleMediaLibrary.Albums.Count - 1);
+					MusicLibrayAlbum = rand.Next(0, sampleMediaLibrary.Albums.Count);
 
 					if (sampleMediaLibrary.Albums[MusicLibrayAlbum].Songs.Count > 0)
 					{
@@ -823,7 +823,7 @@ namespace WinSolitaire
 				int limiter = 0;
 				while (temp)
 				{
-					MusicLibrayAlbum = rand.Next(0, sampleMediaLibrary.Albums.Count - 1);
+					MusicLibrayAlbum = rand.Next(0, sampleMediaLibrary.Albums.Count);
 
 					if (sampleMediaLibrary.Albums[MusicLibrayAlbum].Songs.Count > 0)
 					{
@@ -871,7 +871,7 @@ namespace WinSolitaire
 			{
 				// Past the last track a new album is picked without checking that it has songs;
 				// Songs[0] on the next line needs at least one.
-				MusicLibrayAlbum = rand.Next(0, sampleMediaLibrary.Albums.Count - 1);
+				MusicLibrayAlbum = rand.Next(0, sampleMediaLibrary.Albums.Count);
 				currenttrack = 0;
 			}
 			MediaPlayer.Play(sampleMediaLibrary.Albums[MusicLibrayAlbum].Songs[currenttrack]);
@@ -886,6 +886,8 @@ namespace WinSolitaire
 		/// </summary>
 		private void AddSoundCue(string cueName, DateTime cueTime)
 		{
+			// With sound effects off nothing is queued, so nothing done meanwhile sounds later.
+			if (GameOptions != null && GameOptions.UseSoundFX == false) { return; }
 			for (int n = 0; n < SoundTimeStore.GetLength(0); n++)
 			{
 				if (SoundCueStore[n] == "none")

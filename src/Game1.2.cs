@@ -196,6 +196,7 @@ namespace WinSolitaire
                 }
             }
             enableWidescreen = GameOptions.UseWidescreen;
+            ChangeRes();
             CurSpeed = GameOptions.GamePadSpeed;
             // A stored speed below 5 is out of the 5 to 15 range and falls back to the default of
             // 15. This also covers an unset value of 0.
@@ -453,6 +454,7 @@ namespace WinSolitaire
             GamePaused = false;
             BtnPause.Down = false;
             BtnPause.Pressed = false;
+            ShowLeaderboard = false;
             GTStatus = "Start";
             GTCurrent = TimeSpan.Zero;
             RulesScrollNum = 0;

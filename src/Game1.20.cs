@@ -79,7 +79,7 @@ namespace WinSolitaire
         void PlaySoundCue()
         {
             // This returns before the volume is set and before the engine update. With sound off,
-            // nothing queued is played or cleared.
+            // AddSoundCue queues nothing, so there is nothing to play or clear.
             if (GameOptions == null) { return; }
             if (GameOptions.UseSoundFX == false) { return; }    //There Shouldnt be any here
             

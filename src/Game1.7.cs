@@ -226,6 +226,9 @@ namespace WinSolitaire
                     RadMenuIndex = 0;
                     ShowOptionsPage = false;
                     ShowRulesPage = false;
+                    // An open board closes with the pages, and the current game's table is read back as
+                    // OK does.
+                    if (ShowLeaderboard) { ShowLeaderboard = false; HighScoreList = new LBStorage().Load(GameType, device); }
                     ShowStatistics = false;
                 }
 
@@ -308,6 +311,9 @@ namespace WinSolitaire
                                     RadMenuIndex = 0;
                                     ShowOptionsPage = false;
                                     ShowRulesPage = false;
+                                    // An open board closes with the pages, and the current game's table is read back as
+                                    // OK does.
+                                    if (ShowLeaderboard) { ShowLeaderboard = false; HighScoreList = new LBStorage().Load(GameType, device); }
                                     ShowStatistics = false;
                                 }
                             }
@@ -567,6 +573,9 @@ namespace WinSolitaire
                 else
                     AddSoundCue("ScrollDown", DateTime.Now);
 
+                // A row of the page left may not be on the new page; the cursor goes to OK.
+                if (SnapMenuIndex > 3) { SnapMenuIndex = 3; SnapOptions(0, 0); }
+
                 HoldTimer = DateTime.Now.AddMilliseconds(200d);
 
                 return;
@@ -651,6 +660,9 @@ namespace WinSolitaire
                     OptionsPageNum = MaxOptionsPageNum;
                 else
                     AddSoundCue("ScrollDown", DateTime.Now);
+
+                // A row of the page left may not be on the new page; the cursor goes to OK.
+                if (SnapMenuIndex > 3) { SnapMenuIndex = 3; SnapOptions(0, 0); }
 
                 HoldTimer = DateTime.Now.AddMilliseconds(200d);
 

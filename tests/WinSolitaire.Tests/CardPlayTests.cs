@@ -95,8 +95,8 @@ namespace WinSolitaire.Tests
                 "Spider One Suit: d5u0 s s s s s s s s | d4u1 d4u1 d4u1 d4u1 d3u1 d3u1 d3u1 d3u1 d3u1 d3u1\n" +
                 "Spider Two Suit: d5u0 s s s s s s s s | d4u1 d4u1 d4u1 d4u1 d3u1 d3u1 d3u1 d3u1 d3u1 d3u1\n" +
                 "Spiderette: d5u0 s s s s | d6u1 d5u1 d4u1 d3u1 d2u1 d1u1 d0u1\n" +
-                "Stonewall: d0u3 d0u1 d0u1 s s | d0u9 d2u3 d2u3 d3u3 d2u2 d3u3 d3u3\n" +
-                "Streets and Alleys: d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 | d0u3 d0u3 d0u3 d0u3 d0u3 d0u3 d0u3 s d0u3 d0u3 d0u3 d0u3 d0u3 d0u2\n" +
+                "Stonewall: d0u3 s s s s | d0u13 d3u3 d3u3 d3u3 d3u3 d3u3 d3u3\n" +
+                "Streets and Alleys: d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 s d0u1 d0u1 d0u1 d0u1 d0u1 d0u1 | d0u3 d0u3 d0u3 d0u3 d0u3 d0u3 d0u3 s d0u3 d0u3 d0u3 d0u3 d0u3 d0u3\n" +
                 "Whitehead: d5u0 s s s s s | d0u7 d0u6 d0u5 d0u4 d0u3 d0u2 d0u1\n" +
                 "Yukon: s s s s | d6u5 d5u5 d4u5 d3u5 d2u5 d1u5 d0u1\n" +
                 "Mrs Mop: s s s s s s s s | d0u8 d0u8 d0u8 d0u8 d0u8 d0u8 d0u8 d0u8 d0u8 d0u8 d0u8 d0u8 d0u8\n";

@@ -150,6 +150,17 @@ namespace WinSolitaire.Tests
         }
 
         [Fact]
+        public void PagingFromATopRowLeavesTheDPadWorkingOnTheNewPage()
+        {
+            // From page 2's top row to page 3, up to the speed slider, two steps right, A, then OK.
+            GameRun run = new GameRun().Play(ToPlay + OpenOptions + "press DPadLeft\npress A\n" + Repeat("press DPadUp\n", 5) + NextPage
+                + "press DPadUp\npress DPadRight\npress DPadRight\npress A\nwait 2\nscreen\npress DPadDown\npress A\nwait 30\n");
+
+            Assert.Contains("text 830 120 3/7\n", run.Screens()[0]);
+            Assert.Equal("13", Option(run, "gamepadspeed"));
+        }
+
+        [Fact]
         public void DropHighlightingUntickedAndAutoNewGameTickedActInPlay()
         {
             // Drags the King of a nearly won deal over the empty second column and back, then wins.
@@ -187,7 +198,8 @@ namespace WinSolitaire.Tests
                 + OpenOptions + "press DPadLeft\npress A\nwait 2\npress DPadLeft\npress A\nwait 2\nscreen\n"
                 + NextPage + NextPage + NextPage + Repeat("press DPadUp\n", 4) + "press A\nwait 2\nscreen\n"
                 + NextPage + Repeat("press DPadDown\n", 4) + "press A\nwait 30\n" + OpenMenu + "press DPadUp\npress A\nwait 30\n"
-                + "press A\nwait 2\nscreen\n", game => GameRun.Set(game, "rand", new Random(30)));
+                + "press A\nwait 2\nscreen\n" + OpenOptions + "trigger left 1\nwait 2\ntrigger left 0\nwait 1\n"
+                + Repeat("press DPadUp\n", 4) + "press A\nwait 2\nscreen\n", game => GameRun.Set(game, "rand", new Random(30)));
             string[] frames = run.Screens();
 
             Assert.Contains("sprite CardImages/HD/AceC 310 312\n", frames[0]);
@@ -198,7 +210,10 @@ namespace WinSolitaire.Tests
             Assert.DoesNotContain("text 427 143 X", frames[3]);
             Assert.DoesNotContain("cue ", frames[4]);
             Assert.Contains("text 600 643", frames[4]);
-            Assert.Equal("false", Option(run, "usesoundfx"));
+            // Ticked again on page 4, back from page 5 where the options closed, nothing done
+            // while it was off sounds.
+            Assert.Contains("text 427 143 X\n", frames[5]);
+            Assert.DoesNotContain("cue Scroll", frames[5]);
         }
 
         [Fact]
@@ -242,6 +257,29 @@ namespace WinSolitaire.Tests
                 // guard, no longer brings on Two as it did in the first frame.
                 Assert.DoesNotContain("song ", frames[2]);
                 Assert.Equal("true", Option(run, "usemusic"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XNA_MUSIC", null);
+                Directory.Delete(music, true);
+            }
+        }
+
+        [Fact]
+        public void MusicCanComeFromTheLastAlbum()
+        {
+            string music = Path.Combine(Path.GetTempPath(), "ws-music-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(music, "First"));
+            Directory.CreateDirectory(Path.Combine(music, "Last"));
+            WriteSilence(Path.Combine(music, "First", "One.wav"), 20);
+            WriteSilence(Path.Combine(music, "Last", "Two.wav"), 20);
+            Environment.SetEnvironmentVariable("XNA_MUSIC", music);
+            try
+            {
+                // This seed's first pick of two albums is the second.
+                GameRun run = new GameRun().Play(GameRun.ArrangeLine + "\n" + GameRun.ToGameList, game => GameRun.Set(game, "rand", new Random(2)));
+
+                Assert.Contains("song Two\n", run.Output);
             }
             finally
             {

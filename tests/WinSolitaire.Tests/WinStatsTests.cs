@@ -67,6 +67,8 @@ namespace WinSolitaire.Tests
             Assert.Empty(Lines(last, "sprite CardImages/Backs/"));
             Assert.Contains("sprite CardImages/Winner ", last);
             Assert.Contains("<int>" + score + "</int>", run.File("WSLeaderBoards", game + "LB.xml"));
+            // The cursor waits on the board's OK, as after a card game's win.
+            Assert.Contains("sprite CardImages/cursor1 637 410\n", last);
         }
 
         [Fact]
@@ -269,6 +271,24 @@ namespace WinSolitaire.Tests
             run.Play(StartLastGame + OpenStats + "press DPadRight\nwait 2\npress A\nwait 30\nscreen\n");
 
             Assert.Contains("\ntext 420 215 Tester\ntext 660 215 52\n", run.Output);
+        }
+
+        [Fact]
+        public void NewDealAndStartOnTheStatisticsBoardLeaveNoBoardHoldingTheCursor()
+        {
+            // New Game over a win's board, then Start and B over a board opened from the
+            // statistics page: each time the D-pad then moves the cursor on the table.
+            string script = StartLastGame + GameRun.ArrangeLine + "\n" + WinningMove + "wait 130\n"
+                + "press Start\nwait 10\npress DPadUp\npress A\nwait 30\npress DPadRight\nwait 5\nscreen\n"
+                + OpenStats + "press DPadRight\nwait 2\npress A\nwait 30\npress Start\nwait 10\npress B\nwait 10\npress DPadRight\nwait 5\nscreen\n";
+            GameRun run = new GameRun().Play(script, g => NearlyWon(g, 0));
+
+            foreach (string screen in run.Screens())
+            {
+                Assert.DoesNotContain("leaderboard", screen);
+                Assert.DoesNotContain("cursor1 637 410\n", screen);
+                Assert.Contains("text 600 643", screen);
+            }
         }
 
         [Fact]
