@@ -573,8 +573,10 @@ namespace WinSolitaire
                 else
                     AddSoundCue("ScrollDown", DateTime.Now);
 
-                // A row of the page left may not be on the new page; the cursor goes to OK.
-                if (SnapMenuIndex > 3) { SnapMenuIndex = 3; SnapOptions(0, 0); }
+                // The cursor is placed on the new page: a row it lacks steps down to its top row,
+                // found as the first row that SnapOptions lets the cursor step up to.
+                int Row = SnapMenuIndex;
+                while (Row == SnapMenuIndex) { SnapMenuIndex = --Row; SnapOptions(1, 0); }
 
                 HoldTimer = DateTime.Now.AddMilliseconds(200d);
 
@@ -661,8 +663,10 @@ namespace WinSolitaire
                 else
                     AddSoundCue("ScrollDown", DateTime.Now);
 
-                // A row of the page left may not be on the new page; the cursor goes to OK.
-                if (SnapMenuIndex > 3) { SnapMenuIndex = 3; SnapOptions(0, 0); }
+                // The cursor is placed on the new page: a row it lacks steps down to its top row,
+                // found as the first row that SnapOptions lets the cursor step up to.
+                int Row = SnapMenuIndex;
+                while (Row == SnapMenuIndex) { SnapMenuIndex = --Row; SnapOptions(1, 0); }
 
                 HoldTimer = DateTime.Now.AddMilliseconds(200d);
 

@@ -152,9 +152,9 @@ namespace WinSolitaire.Tests
         [Fact]
         public void PagingFromATopRowLeavesTheDPadWorkingOnTheNewPage()
         {
-            // From page 2's top row to page 3, up to the speed slider, two steps right, A, then OK.
+            // From page 2's top row to page 3's, down to the speed slider, two steps right, A, then OK.
             GameRun run = new GameRun().Play(ToPlay + OpenOptions + "press DPadLeft\npress A\n" + Repeat("press DPadUp\n", 5) + NextPage
-                + "press DPadUp\npress DPadRight\npress DPadRight\npress A\nwait 2\nscreen\npress DPadDown\npress A\nwait 30\n");
+                + "press DPadDown\npress DPadRight\npress DPadRight\npress A\nwait 2\nscreen\npress DPadDown\npress A\nwait 30\n");
 
             Assert.Contains("text 830 120 3/7\n", run.Screens()[0]);
             Assert.Equal("13", Option(run, "gamepadspeed"));
