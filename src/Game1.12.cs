@@ -270,6 +270,16 @@ namespace WinSolitaire
         } // End SnapOptions
 
         /// <summary>
+        /// This method places the snap cursor on a new options page: a row the page lacks steps
+        /// down to its top row, found as the first row that SnapOptions lets the cursor step up to
+        /// </summary>
+        private void SnapOptionsPage()
+        {
+            int Row = SnapMenuIndex;
+            while (Row == SnapMenuIndex) { SnapMenuIndex = --Row; SnapOptions(1, 0); }
+        } // End SnapOptionsPage
+
+        /// <summary>
         /// This method allows changing of player profile name with keyboard (PC only)
         /// </summary>
         private void KeyChange()

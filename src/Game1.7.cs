@@ -573,10 +573,7 @@ namespace WinSolitaire
                 else
                     AddSoundCue("ScrollDown", DateTime.Now);
 
-                // The cursor is placed on the new page: a row it lacks steps down to its top row,
-                // found as the first row that SnapOptions lets the cursor step up to.
-                int Row = SnapMenuIndex;
-                while (Row == SnapMenuIndex) { SnapMenuIndex = --Row; SnapOptions(1, 0); }
+                SnapOptionsPage();
 
                 HoldTimer = DateTime.Now.AddMilliseconds(200d);
 
@@ -663,10 +660,7 @@ namespace WinSolitaire
                 else
                     AddSoundCue("ScrollDown", DateTime.Now);
 
-                // The cursor is placed on the new page: a row it lacks steps down to its top row,
-                // found as the first row that SnapOptions lets the cursor step up to.
-                int Row = SnapMenuIndex;
-                while (Row == SnapMenuIndex) { SnapMenuIndex = --Row; SnapOptions(1, 0); }
+                SnapOptionsPage();
 
                 HoldTimer = DateTime.Now.AddMilliseconds(200d);
 
