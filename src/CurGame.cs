@@ -458,6 +458,7 @@ namespace WinSolitaire
             if (GameType == "Joker Forty Thieves" && pcntwon >= 12.0f && GamesPlayed > 29) return true;
             if (GameType == "Streets and Alleys" && gameswon >= 10) return true;
             if (GameType == "Scorpion" && gameswon >= 5) return true;
+            if (GameType == "Mrs Mop" && gameswon >= 10) return true;
             // Games with no line here never earn a medal.
             return false;
         }
@@ -481,7 +482,7 @@ namespace WinSolitaire
             if (GameType == "Ace to King" && GameScore >= 87) return true;
             if (GameType == "Batsford" && gameswon >= 5) return true;
             if (GameType == "FreeCell" && StorageUsed < 3) return true;
-            if (GameType == "Klondike by Threes" && pcntwon >= 18f && GamesPlayed > 29) return true;
+            if (GameType == "Klondike by Threes" && pcntwon >= 17f && GamesPlayed > 29) return true;
             if (GameType == "Maria" && gameswon >= 5) return true;
             if (GameType == "Memory" && GameScore >= 93) return true;
             if (GameType == "Memory Hard" && GameScore >= 88) return true;
@@ -496,6 +497,7 @@ namespace WinSolitaire
             if (GameType == "Joker Forty Thieves" && pcntwon >= 10.0f && GamesPlayed > 29) return true;
             if (GameType == "Streets and Alleys" && gameswon >= 5) return true;
             if (GameType == "Scorpion" && gameswon >= 3) return true;
+            if (GameType == "Mrs Mop" && gameswon >= 5) return true;
             return false;
         }
 
@@ -532,6 +534,7 @@ namespace WinSolitaire
             if (GameType == "Joker Forty Thieves" && pcntwon >= 8.0f && GamesPlayed > 29) return true;
             if (GameType == "Streets and Alleys" && gameswon >= 1) return true;
             if (GameType == "Scorpion" && gameswon >= 1) return true;
+            if (GameType == "Mrs Mop" && gameswon >= 1) return true;
             return false;
         }
 

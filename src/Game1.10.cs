@@ -317,7 +317,6 @@ namespace WinSolitaire
                         // row (the reserve or the storage piles) instead of doing nothing.
                         if ((NoCursLvl == 2) && ((GameType == "King Albert") || (GameType == "Batsford")))
                         {
-                            NoCursLvl = 3;
                             ChangeToNoCursLvl3();
                             return true;
                         }
@@ -913,11 +912,11 @@ namespace WinSolitaire
             if (GameType == "Batsford")
             {
                 NoCursCounter = 0;
-                // Storage3 is tested before Storage2, so a single press from Storage3 stops at
-                // Storage2.
+                // Storage3 is tested before Storage2, and the else keeps a single press from
+                // Storage3 at Storage2.
                 if (NoCursLoc == "Storage3")
                     UpdateNoCurLvl1(ref Storage2);
-                if (NoCursLoc == "Storage2")
+                else if (NoCursLoc == "Storage2")
                     UpdateNoCurLvl1(ref Storage1);
             }
         }

@@ -317,6 +317,9 @@ namespace WinSolitaire
                     } // End If
                     myString = "";
                 } // End If
+                // Any other key whose name is longer than one character, such as an arrow, Caps
+                // Lock or a function key, adds nothing.
+                if (myString.Length > 1) { myString = ""; }
                 if (Key1 == Keys.LeftShift) { myString = ""; }
                 if (Key1 == Keys.RightShift) { myString = ""; }
                 // Key names come back in upper case, such as "A", so without Shift they are

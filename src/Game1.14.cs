@@ -144,6 +144,8 @@ namespace WinSolitaire
                                 { return false; }
                             }
                             myPile.BaseCard = ChooseCard(myPile.PackOrder[0]);
+                            // The top card is index 0, so the offset below is worked out for it.
+                            PileSelection = 0;
                             if (CurrentGame.GetTableauStyle() == "Right")
                             {
                                 DnDPos = new Vector2(Cursor.X - (myPile.Location.X + (myPile.TotalCards - PileSelection - 1) * VertDelta),
@@ -154,10 +156,6 @@ namespace WinSolitaire
                                 DnDPos = new Vector2(Cursor.X - myPile.Location.X,
                                                         Cursor.Y - (myPile.Location.Y + (myPile.TotalCards - PileSelection - 1) * VertDelta));
                             }
-
-                            // PileSelection is reset only after DnDPos has been computed, so the
-                            // offset above uses its earlier value.
-                            PileSelection = 0;
                         }
                         // In OrderSuit, every card above the selected one must have the selected
                         // card's suit. Otherwise the pick-up is refused. The check matches the

@@ -1003,8 +1003,8 @@ namespace WinSolitaire
 		        myPile.BaseCard = myPile.TopCard;
 		        return;
 	        }
-	        // If every card from index 1 down has status 3, the loop finds no break and BaseCard
-	        // is left as it was.
+	        // If every card from index 1 down has status 3, the loop finds no break and the whole
+	        // pile is the run, so its last card is the base.
 	        for (i = 2; i < (myPile.TotalCards); i++)
 	        {
 		        if (myPile.PackStatus[i] != 3)
@@ -1013,6 +1013,7 @@ namespace WinSolitaire
 			        return;
 		        }
 	        }
+	        myPile.BaseCard = ChooseCard(myPile.PackOrder[myPile.TotalCards - 1]);
         }
         /// <summary>
         /// Sets up MCardNum flying cards from the start point, spacing each next start by
@@ -1309,7 +1310,7 @@ namespace WinSolitaire
         /// <summary>
         /// Steps one card by its velocity and lowers the distance left on each axis. When an axis
         /// passes zero, the overshoot is added back so the card stops on target. Example: 3 left at
-        /// speed 5 gives −2, so the position is pulled back 2.
+        /// speed 5 gives −2, so the position is pulled back 2 against the way it moves.
         /// </summary>
         private void UpdateMCard(ref MovingCard MyMCard, int n)
         {
@@ -1335,7 +1336,7 @@ namespace WinSolitaire
                 /* Failure! come wrong side home or over target */
                 /* Velocity = 0 */
                 Xv = 0;
-                X += Xd;
+                X += Xd * Math.Sign(MyMCard.Velocity.X);
                 /* Location Correction */
                 Xd = 0;
             }
@@ -1344,7 +1345,7 @@ namespace WinSolitaire
                 /* Failure! come wrong side home or over target */
                 /* Velocity = 0 */
                 Yv = 0;
-                Y += Yd;
+                Y += Yd * Math.Sign(MyMCard.Velocity.Y);
                 /* Reduce Lcoation on overflow */
                 Yd = 0;
             }

@@ -375,10 +375,10 @@ namespace WinSolitaire
 				}
 				vector2.X = vector2.X + 62f;
 				text = this.HighScoreList.Date[i].ToShortDateString();
-				// Two characters starting at index 6 are cut from the short date. The result
-				// depends on the current culture's date format. A string shorter than 8 characters
+				// The century, the two characters before the last two, is cut from the short date,
+				// so a four-digit year shows as two digits. A string shorter than 4 characters
 				// makes Remove throw.
-				text = text.Remove(6, 2);
+				text = text.Remove(text.Length - 4, 2);
 				this.spriteBatch.DrawString(this.Tuffy, text, vector2, Color.Black, 0f, zero, 1f, SpriteEffects.None, 0.5f);
 			}
 			this.spriteBatch.End();
@@ -428,14 +428,12 @@ namespace WinSolitaire
 			StorageContainer storageContainer = this.device.OpenContainer("WSProfiles");
 			string[] files = Directory.GetFiles(storageContainer.Path);
 			storageContainer.Dispose();
-			string text2 = "xna0//";
 			string[] array = files;
 			for (int i = 0; i < array.Length; i++)
 			{
 				string text3 = array[i];
-				// This strips as many leading characters as text2 holds. A path shorter than that
-				// makes Remove throw.
-				text = text3.Remove(0, text2.Length);
+				// The folder part of the path, whatever its length, is stripped.
+				text = Path.GetFileName(text3);
 				// The last 7 characters are dropped only from names longer than 7. Shorter names
 				// are shown whole.
 				if (text.Length > 7)

@@ -869,9 +869,12 @@ namespace WinSolitaire
 			}
 			else
 			{
-				// Past the last track a new album is picked without checking that it has songs;
-				// Songs[0] on the next line needs at least one.
-				MusicLibrayAlbum = rand.Next(0, sampleMediaLibrary.Albums.Count);
+				// Past the last track a new album with songs is picked; the album just played has
+				// some, so the pick ends.
+				do
+				{
+					MusicLibrayAlbum = rand.Next(0, sampleMediaLibrary.Albums.Count);
+				} while (sampleMediaLibrary.Albums[MusicLibrayAlbum].Songs.Count == 0);
 				currenttrack = 0;
 			}
 			MediaPlayer.Play(sampleMediaLibrary.Albums[MusicLibrayAlbum].Songs[currenttrack]);

@@ -325,9 +325,9 @@ namespace WinSolitaire
 
             for (int j = 0; j <= StartPos; j++)
             {
-                // The upper bound is exclusive. As j grows, the range shrinks to match the cards
-                // still left in TempRecord.
-                int myRand = rand.Next(0, StartPos - j);
+                // The upper bound is exclusive. As j grows, the range shrinks to match the
+                // StartPos - j + 1 cards still left in TempRecord.
+                int myRand = rand.Next(0, StartPos - j + 1);
                 Stock.PackOrder[j] = TempRecord[myRand];
 
                 // Shifting every later entry down one place removes the chosen card, so it cannot
@@ -390,12 +390,12 @@ namespace WinSolitaire
             }
             else
             {
-                // Any other RemPos clears the entries counting down from index TotalCards, then
-                // lowers the count.
+                // Any other RemPos clears the entries counting down from the last card, index
+                // TotalCards - 1, then lowers the count.
                 for (int j = 0; j < x; j++)
                 {
-                    myPile.PackOrder[myPile.TotalCards - j] = "";
-                    myPile.PackStatus[myPile.TotalCards - j] = -1;
+                    myPile.PackOrder[myPile.TotalCards - 1 - j] = "";
+                    myPile.PackStatus[myPile.TotalCards - 1 - j] = -1;
                 }
 
                 myPile.TotalCards = myPile.TotalCards - x;

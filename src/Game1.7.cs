@@ -195,9 +195,11 @@ namespace WinSolitaire
             }
 
             // If the controlling pad disconnects, the same pause toggle used by the Start button
-            // runs here every frame while it stays disconnected.
-            if (GamePad.GetState(PIndex).IsConnected == false)
+            // runs here once: PadState, last read while the pad was connected, is read again here
+            // and then below while it stays disconnected.
+            if (GamePad.GetState(PIndex).IsConnected == false && PadState.IsConnected)
             {
+                PadState = GamePad.GetState(PIndex);
                 // No menu is open, so the pause menu opens, the elapsed time is banked into
                 // GTCurrent and the clock stops.
                 if (MenuIsOpen() == false)

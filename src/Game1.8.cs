@@ -175,15 +175,14 @@ namespace WinSolitaire
             // any name handling or hit testing.
             StorageContainer Container = device.OpenContainer("WSProfiles");
             string[] ProfileFiles = Directory.GetFiles(Container.Path);
-            string PathPrefix = "xna0//";
             Container.Dispose();
 
-            // Each profile path loses a fixed six-character prefix and, when longer than seven
-            // characters, its last seven characters, so only the bare profile name is listed and
-            // stored in ProfileName.
+            // Each profile path loses its folder part and, when longer than seven characters, its
+            // last seven characters, so only the bare profile name is listed and stored in
+            // ProfileName.
             for (int i = 0; i < ProfileFiles.Length; i++)
             {
-                ProfileFiles[i] = ProfileFiles[i].Remove(0, PathPrefix.Length);
+                ProfileFiles[i] = Path.GetFileName(ProfileFiles[i]);
                 if (ProfileFiles[i].Length > 7)
                     ProfileFiles[i] = ProfileFiles[i].Remove(ProfileFiles[i].Length - 7, 7);
             }

@@ -647,7 +647,7 @@ namespace WinSolitaire
             if (MyAngle > 55 && MyAngle < 125) return "Right";
             if (MyAngle > 145 && MyAngle < 215) return "Down";
             if (MyAngle > 235 && MyAngle < 305) return "Left";
-            if (MyAngle < 35 || MyAngle > 305) return "Up";
+            if (MyAngle < 35 || MyAngle > 325) return "Up";
 
             return "none";
 

@@ -97,8 +97,7 @@ namespace WinSolitaire
         {
             profile = ProfileName;
             device = StorageDev;
-            // The profile name is not part of the file name or container, so this reads and writes
-            // the same file as the other constructor.
+            // The profile name starts the file name, so each profile keeps its own options.
             LoadOptions();
         }
 
@@ -133,7 +132,7 @@ namespace WinSolitaire
         private SaveOptions Load()
         {
             SaveOptions save = new SaveOptions();
-            string filename = "GameOptions.xml";
+            string filename = profile + "GameOptions.xml";
             // Load and Save must use the same container name and file name.
             StorageContainer container = device.OpenContainer("WSOptions");
             string filenamepath = System.IO.Path.Combine(container.Path, filename);
@@ -218,7 +217,7 @@ namespace WinSolitaire
         /// </summary>
         private void Save(SaveOptions sg)
         {
-            string filename = "GameOptions.xml";
+            string filename = profile + "GameOptions.xml";
             StorageContainer container = device.OpenContainer("WSOptions");
             string filenamepath = System.IO.Path.Combine(container.Path, filename);
 

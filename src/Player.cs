@@ -233,6 +233,7 @@ namespace WinSolitaire
                 return; // blank
             }
             name = gamerStats.playername;
+            usedragndrop = gamerStats.usedragndrop;
             // Copies as many entries as the file holds, so every array here must be at least as
             // long as the saved ones.
             for (int idx = 0; idx < gamerStats.gamesplayed.GetLength(0); idx++)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace WinSolitaire.Tests
@@ -40,7 +41,7 @@ namespace WinSolitaire.Tests
             Assert.Equal(Rows(16), ListRows(screens[5]));
             // Yukon's seven piles, 6 down to 0 cards face down (an ace on top may go up at once).
             Assert.Matches("^d6u[45] d5u[45] d4u[45] d3u[45] d2u[45] d1u[45] d0u[01]$", Layout(screens[6]).Split(" | ")[1]);
-            Assert.Contains("<lastgameplayed>Yukon</lastgameplayed>", run.File("WSOptions", "GameOptions.xml"));
+            Assert.Contains("<lastgameplayed>Yukon</lastgameplayed>", run.File("WSOptions", "TesterGameOptions.xml"));
         }
 
         [Fact]
@@ -158,7 +159,44 @@ namespace WinSolitaire.Tests
 
             string[] name = CardLines(screens[1]).Where(line => line.Contains("/" + card + " " + pileX + " ")).ToArray();
             Assert.Equal(CardLines(screens[0]).Count(line => line.Contains("/" + card + " " + pileX + " ")) + moved, name.Length);
-            Assert.Contains("<lastgameplayed>" + game + "</lastgameplayed>", run.File("WSOptions", "GameOptions.xml"));
+            Assert.Contains("<lastgameplayed>" + game + "</lastgameplayed>", run.File("WSOptions", "TesterGameOptions.xml"));
+        }
+
+        [Fact]
+        public void RightStickAndDPadStepAlongTheRowBelowTheTableau()
+        {
+            // Batsford: from the tableau down to the storage cells, right to the third and one
+            // step left to the second.
+            int scroll = 6;
+            int snap = 11;
+            string script = GameRun.ToGameList + Choose(1, ref scroll, ref snap) + "press A\nwait 60\n" + StickDown
+                + "press DPadRight\nwait 3\npress DPadRight\nwait 3\npress DPadLeft\nwait 3\nscreen\n";
+            Assert.Contains("sprite CardImages/cursor1 936 615\n", new GameRun().Play(script).Output);
+
+            // King Albert with its reserve empty: the stick leaves the cursor on the tableau, where
+            // the D-pad steps on to the next column.
+            scroll = 6;
+            snap = 11;
+            script = GameRun.ToGameList + Choose(9, ref scroll, ref snap) + "press A\nwait 60\n" + GameRun.ArrangeLine + "\n" + StickDown
+                + "screen\npress DPadRight\nwait 3\nscreen\n";
+            string[] screens = new GameRun().Play(script, game =>
+            {
+                object reserve = GameRun.Get<object>(game, "Reserve");
+                Array.Fill(GameRun.Get<string[]>(reserve, "PackOrder"), "none");
+                GameRun.Set(reserve, "TotalCards", 0);
+                GameRun.Set(game, "Reserve", reserve);
+            }).Screens();
+            Assert.Equal(CursorX(screens[0]) + 85, CursorX(screens[1]));
+        }
+
+        /// <summary>
+        /// The D-pad puts the cursor on the tableau, then the right stick is pushed down once.
+        /// </summary>
+        private const string StickDown = "press DPadRight\nwait 3\nstick right 0 -1\nwait 3\nstick right 0 0\nwait 3\n";
+
+        private static int CursorX(string screen)
+        {
+            return int.Parse(Regex.Match(screen, "cursor1 ([0-9]+) ").Groups[1].Value);
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace WinSolitaire.Tests
         private const string NextPage = "trigger right 1\nwait 2\ntrigger right 0\nwait 1\n";
         private static string Option(GameRun run, string name)
         {
-            return XDocument.Parse(run.File("WSOptions", "GameOptions.xml")).Root.Element(name).Value;
+            return XDocument.Parse(run.File("WSOptions", "TesterGameOptions.xml")).Root.Element(name).Value;
         }
 
         private static string Repeat(string line, int times)
@@ -199,7 +199,7 @@ namespace WinSolitaire.Tests
                 + NextPage + NextPage + NextPage + Repeat("press DPadUp\n", 4) + "press A\nwait 2\nscreen\n"
                 + NextPage + Repeat("press DPadDown\n", 4) + "press A\nwait 30\n" + OpenMenu + "press DPadUp\npress A\nwait 30\n"
                 + "press A\nwait 2\nscreen\n" + OpenOptions + "trigger left 1\nwait 2\ntrigger left 0\nwait 1\n"
-                + Repeat("press DPadUp\n", 4) + "press A\nwait 2\nscreen\n", game => GameRun.Set(game, "rand", new Random(30)));
+                + Repeat("press DPadUp\n", 4) + "press A\nwait 2\nscreen\n", game => GameRun.Set(game, "rand", new Random(2)));
             string[] frames = run.Screens();
 
             Assert.Contains("sprite CardImages/HD/AceC 310 312\n", frames[0]);
@@ -266,20 +266,20 @@ namespace WinSolitaire.Tests
         }
 
         [Fact]
-        public void MusicCanComeFromTheLastAlbum()
+        public void MusicCanComeFromTheLastAlbumAndPassesOverAnAlbumWithoutSongs()
         {
             string music = Path.Combine(Path.GetTempPath(), "ws-music-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(music, "First"));
             Directory.CreateDirectory(Path.Combine(music, "Last"));
-            WriteSilence(Path.Combine(music, "First", "One.wav"), 20);
-            WriteSilence(Path.Combine(music, "Last", "Two.wav"), 20);
+            WriteSilence(Path.Combine(music, "Last", "Two.wav"), 6);
             Environment.SetEnvironmentVariable("XNA_MUSIC", music);
             try
             {
-                // This seed's first pick of two albums is the second.
-                GameRun run = new GameRun().Play(GameRun.ArrangeLine + "\n" + GameRun.ToGameList, game => GameRun.Set(game, "rand", new Random(2)));
+                // This seed's picks of two albums are the second, then the first, which has no
+                // songs, twice, then the second again.
+                GameRun run = new GameRun().Play(GameRun.ArrangeLine + "\n" + GameRun.ToGameList + "wait 420\n", game => GameRun.Set(game, "rand", new Random(2)));
 
-                Assert.Contains("song Two\n", run.Output);
+                Assert.Equal(2, Regex.Matches(run.Output, "song Two\n").Count);
             }
             finally
             {

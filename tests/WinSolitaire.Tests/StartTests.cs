@@ -15,7 +15,7 @@ namespace WinSolitaire.Tests
             Assert.Contains("text 420 359 Memory Hard\n", run.Output);
             // The pause menu is centred on the widescreen list from the first.
             Assert.Contains("sprite RadialMenu/Radial menu 490 210\n", run.Screens()[1]);
-            Assert.Contains("<lastgameplayed>Klondike</lastgameplayed>", run.File("WSOptions", "GameOptions.xml"));
+            Assert.Contains("<lastgameplayed>Klondike</lastgameplayed>", run.File("WSOptions", "TesterGameOptions.xml"));
             Assert.Contains("<playername>Tester</playername>", run.File("WSProfiles", "TesterWSP.xml"));
         }
     }

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Storage;
 using Xunit;
 
@@ -155,9 +157,14 @@ namespace WinSolitaire.Tests
         }
 
         [Fact]
-        public void ClockRunsStopsWhilePausedAndGoesOn()
+        public void ClockRunsStopsWhilePausedAndGoesOnAndStopsWhileThePadIsLost()
         {
-            GameRun run = new GameRun().Play(StartLastGame + "wait 150\nscreen\npress Start\nwait 240\npress Start\nwait 10\nscreen\nwait 130\nscreen\n");
+            // Then the controlling pad is lost and found again: the pause menu opens and stays
+            // open, with the clock stopped, until the player closes it.
+            bool lost = false;
+            GameRun run = new GameRun().Play(StartLastGame + "wait 150\nscreen\npress Start\nwait 240\npress Start\nwait 10\nscreen\nwait 130\nscreen\n"
+                + GameRun.ArrangeLine + "\nwait 30\n" + GameRun.ArrangeLine + "\nwait 150\nscreen\npress Start\nwait 10\nscreen\n",
+                game => GameRun.Set(game, "PIndex", (lost = !lost) ? PlayerIndex.Two : PlayerIndex.One));
 
             string[] screens = run.Screens();
             TimeSpan beforePause = TimeSpan.Parse(Clock(screens[0]));
@@ -165,6 +172,8 @@ namespace WinSolitaire.Tests
             Assert.True(beforePause >= TimeSpan.FromSeconds(2));
             Assert.True(afterPause - beforePause <= TimeSpan.FromSeconds(1));
             Assert.True(TimeSpan.Parse(Clock(screens[2])) >= afterPause + TimeSpan.FromSeconds(2));
+            Assert.Contains("sprite RadialMenu/Radial menu ", screens[3]);
+            Assert.True(TimeSpan.Parse(Clock(screens[4])) - TimeSpan.Parse(Clock(screens[2])) <= TimeSpan.FromSeconds(1));
         }
 
         [Fact]
@@ -254,11 +263,22 @@ namespace WinSolitaire.Tests
             string script = ChooseGame(5) + GameRun.ArrangeLine + "\nwait 150\n" + WinningMove + "wait 130\nscreen\npress A\nwait 30\n"
                 + "press Start\nwait 10\npress DPadUp\npress A\nwait 30\n" + GameRun.ArrangeLine + "\n" + WinningMove + "wait 130\nscreen\n";
             int deal = 0;
-            run.Play(script, g => NearlyWon(g, deal++ == 0 ? 50 : -2));
+            // A short date without leading zeros, as in this culture, loses its century.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                run.Play(script, g => NearlyWon(g, deal++ == 0 ? 50 : -2));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
 
             string[] screens = run.Screens();
             Assert.Contains("\ntext 420 215 Tester\ntext 660 215 52\n", screens[0]);
             Assert.Contains("\ntext 420 191 \ntext 660 191 52\n", screens[0]);
+            Assert.Contains(" 191 1/1/21\n", screens[0]);
             Assert.Contains("\ntext 660 239 52\n", screens[0]);
             Assert.Contains("sprite MenuImages/LBGreenHighlight 400 213\n", screens[0]);
             Assert.DoesNotContain("\ntext 660 359 1\n", screens[0]);
@@ -297,8 +317,11 @@ namespace WinSolitaire.Tests
             GameRun run = new GameRun();
             run.Play(StartLastGame + GameRun.ArrangeLine + "\n" + WinningMove + "press Start\nwait 10\npress DPadUp\npress A\nwait 30\n", g => NearlyWon(g, 0));
             Assert.Contains("<streak>", run.File("WSProfiles", "TesterWSP.xml"));
+            string profile = Path.Combine(run.Storage, "WSProfiles", "TesterWSP.xml");
+            File.WriteAllText(profile, File.ReadAllText(profile).Replace("<usedragndrop>true<", "<usedragndrop>false<"));
 
             run.Play(StartLastGame + OpenStats + "screen\n");
+            Assert.Contains("<usedragndrop>false<", File.ReadAllText(profile));
             string stats = run.Screens()[0];
             // Klondike: 3 deals, 1 won, the streak ended by leaving the second deal, best 1.
             Assert.Contains("text 545 168 3\n", stats);
@@ -321,6 +344,8 @@ namespace WinSolitaire.Tests
         [InlineData("Spider", 0, 0, 0, 30, 5f, 0, 1)]
         [InlineData("Batsford", 0, 0, 0, 0, 0f, 10, 3)]
         [InlineData("Batsford", 0, 0, 0, 0, 0f, 9, 2)]
+        [InlineData("Klondike by Threes", 0, 0, 0, 30, 17f, 0, 2)]
+        [InlineData("Mrs Mop", 0, 0, 0, 0, 0f, 10, 3)]
         [InlineData("FreeCell", 0, 0, 0, 0, 0f, 0, 3)]
         [InlineData("FreeCell", 0, 2, 0, 0, 0f, 0, 2)]
         [InlineData("FreeCell", 0, 3, 0, 0, 0f, 0, 1)]
@@ -467,7 +492,7 @@ namespace WinSolitaire.Tests
             {
                 table.Name[row] = "";
                 table.HMSTime[row] = "0:00";
-                table.Date[row] = new DateTime(2020, 1, 1);
+                table.Date[row] = new DateTime(2021, 1, 1);
             }
             for (int row = 0; row < scores.Length; row++)
             {
