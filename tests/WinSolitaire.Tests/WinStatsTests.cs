@@ -159,8 +159,8 @@ namespace WinSolitaire.Tests
         [Fact]
         public void ClockRunsStopsWhilePausedAndGoesOnAndStopsWhileThePadIsLost()
         {
-            // Then the controlling pad is lost and found again: the pause menu opens and stays
-            // open, with the clock stopped, until the player closes it.
+            // After the pause, the controlling pad is lost and found again: the pause menu opens
+            // and stays open, with the clock stopped, until the player closes it.
             bool lost = false;
             GameRun run = new GameRun().Play(StartLastGame + "wait 150\nscreen\npress Start\nwait 240\npress Start\nwait 10\nscreen\nwait 130\nscreen\n"
                 + GameRun.ArrangeLine + "\nwait 30\n" + GameRun.ArrangeLine + "\nwait 150\nscreen\npress Start\nwait 10\nscreen\n",
