@@ -12,10 +12,10 @@ namespace WinSolitaire
         private void BoardDeal()
         {
             //Set the location of each pile on the board.
-            F1Pile.Location = new Vector2(310, 45);
-            F2Pile.Location = new Vector2(395, 45);
-            F3Pile.Location = new Vector2(480, 45);
-            F4Pile.Location = new Vector2(565, 45);
+            F1Pile.Location = new Vector2(310, TopLineY);
+            F2Pile.Location = new Vector2(395, TopLineY);
+            F3Pile.Location = new Vector2(480, TopLineY);
+            F4Pile.Location = new Vector2(565, TopLineY);
             Position1.Location = new Vector2(55, 180);
             Position2.Location = new Vector2(140, 180);
             Position3.Location = new Vector2(225, 180);
@@ -96,21 +96,21 @@ namespace WinSolitaire
         private void BatsfordDeal()
         {
             //Set the location of each pile on the board.
-            Stock.Location = new Vector2(60, 45);//Stock
-            Waste.Location = new Vector2(135, 45);//Waste
+            Stock.Location = new Vector2(60, TopLineY);//Stock
+            Waste.Location = new Vector2(135, TopLineY);//Waste
             // WasteSeperator is a plain Vector2, not a pile, so it has no Location to set.
-            WasteSeperator = new Vector2(212, 45);//Waste Seperator
+            WasteSeperator = new Vector2(212, TopLineY);//Waste Seperator
             Storage1.Location = new Vector2(655, 580);//Storage1
             Storage2.Location = new Vector2(740, 580);//Storage2
             Storage3.Location = new Vector2(825, 580);//Storage3
-            F1Pile.Location = new Vector2(230, 45);
-            F2Pile.Location = new Vector2(315, 45);
-            F3Pile.Location = new Vector2(400, 45);
-            F4Pile.Location = new Vector2(485, 45);
-            F5Pile.Location = new Vector2(570, 45);
-            F6Pile.Location = new Vector2(655, 45);
-            F7Pile.Location = new Vector2(740, 45);
-            F8Pile.Location = new Vector2(825, 45);
+            F1Pile.Location = new Vector2(230, TopLineY);
+            F2Pile.Location = new Vector2(315, TopLineY);
+            F3Pile.Location = new Vector2(400, TopLineY);
+            F4Pile.Location = new Vector2(485, TopLineY);
+            F5Pile.Location = new Vector2(570, TopLineY);
+            F6Pile.Location = new Vector2(655, TopLineY);
+            F7Pile.Location = new Vector2(740, TopLineY);
+            F8Pile.Location = new Vector2(825, TopLineY);
             Position1.Location = new Vector2(60, 180);//60, 180
             Position2.Location = new Vector2(145, 180);//145, 180
             Position3.Location = new Vector2(230, 180);//230, 180
@@ -200,15 +200,15 @@ namespace WinSolitaire
         private void SpiderDeal()
         {
             //Set the location of each pile on the board.
-            Stock.Location = new Vector2(50, 45);//Stock
-            F1Pile.Location = new Vector2(220, 45);
-            F2Pile.Location = new Vector2(305, 45);
-            F3Pile.Location = new Vector2(390, 45);
-            F4Pile.Location = new Vector2(475, 45);
-            F5Pile.Location = new Vector2(560, 45);
-            F6Pile.Location = new Vector2(645, 45);
-            F7Pile.Location = new Vector2(730, 45);
-            F8Pile.Location = new Vector2(815, 45);
+            Stock.Location = new Vector2(50, TopLineY);//Stock
+            F1Pile.Location = new Vector2(220, TopLineY);
+            F2Pile.Location = new Vector2(305, TopLineY);
+            F3Pile.Location = new Vector2(390, TopLineY);
+            F4Pile.Location = new Vector2(475, TopLineY);
+            F5Pile.Location = new Vector2(560, TopLineY);
+            F6Pile.Location = new Vector2(645, TopLineY);
+            F7Pile.Location = new Vector2(730, TopLineY);
+            F8Pile.Location = new Vector2(815, TopLineY);
             Position1.Location = new Vector2(50, 180);
             Position2.Location = new Vector2(135, 180);
             Position3.Location = new Vector2(220, 180);
@@ -270,12 +270,12 @@ namespace WinSolitaire
         private void LegionDeal()
         {
             //Set the location of each pile on the board.
-            Waste.Location = new Vector2(235, 45);//Waste
-            Stock.Location = new Vector2(150, 45);//Stock
-            F1Pile.Location = new Vector2(490, 45);
-            F2Pile.Location = new Vector2(575, 45);
-            F3Pile.Location = new Vector2(660, 45);
-            F4Pile.Location = new Vector2(745, 45);
+            Waste.Location = new Vector2(235, TopLineY);//Waste
+            Stock.Location = new Vector2(150, TopLineY);//Stock
+            F1Pile.Location = new Vector2(490, TopLineY);
+            F2Pile.Location = new Vector2(575, TopLineY);
+            F3Pile.Location = new Vector2(660, TopLineY);
+            F4Pile.Location = new Vector2(745, TopLineY);
 
             Position1.Location = new Vector2(150, 180);
             Position2.Location = new Vector2(235, 180);
@@ -343,17 +343,17 @@ namespace WinSolitaire
         {
 
             //Set the location of each pile on the board.
-            Stock.Location = new Vector2(60, 45);//Stock
-            Waste.Location = new Vector2(135, 45);//Waste
-            WasteSeperator = new Vector2(212, 45);//Waste Seperator
-            F1Pile.Location = new Vector2(220, 45);
-            F2Pile.Location = new Vector2(305, 45);
-            F3Pile.Location = new Vector2(390, 45);
-            F4Pile.Location = new Vector2(475, 45);
-            F5Pile.Location = new Vector2(560, 45);
-            F6Pile.Location = new Vector2(645, 45);
-            F7Pile.Location = new Vector2(730, 45);
-            F8Pile.Location = new Vector2(815, 45);
+            Stock.Location = new Vector2(60, TopLineY);//Stock
+            Waste.Location = new Vector2(135, TopLineY);//Waste
+            WasteSeperator = new Vector2(212, TopLineY);//Waste Seperator
+            F1Pile.Location = new Vector2(220, TopLineY);
+            F2Pile.Location = new Vector2(305, TopLineY);
+            F3Pile.Location = new Vector2(390, TopLineY);
+            F4Pile.Location = new Vector2(475, TopLineY);
+            F5Pile.Location = new Vector2(560, TopLineY);
+            F6Pile.Location = new Vector2(645, TopLineY);
+            F7Pile.Location = new Vector2(730, TopLineY);
+            F8Pile.Location = new Vector2(815, TopLineY);
 
             Position1.Location = new Vector2(135, 180);
             Position2.Location = new Vector2(220, 180);
@@ -417,12 +417,12 @@ namespace WinSolitaire
         private void KlondikeDeal()
         {
             //Set the location of each pile on the board.
-            Waste.Location = new Vector2(150, 45);//Waste
-            Stock.Location = new Vector2(60, 45);//Stock
-            F1Pile.Location = new Vector2(420, 45);
-            F2Pile.Location = new Vector2(510, 45);
-            F3Pile.Location = new Vector2(600, 45);
-            F4Pile.Location = new Vector2(690, 45);
+            Waste.Location = new Vector2(150, TopLineY);//Waste
+            Stock.Location = new Vector2(60, TopLineY);//Stock
+            F1Pile.Location = new Vector2(420, TopLineY);
+            F2Pile.Location = new Vector2(510, TopLineY);
+            F3Pile.Location = new Vector2(600, TopLineY);
+            F4Pile.Location = new Vector2(690, TopLineY);
             Position1.Location = new Vector2(150, 180);
             Position2.Location = new Vector2(240, 180);
             Position3.Location = new Vector2(330, 180);
@@ -487,10 +487,10 @@ namespace WinSolitaire
         {
             //Set the location of each pile on the board.
             Reserve.Location = new Vector2(545, 590);
-            F1Pile.Location = new Vector2(375, 45);
-            F2Pile.Location = new Vector2(460, 45);
-            F3Pile.Location = new Vector2(545, 45);
-            F4Pile.Location = new Vector2(630, 45);
+            F1Pile.Location = new Vector2(375, TopLineY);
+            F2Pile.Location = new Vector2(460, TopLineY);
+            F3Pile.Location = new Vector2(545, TopLineY);
+            F4Pile.Location = new Vector2(630, TopLineY);
             Position1.Location = new Vector2(120, 180);
             Position2.Location = new Vector2(205, 180);
             Position3.Location = new Vector2(290, 180);
@@ -572,12 +572,12 @@ namespace WinSolitaire
         private void EasthavenDeal()
         {
             //Set the location of each pile on the board.
-            Waste.Location = new Vector2(116, 45);//Waste
-            Stock.Location = new Vector2(150, 45);//Stock
-            F1Pile.Location = new Vector2(420, 45);
-            F2Pile.Location = new Vector2(510, 45);
-            F3Pile.Location = new Vector2(600, 45);
-            F4Pile.Location = new Vector2(690, 45);
+            Waste.Location = new Vector2(116, TopLineY);//Waste
+            Stock.Location = new Vector2(150, TopLineY);//Stock
+            F1Pile.Location = new Vector2(420, TopLineY);
+            F2Pile.Location = new Vector2(510, TopLineY);
+            F3Pile.Location = new Vector2(600, TopLineY);
+            F4Pile.Location = new Vector2(690, TopLineY);
             Position1.Location = new Vector2(150, 180);
             Position2.Location = new Vector2(240, 180);
             Position3.Location = new Vector2(330, 180);
@@ -620,12 +620,12 @@ namespace WinSolitaire
         private void WhiteheadDeal()
         {
             //Set the location of each pile on the board.
-            Waste.Location = new Vector2(240, 45);//Waste
-            Stock.Location = new Vector2(150, 45);//Stock
-            F1Pile.Location = new Vector2(420, 45);
-            F2Pile.Location = new Vector2(510, 45);
-            F3Pile.Location = new Vector2(600, 45);
-            F4Pile.Location = new Vector2(690, 45);
+            Waste.Location = new Vector2(240, TopLineY);//Waste
+            Stock.Location = new Vector2(150, TopLineY);//Stock
+            F1Pile.Location = new Vector2(420, TopLineY);
+            F2Pile.Location = new Vector2(510, TopLineY);
+            F3Pile.Location = new Vector2(600, TopLineY);
+            F4Pile.Location = new Vector2(690, TopLineY);
             Position1.Location = new Vector2(150, 180);
             Position2.Location = new Vector2(240, 180);
             Position3.Location = new Vector2(330, 180);
@@ -693,8 +693,8 @@ namespace WinSolitaire
         private void OsmosisDeal()
         {
             //Set the location of each pile on the board.
-            Waste.Location = new Vector2(150, 45);//Waste
-            Stock.Location = new Vector2(60, 45);//Stock
+            Waste.Location = new Vector2(150, TopLineY);//Waste
+            Stock.Location = new Vector2(60, TopLineY);//Stock
             F1Pile.Location = new Vector2(520, 116);
             F2Pile.Location = new Vector2(520, 232);
             F3Pile.Location = new Vector2(520, 348);
@@ -718,20 +718,20 @@ namespace WinSolitaire
             F1Pile.TotalCards = 1;
             // The three cards under each top card use 0 in the default game and 2 when GameType is
             // "Peek". Nothing else in the deal changes between the two.
-            int x = 0;
+            int coveredStatus = 0;
             if (GameType == "Peek")
             {
-                x = 2;
+                coveredStatus = 2;
             }
 
-            // Each tableau pile gets 3 cards with x and a fourth with 3, so 16 cards in all go to
-            // the tableau.
+            // Each tableau pile gets 3 cards with coveredStatus and a fourth with 3, so 16 cards in
+            // all go to the tableau.
             for (int i = 0; i < 3; i++)
             {
-                DealCard(ref Position1, x);
-                DealCard(ref Position2, x);
-                DealCard(ref Position3, x);
-                DealCard(ref Position4, x);
+                DealCard(ref Position1, coveredStatus);
+                DealCard(ref Position2, coveredStatus);
+                DealCard(ref Position3, coveredStatus);
+                DealCard(ref Position4, coveredStatus);
             }
             DealCard(ref Position1, 3);
             DealCard(ref Position2, 3);

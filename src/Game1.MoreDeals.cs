@@ -9,18 +9,18 @@ public partial class Game1 : Microsoft.Xna.Framework.Game {
                 /// foundations and tableau piles are spaced 85 pixels apart.
                 /// </summary>
                 private void FortyThievesDeal() {
-                    Stock.Location = new Vector2(60, 45);
-                    Waste.Location = new Vector2(135, 45);
+                    Stock.Location = new Vector2(60, TopLineY);
+                    Waste.Location = new Vector2(135, TopLineY);
                     // WasteSeperator is a position, not a pile, so YShifting does not move it.
-                    WasteSeperator = new Vector2(212, 45);
-                    F1Pile.Location = new Vector2(230, 45);
-                    F2Pile.Location = new Vector2(315, 45);
-                    F3Pile.Location = new Vector2(400, 45);
-                    F4Pile.Location = new Vector2(485, 45);
-                    F5Pile.Location = new Vector2(570, 45);
-                    F6Pile.Location = new Vector2(655, 45);
-                    F7Pile.Location = new Vector2(740, 45);
-                    F8Pile.Location = new Vector2(825, 45);
+                    WasteSeperator = new Vector2(212, TopLineY);
+                    F1Pile.Location = new Vector2(230, TopLineY);
+                    F2Pile.Location = new Vector2(315, TopLineY);
+                    F3Pile.Location = new Vector2(400, TopLineY);
+                    F4Pile.Location = new Vector2(485, TopLineY);
+                    F5Pile.Location = new Vector2(570, TopLineY);
+                    F6Pile.Location = new Vector2(655, TopLineY);
+                    F7Pile.Location = new Vector2(740, TopLineY);
+                    F8Pile.Location = new Vector2(825, TopLineY);
                     Position1.Location = new Vector2(60, 180);
                     Position2.Location = new Vector2(145, 180);
                     Position3.Location = new Vector2(230, 180);
@@ -99,22 +99,22 @@ public partial class Game1 : Microsoft.Xna.Framework.Game {
                     Position6.Location = new Vector2(580, 260);
                     Position7.Location = new Vector2(580, 380);
                     Position8.Location = new Vector2(580, 500);
-                    var dealnum = 2;
+                    var dealStatus = 2;
                     for (var i = 0; i < 6; i++) {
                         // The check runs before the deals, so all eight piles take their sixth and
                         // last card with 3 in round 5. Each pile gets five cards with 2 and one
                         // with 3.
                         if (i == 5) {
-                            dealnum = 3;
+                            dealStatus = 3;
                         }
-                        DealCard(ref Position1, dealnum);
-                        DealCard(ref Position2, dealnum);
-                        DealCard(ref Position3, dealnum);
-                        DealCard(ref Position4, dealnum);
-                        DealCard(ref Position5, dealnum);
-                        DealCard(ref Position6, dealnum);
-                        DealCard(ref Position7, dealnum);
-                        DealCard(ref Position8, dealnum);
+                        DealCard(ref Position1, dealStatus);
+                        DealCard(ref Position2, dealStatus);
+                        DealCard(ref Position3, dealStatus);
+                        DealCard(ref Position4, dealStatus);
+                        DealCard(ref Position5, dealStatus);
+                        DealCard(ref Position6, dealStatus);
+                        DealCard(ref Position7, dealStatus);
+                        DealCard(ref Position8, dealStatus);
                     }
                     // Each foundation is seeded by hand with one ace. TotalCards, TopCard and
                     // PackOrder[0] are set together so the three agree about that single card. The
@@ -170,24 +170,24 @@ public partial class Game1 : Microsoft.Xna.Framework.Game {
                     Position6.Location = new Vector2(580, 260);
                     Position7.Location = new Vector2(580, 380);
                     Position8.Location = new Vector2(580, 500);
-                    var dealnum = 2;
+                    var dealStatus = 2;
                     for (var i = 0; i < 6; i++) {
-                        DealCard(ref Position1, dealnum);
-                        DealCard(ref Position2, dealnum);
-                        DealCard(ref Position3, dealnum);
-                        DealCard(ref Position4, dealnum);
-                        // dealnum is switched to 3 partway through the last round. In round 5,
+                        DealCard(ref Position1, dealStatus);
+                        DealCard(ref Position2, dealStatus);
+                        DealCard(ref Position3, dealStatus);
+                        DealCard(ref Position4, dealStatus);
+                        // dealStatus is switched to 3 partway through the last round. In round 5,
                         // Position1 to Position4 still take 2, and only Position5 to Position8
                         // take 3. The first four piles get their 3 card from the extra deals after
                         // the loop. Moving this check to the top of the loop would give the first
                         // four piles two 3 cards each.
                         if (i == 5) {
-                            dealnum = 3;
+                            dealStatus = 3;
                         }
-                        DealCard(ref Position5, dealnum);
-                        DealCard(ref Position6, dealnum);
-                        DealCard(ref Position7, dealnum);
-                        DealCard(ref Position8, dealnum);
+                        DealCard(ref Position5, dealStatus);
+                        DealCard(ref Position6, dealStatus);
+                        DealCard(ref Position7, dealStatus);
+                        DealCard(ref Position8, dealStatus);
                     }
                     // These are the seventh cards for Position1 to Position4, which is what makes
                     // those piles one card longer.
@@ -219,14 +219,14 @@ public partial class Game1 : Microsoft.Xna.Framework.Game {
                 /// at x = -80, so Position1 begins left of x = 0.
                 /// </summary>
                 private void MrsMopDeal() {
-                    F1Pile.Location = new Vector2(175, 45);
-                    F2Pile.Location = new Vector2(260, 45);
-                    F3Pile.Location = new Vector2(345, 45);
-                    F4Pile.Location = new Vector2(430, 45);
-                    F5Pile.Location = new Vector2(515, 45);
-                    F6Pile.Location = new Vector2(600, 45);
-                    F7Pile.Location = new Vector2(685, 45);
-                    F8Pile.Location = new Vector2(770, 45);
+                    F1Pile.Location = new Vector2(175, TopLineY);
+                    F2Pile.Location = new Vector2(260, TopLineY);
+                    F3Pile.Location = new Vector2(345, TopLineY);
+                    F4Pile.Location = new Vector2(430, TopLineY);
+                    F5Pile.Location = new Vector2(515, TopLineY);
+                    F6Pile.Location = new Vector2(600, TopLineY);
+                    F7Pile.Location = new Vector2(685, TopLineY);
+                    F8Pile.Location = new Vector2(770, TopLineY);
                     Position1.Location = new Vector2(-80, 180);
                     Position2.Location = new Vector2(5, 180);
                     Position3.Location = new Vector2(90, 180);
@@ -240,26 +240,26 @@ public partial class Game1 : Microsoft.Xna.Framework.Game {
                     Position11.Location = new Vector2(770, 180);
                     Position12.Location = new Vector2(855, 180);
                     Position13.Location = new Vector2(940, 180);
-                    // dNum stays 3 once it is set. Any round added after the switch would also
-                    // deal with 3.
-                    var dNum = 2;
+                    // dealStatus stays 3 once it is set. Any round added after the switch would
+                    // also deal with 3.
+                    var dealStatus = 2;
                     for (var i = 0; i < 8; i++) {
                         if (i == 7) {
-                            dNum = 3;
+                            dealStatus = 3;
                         }
-                        DealCard(ref Position1, dNum);
-                        DealCard(ref Position2, dNum);
-                        DealCard(ref Position3, dNum);
-                        DealCard(ref Position4, dNum);
-                        DealCard(ref Position5, dNum);
-                        DealCard(ref Position6, dNum);
-                        DealCard(ref Position7, dNum);
-                        DealCard(ref Position8, dNum);
-                        DealCard(ref Position9, dNum);
-                        DealCard(ref Position10, dNum);
-                        DealCard(ref Position11, dNum);
-                        DealCard(ref Position12, dNum);
-                        DealCard(ref Position13, dNum);
+                        DealCard(ref Position1, dealStatus);
+                        DealCard(ref Position2, dealStatus);
+                        DealCard(ref Position3, dealStatus);
+                        DealCard(ref Position4, dealStatus);
+                        DealCard(ref Position5, dealStatus);
+                        DealCard(ref Position6, dealStatus);
+                        DealCard(ref Position7, dealStatus);
+                        DealCard(ref Position8, dealStatus);
+                        DealCard(ref Position9, dealStatus);
+                        DealCard(ref Position10, dealStatus);
+                        DealCard(ref Position11, dealStatus);
+                        DealCard(ref Position12, dealStatus);
+                        DealCard(ref Position13, dealStatus);
                     }
                     SetBaseCard(ref Position1, false);
                     SetBaseCard(ref Position2, false);
@@ -296,10 +296,10 @@ public partial class Game1 : Microsoft.Xna.Framework.Game {
                 /// 11+10+9+8+7+6+1 = 52 cards.
                 /// </summary>
                 private void YukonDeal() {
-                    F1Pile.Location = new Vector2(420, 45);
-                    F2Pile.Location = new Vector2(510, 45);
-                    F3Pile.Location = new Vector2(600, 45);
-                    F4Pile.Location = new Vector2(690, 45);
+                    F1Pile.Location = new Vector2(420, TopLineY);
+                    F2Pile.Location = new Vector2(510, TopLineY);
+                    F3Pile.Location = new Vector2(600, TopLineY);
+                    F4Pile.Location = new Vector2(690, TopLineY);
                     Position1.Location = new Vector2(150, 180);
                     Position2.Location = new Vector2(240, 180);
                     Position3.Location = new Vector2(330, 180);
@@ -359,11 +359,11 @@ public partial class Game1 : Microsoft.Xna.Framework.Game {
                 /// piles, 49 in all.
                 /// </summary>
                 private void ScorpionDeal() {
-                    Stock.Location = new Vector2(150, 45);
-                    F1Pile.Location = new Vector2(420, 45);
-                    F2Pile.Location = new Vector2(510, 45);
-                    F3Pile.Location = new Vector2(600, 45);
-                    F4Pile.Location = new Vector2(690, 45);
+                    Stock.Location = new Vector2(150, TopLineY);
+                    F1Pile.Location = new Vector2(420, TopLineY);
+                    F2Pile.Location = new Vector2(510, TopLineY);
+                    F3Pile.Location = new Vector2(600, TopLineY);
+                    F4Pile.Location = new Vector2(690, TopLineY);
                     Position1.Location = new Vector2(150, 180);
                     Position2.Location = new Vector2(240, 180);
                     Position3.Location = new Vector2(330, 180);
