@@ -371,34 +371,34 @@ namespace WinSolitaire
         /// Removes a card from given card pile
         /// </summary>
         /// <param name="myPile">The pile to remove the card from</param>
-        /// <param name="x">How many cards to remove</param>
+        /// <param name="removeCount">How many cards to remove</param>
         /// <param name="RemPos">Whether the cards to remove are from the top (i.e. for waste) or the bottom for now</param>
-        private void UpdateCardPile(ref CardPile myPile, int x, string RemPos, bool TurnCard)
+        private void UpdateCardPile(ref CardPile myPile, int removeCount, string RemPos, bool TurnCard)
         {
             if (RemPos == "Top")
             {
-                // For "Top", x cards are removed from the front and the rest move up. For example,
-                // with 10 cards and x = 3, entries 3 to 9 move to 0 to 6.
-                for (int i = 0; i < (myPile.TotalCards - x); i++)
+                // For "Top", removeCount cards are removed from the front and the rest move up. For
+                // example, with 10 cards and removeCount = 3, entries 3 to 9 move to 0 to 6.
+                for (int i = 0; i < (myPile.TotalCards - removeCount); i++)
                 {
-                    myPile.PackOrder[i] = myPile.PackOrder[i + x];
-                    myPile.PackStatus[i] = myPile.PackStatus[i + x];
+                    myPile.PackOrder[i] = myPile.PackOrder[i + removeCount];
+                    myPile.PackStatus[i] = myPile.PackStatus[i + removeCount];
                 }
 
-                myPile.TotalCards = myPile.TotalCards - x;
+                myPile.TotalCards = myPile.TotalCards - removeCount;
                 myPile.TopCard = ChooseCard(myPile.PackOrder[0]);
             }
             else
             {
                 // Any other RemPos clears the entries counting down from the last card, index
                 // TotalCards - 1, then lowers the count.
-                for (int j = 0; j < x; j++)
+                for (int j = 0; j < removeCount; j++)
                 {
                     myPile.PackOrder[myPile.TotalCards - 1 - j] = "";
                     myPile.PackStatus[myPile.TotalCards - 1 - j] = -1;
                 }
 
-                myPile.TotalCards = myPile.TotalCards - x;
+                myPile.TotalCards = myPile.TotalCards - removeCount;
                 myPile.TopCard = ChooseCard(myPile.PackOrder[0]);
             }
 
@@ -568,30 +568,30 @@ namespace WinSolitaire
                 if (MemDeck == null)
                     return;
 
-                Vector2 MemVector;
+                Vector2 firstPosition;
                 
                 if (GameType == "Memory Hard")
                 {
-                    MemVector = new Vector2(254, 160);
+                    firstPosition = new Vector2(254, 160);
                 } // 771 width overall
                 else
                 {
-                    MemVector = new Vector2(404, 160);
+                    firstPosition = new Vector2(404, 160);
                 } // 471 width overall
 
-                int CardLength = 20;
+                int cardCount = 20;
                 if (GameType == "Memory Hard")
-                    CardLength = 32;
+                    cardCount = 32;
 
                 if (GameType == "Memory Hard" || GameType == "Memory")
                 {
                     // The loop stops at the first empty slot, so a partly built MemDeck is placed
                     // only up to that slot.
-                    for (int i = 0; i < CardLength; i++)
+                    for (int i = 0; i < cardCount; i++)
                     {
                         if (MemDeck[i] == null)
                             break;
-                        MemDeck[i].Location = GetMemCardPos(i, MemVector);
+                        MemDeck[i].Location = GetMemCardPos(i, firstPosition);
                     }
                 }
 
@@ -601,7 +601,7 @@ namespace WinSolitaire
                     {
                         if (MemDeck[i] == null)
                             return;
-                        MemDeck[i].Location = GetA2KCardPos(i, MemVector);
+                        MemDeck[i].Location = GetA2KCardPos(i, firstPosition);
                     }
                 }
             }
@@ -616,34 +616,34 @@ namespace WinSolitaire
                 
                 // Every pile moves right by 160. StandardscreenShift takes the same 160 off each
                 // pile, so the two must stay paired.
-                Position1.Location.X += 160; // 2
+                Position1.Location.X += 160;
                 Position2.Location.X += 160;
                 Position3.Location.X += 160;
-                Position4.Location.X += 160; // 5
+                Position4.Location.X += 160;
                 Position5.Location.X += 160;
                 Position6.Location.X += 160;
                 Position7.Location.X += 160;
-                Position8.Location.X += 160; // 9
+                Position8.Location.X += 160;
                 Position9.Location.X += 160;
                 Position10.Location.X += 160;
                 Position11.Location.X += 160;
-                Position12.Location.X += 160; // 13
+                Position12.Location.X += 160;
                 Position13.Location.X += 160;
                 F1Pile.Location.X += 160;
                 F2Pile.Location.X += 160;
-                F3Pile.Location.X += 160; // 17
+                F3Pile.Location.X += 160;
                 F4Pile.Location.X += 160;
                 F5Pile.Location.X += 160;
                 F6Pile.Location.X += 160;
-                F7Pile.Location.X += 160; // 21
+                F7Pile.Location.X += 160;
                 F8Pile.Location.X += 160;
                 Stock.Location.X += 160;
                 Waste.Location.X += 160;
-                Reserve.Location.X += 160; // 25
+                Reserve.Location.X += 160;
                 Storage1.Location.X += 160;
                 Storage2.Location.X += 160;
                 Storage3.Location.X += 160;
-                Storage4.Location.X += 160; // 29
+                Storage4.Location.X += 160;
                 // An X of 0 means no separator is in use, so it is left where it is.
                 if (WasteSeperator.X != 0)
                     WasteSeperator.X += 160;
@@ -657,30 +657,30 @@ namespace WinSolitaire
                 if (MemDeck == null)
                     return;
 
-                Vector2 MemVector;
+                Vector2 firstPosition;
 
                 if (GameType == "Memory Hard")
                 {
                     // This centres the grid in the viewport. For example, with VPW 800 and the
                     // 771-wide grid, X = (800 - 771) / 2 = 14.
-                    MemVector = new Vector2((VPW - 771)/2, (VPH - 400)/2);
+                    firstPosition = new Vector2((VPW - 771)/2, (VPH - 400)/2);
                 }
                 else
                 {
-                    MemVector = new Vector2((VPW - 471)/2, (VPH - 400)/2);
+                    firstPosition = new Vector2((VPW - 471)/2, (VPH - 400)/2);
                 }
 
-                int CardLength = 20;
+                int cardCount = 20;
                 if (GameType == "Memory Hard")
-                    CardLength = 32;
+                    cardCount = 32;
                 if (GameType == "Ace to King") // Only 13 cards there
-                    CardLength = 13;
+                    cardCount = 13;
 
-                for (int i = 0; i < CardLength; i++)
+                for (int i = 0; i < cardCount; i++)
                 {
                     if (MemDeck[i] == null)
                         return;
-                    MemDeck[i].Location = GameType == "Ace to King" ? GetA2KCardPos(i, MemVector) : GetMemCardPos(i, MemVector);
+                    MemDeck[i].Location = GameType == "Ace to King" ? GetA2KCardPos(i, firstPosition) : GetMemCardPos(i, firstPosition);
                 }
             }
             else
@@ -696,34 +696,34 @@ namespace WinSolitaire
                     }
                 }
 
-                Position1.Location.X -= 160; // 2
+                Position1.Location.X -= 160;
                 Position2.Location.X -= 160;
                 Position3.Location.X -= 160;
-                Position4.Location.X -= 160; // 5
+                Position4.Location.X -= 160;
                 Position5.Location.X -= 160;
                 Position6.Location.X -= 160;
                 Position7.Location.X -= 160;
-                Position8.Location.X -= 160; // 9
+                Position8.Location.X -= 160;
                 Position9.Location.X -= 160;
                 Position10.Location.X -= 160;
                 Position11.Location.X -= 160;
-                Position12.Location.X -= 160; // 13
+                Position12.Location.X -= 160;
                 Position13.Location.X -= 160;
                 F1Pile.Location.X -= 160;
                 F2Pile.Location.X -= 160;
-                F3Pile.Location.X -= 160; // 17
+                F3Pile.Location.X -= 160;
                 F4Pile.Location.X -= 160;
                 F5Pile.Location.X -= 160;
                 F6Pile.Location.X -= 160;
-                F7Pile.Location.X -= 160; // 21
+                F7Pile.Location.X -= 160;
                 F8Pile.Location.X -= 160;
                 Stock.Location.X -= 160;
                 Waste.Location.X -= 160;
-                Reserve.Location.X -= 160; // 25
+                Reserve.Location.X -= 160;
                 Storage1.Location.X -= 160;
                 Storage2.Location.X -= 160;
                 Storage3.Location.X -= 160;
-                Storage4.Location.X -= 160; // 29
+                Storage4.Location.X -= 160;
                 if (WasteSeperator.X != 0)
                     WasteSeperator.X -= 160;
 
