@@ -165,7 +165,7 @@ namespace WinSolitaire
             if (GamePaused == true)
             {
                 primitiveBatch.Begin(PrimitiveType.TriangleList);
-                DrawRectangle(0.0f, 1280f, 0.0f, 720f, new Color(30, 30, 30, 220));
+                DrawRectangle(0.0f, FixedDrawingWidth, 0.0f, FixedDrawingHeight, new Color(30, 30, 30, 220));
                 primitiveBatch.End();
             }
 
@@ -544,7 +544,7 @@ namespace WinSolitaire
             {
                 TContColor = Color.White;
             }
-            int InternalNum = PileSelection;
+            int lastSelectedIndex = PileSelection;
             // A pile whose cards have all been picked up (MCardNum or M2CardNum equals its total)
             // is drawn as an empty space.
             if (myCardPile.TotalCards == 0 || (MPile == myCardPile.Name && myCardPile.TotalCards == MCardNum) || (M2Pile == myCardPile.Name && myCardPile.TotalCards == M2CardNum))
@@ -601,7 +601,7 @@ namespace WinSolitaire
                 if (myCardPile.Selected == false)
                 {
                     // Interaction/Selected: If card with game cursor then hilight it
-                    bool TestResult = HighlightTest(ref myCardPile, GetPileIndex(myCardPile.Name));
+                    bool isHighlighted = HighlightTest(ref myCardPile, GetPileIndex(myCardPile.Name));
                     while (CardIndex >= LimNum)
                     {
                         // Only the card at LimNum (the one nearest the open end) takes the cursor
@@ -609,7 +609,7 @@ namespace WinSolitaire
                         if (CardIndex == LimNum)
                         {
                             // this is selected card
-                            DrawCard(myCardPile.PackOrder[CardIndex], myCardPile.PackStatus[CardIndex], myVec, TestResult);
+                            DrawCard(myCardPile.PackOrder[CardIndex], myCardPile.PackStatus[CardIndex], myVec, isHighlighted);
                         }
                         else
                         {
@@ -652,7 +652,7 @@ namespace WinSolitaire
                         // selected, and cards deeper than that are drawn plain.
                         while (CardIndex >= 0)
                         {
-                            if (CardIndex <= InternalNum)
+                            if (CardIndex <= lastSelectedIndex)
                             {
                                 DrawCard(myCardPile.PackOrder[CardIndex], myCardPile.PackStatus[CardIndex], myVec, myCardPile.Selected);
                             }
@@ -710,44 +710,44 @@ namespace WinSolitaire
         private void DrawReserve()
         {
             Vector2 myVec;
-            int Number = 0;
+            int slotIndex = 0;
             if (CurrentGame.GetReserveLayout() == "HorizontalSpread")
             {
-                while (Number < ReserveSize)
+                while (slotIndex < ReserveSize)
                 {
-                    myVec = new Vector2(Reserve.Location.X + (Number * 40), Reserve.Location.Y - ViewY);
-                    if (ReserveNumber == Number)
+                    myVec = new Vector2(Reserve.Location.X + (slotIndex * 40), Reserve.Location.Y - ViewY);
+                    if (ReserveNumber == slotIndex)
                     {
                         // In the horizontal layout the selected slot is hidden when drag-and-drop
                         // is on.
-                        if (Reserve.PackOrder[Number] != "none" && GameOptions.UseDragNDrop == false)
+                        if (Reserve.PackOrder[slotIndex] != "none" && GameOptions.UseDragNDrop == false)
                         {
-                            DrawCard(Reserve.PackOrder[Number], 3, myVec, true);
+                            DrawCard(Reserve.PackOrder[slotIndex], 3, myVec, true);
                         }
                     }
                     else
                     {
-                        if (Reserve.PackOrder[Number] != "none")
+                        if (Reserve.PackOrder[slotIndex] != "none")
                         {
-                            DrawCard(Reserve.PackOrder[Number], 3, myVec, false);
+                            DrawCard(Reserve.PackOrder[slotIndex], 3, myVec, false);
                         }
                     }
-                    Number++;
+                    slotIndex++;
 
                 }
             }
             else
             {
-                while (Number < ReserveSize)
+                while (slotIndex < ReserveSize)
                 {
-                    myVec = new Vector2(Reserve.Location.X, Reserve.Location.Y - ViewY + (Number * 24));
-                    if (Reserve.PackOrder[Number] != "none")
+                    myVec = new Vector2(Reserve.Location.X, Reserve.Location.Y - ViewY + (slotIndex * 24));
+                    if (Reserve.PackOrder[slotIndex] != "none")
                     {
-                        if (ReserveNumber == Number)
+                        if (ReserveNumber == slotIndex)
                         {
                             if (GameOptions.UseDragNDrop == false)
                             {
-                                DrawCard(Reserve.PackOrder[Number], 3, myVec, true);
+                                DrawCard(Reserve.PackOrder[slotIndex], 3, myVec, true);
                             }
                             else
                             {
@@ -755,19 +755,19 @@ namespace WinSolitaire
                                 // drawn in its slot; it is drawn as the held card.
                                 if (DragNDrop == false)
                                 {
-                                    DrawCard(Reserve.PackOrder[Number], 3, myVec, false);
+                                    DrawCard(Reserve.PackOrder[slotIndex], 3, myVec, false);
                                 }
                             }
                         }
                         else
                         {
-                            if (Reserve.PackOrder[Number] != "none")
+                            if (Reserve.PackOrder[slotIndex] != "none")
                             {
-                                DrawCard(Reserve.PackOrder[Number], 3, myVec, false);
+                                DrawCard(Reserve.PackOrder[slotIndex], 3, myVec, false);
                             }
                         }
                     }
-                    Number++;
+                    slotIndex++;
 
                 }
             }

@@ -18,11 +18,11 @@ namespace WinSolitaire
             // HighlightFound is only used for non-empty piles. The empty-pile branch runs the same
             // test again.
             bool HighlightFound = HighlightFoundationTest(ref myPile, GetPileIndex(myPile.Name));
-            Color MeasureColor = Color.Black;
+            Color CaptionColor = Color.Black;
 
             // These backgrounds get a white empty-slot caption. All others get black.
             if (GameOptions.Background == "Winter" || GameOptions.Background == "Wood" || GameOptions.Background == "Simple Blue" || GameOptions.Background == "Autumn")
-                MeasureColor = Color.White;
+                CaptionColor = Color.White;
 
             if (myPile.TotalCards == 0)
             {
@@ -65,7 +65,7 @@ namespace WinSolitaire
 
                 // This repeats the check in the enclosing if, so it always holds here.
                 if (myPile.TotalCards == 0)
-                    spriteBatch.DrawString(LargeFont, caption, CaptionPosition, MeasureColor, 0.0f, new Vector2(0.0f, 0.0f), 1.0f, SpriteEffects.None, 0.5f);
+                    spriteBatch.DrawString(LargeFont, caption, CaptionPosition, CaptionColor, 0.0f, new Vector2(0.0f, 0.0f), 1.0f, SpriteEffects.None, 0.5f);
             }
             else
             {
@@ -84,8 +84,7 @@ namespace WinSolitaire
                     // top and furthest right.
                     for (int i = myPile.TotalCards - 1; i >= 0; i--)
                     {
-                        Texture2D myTex = ChooseCard(myPile.PackOrder[i]).Texture;
-                        spriteBatch.Draw(myTex, mySpot, CardColor);
+                        spriteBatch.Draw(ChooseCard(myPile.PackOrder[i]).Texture, mySpot, CardColor);
                         mySpot.X = mySpot.X + 15f;
                     }
 
@@ -221,16 +220,16 @@ namespace WinSolitaire
             spriteBatch.End();
         }
 
-        private bool HighlightTest(ref CardPile myPile, int myInt)
+        private bool HighlightTest(ref CardPile myPile, int myPileIndex)
         {
             bool Highlight = false;
 
             if (!GameOptions.DndVision) return false;
             if (!DragNDrop) return false;
-            if (myInt == -1) return false;
-            // myInt is 1-based, coming from GetPileIndex, so an index equal to the position count
+            if (myPileIndex == -1) return false;
+            // myPileIndex is 1-based, coming from GetPileIndex, so an index equal to the position count
             // is still accepted.
-            if (myInt > CurrentGame.GetTableauPositions()) return false;
+            if (myPileIndex > CurrentGame.GetTableauPositions()) return false;
 
             int FanSpacing = TableauCardSpacing;
             // Moves the cursor back by the grab offset DnDPos, then adds 35 and 48. The result is
@@ -261,11 +260,11 @@ namespace WinSolitaire
             return true;
         }
 
-        private bool HighlightFoundationTest(ref CardPile myPile, int myInt)
+        private bool HighlightFoundationTest(ref CardPile myPile, int myPileIndex)
         {
             if (!GameOptions.DndVision) return false;
             if (!DragNDrop) return false;
-            if (myInt == -1) return false;
+            if (myPileIndex == -1) return false;
 
             Vector2 NewCursor = new Vector2((Cursor.X - DnDPos.X) + 35f, (Cursor.Y - DnDPos.Y) + 48f - ViewY);
 
@@ -397,9 +396,9 @@ namespace WinSolitaire
 
         private void DrawMenu()
         {
-            Rectangle TitlePoint = new Rectangle(0, 0, Game1.FixedDrawingWidth, Game1.FixedDrawingHeight);
+            Rectangle targetRect = new Rectangle(0, 0, Game1.FixedDrawingWidth, Game1.FixedDrawingHeight);
             spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
-            spriteBatch.Draw(Background, TitlePoint, Color.White);
+            spriteBatch.Draw(Background, targetRect, Color.White);
 
             spriteBatch.Draw(BtnBar.TextureUp, BtnBar.Loc, Color.White);
             if (BtnNewGame.Pressed) spriteBatch.Draw(BtnNewGame.TextureDown, BtnNewGame.GetRect, Color.White);
@@ -417,10 +416,10 @@ namespace WinSolitaire
 
             // The patch covers the 170-pixel bar area starting at BtnAuto whenever either of the
             // two buttons is hidden.
-            TitlePoint = new Rectangle((int)BtnAuto.Loc.X, 0, 170, 30);
+            targetRect = new Rectangle((int)BtnAuto.Loc.X, 0, 170, 30);
 
             if (!BtnBack.Visible || !BtnAuto.Visible)
-                spriteBatch.Draw(BtnBarPatch, TitlePoint, Color.White);
+                spriteBatch.Draw(BtnBarPatch, targetRect, Color.White);
 
             if (BtnAuto.Visible)
             {
@@ -430,15 +429,15 @@ namespace WinSolitaire
 
             if (BtnBack.Visible)
             {
-                TitlePoint = BtnBack.GetRect;
-                if (BtnBack.Pressed) spriteBatch.Draw(BtnBack.TextureDown, TitlePoint, Color.White);
-                else spriteBatch.Draw(BtnBack.TextureUp, TitlePoint, Color.White);
+                targetRect = BtnBack.GetRect;
+                if (BtnBack.Pressed) spriteBatch.Draw(BtnBack.TextureDown, targetRect, Color.White);
+                else spriteBatch.Draw(BtnBack.TextureUp, targetRect, Color.White);
             }
 
-            // The last TitlePoint value set here is not used by any draw after it.
-            if (BtnBack.Visible && BtnAuto.Visible) TitlePoint = new Rectangle((int)BtnAuto.Loc.X + 1, 0, 156, 30);
-            else if (BtnBack.Visible || BtnAuto.Visible) TitlePoint = new Rectangle((int)BtnAuto.Loc.X + 78, 0, 156, 30);
-            else TitlePoint = new Rectangle((int)BtnAuto.Loc.X + 1, 0, 156, 30);
+            // The last targetRect value set here is not used by any draw after it.
+            if (BtnBack.Visible && BtnAuto.Visible) targetRect = new Rectangle((int)BtnAuto.Loc.X + 1, 0, 156, 30);
+            else if (BtnBack.Visible || BtnAuto.Visible) targetRect = new Rectangle((int)BtnAuto.Loc.X + 78, 0, 156, 30);
+            else targetRect = new Rectangle((int)BtnAuto.Loc.X + 1, 0, 156, 30);
 
             if (BtnAbout.Down) spriteBatch.Draw(BtnAbout.TextureDown, BtnAbout.GetRect, Color.White);
             else spriteBatch.Draw(BtnAbout.TextureUp, BtnAbout.GetRect, Color.White);
@@ -485,14 +484,14 @@ namespace WinSolitaire
             mySpot.Y = 17;
 
             spriteBatch.Begin();
-            string returnTime = System.Convert.ToString(GTElapsed.Hours);
-            string returnTime2 = System.Convert.ToString(GTElapsed.Minutes);
+            string hoursText = System.Convert.ToString(GTElapsed.Hours);
+            string minutesText = System.Convert.ToString(GTElapsed.Minutes);
             // Pads minutes and seconds to two digits, so 1 hour 5 minutes 3 seconds shows as
             // "1:05:03". Hours are not padded.
-            if (GTElapsed.Minutes < 10) returnTime2 = "0" + returnTime2;
-            string returnTime3 = System.Convert.ToString(GTElapsed.Seconds);
-            if (GTElapsed.Seconds < 10) returnTime3 = "0" + returnTime3;
-            string TimeString = returnTime + ":" + returnTime2 + ":" + returnTime3;
+            if (GTElapsed.Minutes < 10) minutesText = "0" + minutesText;
+            string secondsText = System.Convert.ToString(GTElapsed.Seconds);
+            if (GTElapsed.Seconds < 10) secondsText = "0" + secondsText;
+            string TimeString = hoursText + ":" + minutesText + ":" + secondsText;
             // The origin (43, 10) moves the text up and left of mySpot. The Xbox path draws
             // without an origin, so it uses absolute positions instead.
             MyOrigin = new Vector2(43f, 10f);

@@ -172,7 +172,7 @@ namespace WinSolitaire
 			string RenderText;
 			Vector2 TuffyCenter = new Vector2(0, 0);
 			GameSelPos.Y = 120;
-			GameSelPos.X = GameSelPos.X = MenuVpos.X + 60;
+			GameSelPos.X = MenuVpos.X + 60;
 			GameSelPos = new Vector2(MenuVpos.X + 30, 119);
 			// Ten names are shown, starting at GameSelIndex, in rows 24 pixels apart. The first
 			// row lands at Y 143, because Y is advanced before each row is drawn. The selected
@@ -271,27 +271,24 @@ namespace WinSolitaire
 			{
 				spriteBatch.Draw(LeaderBoardPress, new Vector2(MenuVpos.X + 213, MenuVpos.Y + 292), Color.White);
 			}
-			Vector2 GameSelPos = new Vector2(MenuVpos.X + 60, MenuVpos.Y + 31);
+			Vector2 TextPos = new Vector2(MenuVpos.X + 60, MenuVpos.Y + 31);
 			string RenderText;
 
 			Vector2 TuffyCenter = new Vector2(0, 0);
-			GameSelPos.X += 100;
-			GameSelPos.Y = 168;
-			int temp = Player1.GetGamesPlayed(StatsPageNum);
-			RenderText = temp.ToString();
-			GameSelPos.X = MenuVpos.X + 160 - Tuffy.MeasureString(RenderText).X / 2;
-			spriteBatch.DrawString(Tuffy, RenderText, GameSelPos, Color.Red);
-			temp = Player1.GetGamesWon(StatsPageNum);
-			RenderText = temp.ToString();
-			GameSelPos.Y = 191;
-			GameSelPos.X = MenuVpos.X + 160 - Tuffy.MeasureString(RenderText).X / 2;
-			spriteBatch.DrawString(Tuffy, RenderText, GameSelPos, Color.Red);
-			temp = Player1.GetStreak(StatsPageNum);
-			RenderText = temp.ToString();
-			GameSelPos.Y = 216;
-			GameSelPos.X = MenuVpos.X + 160 - Tuffy.MeasureString(RenderText).X / 2;
-			spriteBatch.DrawString(Tuffy, RenderText, GameSelPos, Color.Red, 0, TuffyCenter, 1, SpriteEffects.None, 0.5f);
-			GameSelPos.X += 260;
+			TextPos.X += 100;
+			TextPos.Y = 168;
+			RenderText = Player1.GetGamesPlayed(StatsPageNum).ToString();
+			TextPos.X = MenuVpos.X + 160 - Tuffy.MeasureString(RenderText).X / 2;
+			spriteBatch.DrawString(Tuffy, RenderText, TextPos, Color.Red);
+			RenderText = Player1.GetGamesWon(StatsPageNum).ToString();
+			TextPos.Y = 191;
+			TextPos.X = MenuVpos.X + 160 - Tuffy.MeasureString(RenderText).X / 2;
+			spriteBatch.DrawString(Tuffy, RenderText, TextPos, Color.Red);
+			RenderText = Player1.GetStreak(StatsPageNum).ToString();
+			TextPos.Y = 216;
+			TextPos.X = MenuVpos.X + 160 - Tuffy.MeasureString(RenderText).X / 2;
+			spriteBatch.DrawString(Tuffy, RenderText, TextPos, Color.Red, 0, TuffyCenter, 1, SpriteEffects.None, 0.5f);
+			TextPos.X += 260;
 			// Zero games played shows "-" instead of dividing by zero.
 			if (Player1.GetGamesPlayed(StatsPageNum) != 0)
 			{
@@ -308,28 +305,28 @@ namespace WinSolitaire
 				RenderText = "-";
 			}
 
-			GameSelPos.Y = 191;
-			GameSelPos.X = MenuVpos.X + 425 - Tuffy.MeasureString(RenderText).X / 2;
-			spriteBatch.DrawString(Tuffy, RenderText, GameSelPos, Color.Red);
+			TextPos.Y = 191;
+			TextPos.X = MenuVpos.X + 425 - Tuffy.MeasureString(RenderText).X / 2;
+			spriteBatch.DrawString(Tuffy, RenderText, TextPos, Color.Red);
 			RenderText = Player1.GetMaxStreak(StatsPageNum).ToString();
-			GameSelPos.Y = 216;
-			GameSelPos.X = MenuVpos.X + 425 - Tuffy.MeasureString(RenderText).X / 2;
-			spriteBatch.DrawString(Tuffy, RenderText, GameSelPos, Color.Red);
+			TextPos.Y = 216;
+			TextPos.X = MenuVpos.X + 425 - Tuffy.MeasureString(RenderText).X / 2;
+			spriteBatch.DrawString(Tuffy, RenderText, TextPos, Color.Red);
 
 			RenderText = CurrentGame.GetGameTypeCaps(StatsPageNum);
-			GameSelPos.Y = 120;
-			GameSelPos.X = MenuVpos.X + 250 - Tuffy.MeasureString(RenderText).X / 2;
+			TextPos.Y = 120;
+			TextPos.X = MenuVpos.X + 250 - Tuffy.MeasureString(RenderText).X / 2;
 			TuffyCenter = Tuffy.MeasureString(RenderText) / 2;
-			spriteBatch.DrawString(Tuffy, RenderText, GameSelPos, Color.Black);
+			spriteBatch.DrawString(Tuffy, RenderText, TextPos, Color.Black);
 			CurrentGame.SetChallenge(StatsPageNum);
-			GameSelPos.X = MenuVpos.X + 190 - Tuffy.MeasureString(CurrentGame.GetChallengeL1).X / 2;
+			TextPos.X = MenuVpos.X + 190 - Tuffy.MeasureString(CurrentGame.GetChallengeL1).X / 2;
 			TuffyCenter = Tuffy.MeasureString(CurrentGame.GetChallengeL1) / 2;
-			GameSelPos.Y = 310;
-			spriteBatch.DrawString(Tuffy, CurrentGame.GetChallengeL1, GameSelPos, Color.Red);
-			GameSelPos.X = MenuVpos.X + 190 - Tuffy.MeasureString(CurrentGame.GetChallengeL2).X / 2;
+			TextPos.Y = 310;
+			spriteBatch.DrawString(Tuffy, CurrentGame.GetChallengeL1, TextPos, Color.Red);
+			TextPos.X = MenuVpos.X + 190 - Tuffy.MeasureString(CurrentGame.GetChallengeL2).X / 2;
 			TuffyCenter = Tuffy.MeasureString(CurrentGame.GetChallengeL2) / 2;
-			GameSelPos.Y = 335;
-			spriteBatch.DrawString(Tuffy, CurrentGame.GetChallengeL2, GameSelPos, Color.Red);
+			TextPos.Y = 335;
+			spriteBatch.DrawString(Tuffy, CurrentGame.GetChallengeL2, TextPos, Color.Red);
 
 			// The "30 Game Minimum" note goes only under the percentage challenge. Otherwise an
 			// empty string is drawn at the last X used.
@@ -337,10 +334,10 @@ namespace WinSolitaire
 			if (CurrentGame.GetChallengeL1 == "Achieve a Percentage Won of")
 			{
 				RenderText = " 30 Game Minimum ";
-				GameSelPos.X = MenuVpos.X + 190 - Tuffy.MeasureString(RenderText).X / 2;
+				TextPos.X = MenuVpos.X + 190 - Tuffy.MeasureString(RenderText).X / 2;
 			}
-			GameSelPos.Y = 357;
-			spriteBatch.DrawString(Tuffy, RenderText, GameSelPos, Color.Red);
+			TextPos.Y = 357;
+			spriteBatch.DrawString(Tuffy, RenderText, TextPos, Color.Red);
 			spriteBatch.End();
 			// The medal models are drawn after spriteBatch.End with depth testing on, because the
 			// sprite batch pass leaves it in its own state.
@@ -407,29 +404,29 @@ namespace WinSolitaire
 			spriteBatch.DrawString(Tuffy, CurrentGame.GetGameTypeCaps(CurrentGame.GetIndex()), TextPos, Color.Black);
 			TextPos.X = MenuVpos.X + 70;
 			TextPos.Y -= 2;
-			string[] RenderText = CurrentGame.GetLines();
-			int temp = 0;
-			// temp counts every line, including skipped ones. Lines before RulesScrollNum are
+			string[] ruleLines = CurrentGame.GetLines();
+			int lineIndex = 0;
+			// lineIndex counts every line, including skipped ones. Lines before RulesScrollNum are
 			// skipped and at most 10 lines are drawn. From the second line on, X moves 50 pixels
 			// left, so only the first line keeps the wider indent.
-			foreach (string myline in RenderText)
+			foreach (string myline in ruleLines)
 			{
-				if (temp == 1)
+				if (lineIndex == 1)
 				{
 					TextPos.X -= 50;
 				}
-				if (RulesScrollNum > temp)
+				if (RulesScrollNum > lineIndex)
 				{
-					temp++;
+					lineIndex++;
 					continue;
 				}
-				if ((temp - RulesScrollNum) > 9)
+				if ((lineIndex - RulesScrollNum) > 9)
 				{
 					break;
 				}
 				TextPos.Y += 24;
 				spriteBatch.DrawString(Tuffy, myline, TextPos, Color.Black, 0, TuffyCenter, 1, SpriteEffects.None, 0.5f);
-				temp ++;
+				lineIndex ++;
 			}
 			spriteBatch.End();
 		}
@@ -583,17 +580,17 @@ namespace WinSolitaire
 			{
 				// Adding 0.5 before the int cast rounds to the nearest pixel instead of
 				// truncating.
-				int hidden = (int)((float)pp.BackBufferWidth / drawRatio + 0.5f);
-				int offset = (pp.BackBufferHeight - hidden) / 2;
+				int fittedSize = (int)((float)pp.BackBufferWidth / drawRatio + 0.5f);
+				int offset = (pp.BackBufferHeight - fittedSize) / 2;
 				destinationRectangle = new Rectangle(0, offset,
-													 pp.BackBufferWidth, hidden);
+													 pp.BackBufferWidth, fittedSize);
 			}
 			else
 			{
-				int hidden = (int)((float)pp.BackBufferHeight * drawRatio + 0.5f);
-				int offset = (pp.BackBufferWidth - hidden) / 2;
+				int fittedSize = (int)((float)pp.BackBufferHeight * drawRatio + 0.5f);
+				int offset = (pp.BackBufferWidth - fittedSize) / 2;
 				destinationRectangle = new Rectangle(offset, 0,
-													 hidden, pp.BackBufferHeight);
+													 fittedSize, pp.BackBufferHeight);
 
 			}
 
@@ -605,9 +602,9 @@ namespace WinSolitaire
 				destinationRectangle = new Rectangle(0, 0,
 													 preferredWindowWidth,
 													 preferredWindowHeight);
-				Texture2D temp = drawBuffer.GetTexture();
+				Texture2D bufferTexture = drawBuffer.GetTexture();
 				spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Deferred, SaveStateMode.None);
-				spriteBatch.Draw(temp,
+				spriteBatch.Draw(bufferTexture,
 					 destinationRectangle,
 					 destinationRectangle,
 					 Color.White);
@@ -632,7 +629,7 @@ namespace WinSolitaire
 			StandardscreenShift();
 			// 720 is the reference height, so a preferredWindowHeight of 1080 gives a ScaleRatio
 			// of 1.5.
-			ScaleRatio = (float)preferredWindowHeight / 720f;
+			ScaleRatio = (float)preferredWindowHeight / FixedDrawingHeight;
 			SetupMenuBtns();
 		}
 
@@ -642,7 +639,7 @@ namespace WinSolitaire
 			enableWidescreen = true;
 			WidescreenShift();
 			ChangeRes();
-			ScaleRatio = (float)preferredWindowHeight / 720f;
+			ScaleRatio = (float)preferredWindowHeight / FixedDrawingHeight;
 			SetupMenuBtns();
 
 		}
@@ -749,17 +746,17 @@ namespace WinSolitaire
                     return;
                 }
 				MediaPlayer.Volume = GameOptions.MusicVolume * 0.5f;
-				bool temp = true;
+				bool searching = true;
 				int trial = 0;
 				// Up to 10 random picks look for an album with at least one song. If all ten fail,
-				// temp stays true and nothing is played.
-				while (temp)
+				// searching stays true and nothing is played.
+				while (searching)
 				{
 					MusicLibrayAlbum = rand.Next(0, sampleMediaLibrary.Albums.Count);
 
 					if (sampleMediaLibrary.Albums[MusicLibrayAlbum].Songs.Count > 0)
 					{
-						temp = false;
+						searching = false;
 					}
 					trial++;
 					if (trial == 10)
@@ -768,7 +765,7 @@ namespace WinSolitaire
 
 					}
 				}
-				if ((!temp) && (GameOptions.UseMusic))
+				if ((!searching) && (GameOptions.UseMusic))
 				{
 					if (sampleMediaLibrary.Albums.Count == 0)
 					{
@@ -819,15 +816,15 @@ namespace WinSolitaire
 				{
 					return;
 				}
-				bool temp = true;
+				bool searching = true;
 				int limiter = 0;
-				while (temp)
+				while (searching)
 				{
 					MusicLibrayAlbum = rand.Next(0, sampleMediaLibrary.Albums.Count);
 
 					if (sampleMediaLibrary.Albums[MusicLibrayAlbum].Songs.Count > 0)
 					{
-						temp = false;
+						searching = false;
 
 					}
 					limiter++;
