@@ -11,9 +11,7 @@ namespace WinSolitaire
     {
         private Vector2 GetPileCentre(Vector2 myLoc)
         {
-            Vector2 tempPileLoc;
-            tempPileLoc = new Vector2(myLoc.X + 36, myLoc.Y + 48);
-            return tempPileLoc;
+            return new Vector2(myLoc.X + 36, myLoc.Y + 48);
         }
 
         private void WhereIsCursor()
@@ -523,33 +521,33 @@ namespace WinSolitaire
                 }
                     
                 // Move Level 2
-                int ex = CurrentGame.GetTableauPositions();
+                int tableauCount = CurrentGame.GetTableauPositions();
                 // The tests run from the highest position down. Each move lands on a position
-                // already tested, so one press moves exactly one pile. The "ex" bounds stop the
-                // cursor at the last tableau pile in use.
-                if ((NoCursLoc == "Position12") && (ex > 12))
+                // already tested, so one press moves exactly one pile. The tableauCount bounds stop
+                // the cursor at the last tableau pile in use.
+                if ((NoCursLoc == "Position12") && (tableauCount > 12))
                     UpdateNoCurX(ref Position13);
-                if ((NoCursLoc == "Position11") && (ex > 11))
+                if ((NoCursLoc == "Position11") && (tableauCount > 11))
                     UpdateNoCurX(ref Position12);
-                if ((NoCursLoc == "Position10") && (ex > 10))
+                if ((NoCursLoc == "Position10") && (tableauCount > 10))
                     UpdateNoCurX(ref Position11);
-                if ((NoCursLoc == "Position9") && (ex > 9))
+                if ((NoCursLoc == "Position9") && (tableauCount > 9))
                     UpdateNoCurX(ref Position10);
-                if ((NoCursLoc == "Position8") && (ex > 8))
+                if ((NoCursLoc == "Position8") && (tableauCount > 8))
                     UpdateNoCurX(ref Position9);
-                if ((NoCursLoc == "Position7") && (ex > 7))
+                if ((NoCursLoc == "Position7") && (tableauCount > 7))
                     UpdateNoCurX(ref Position8);
-                if ((NoCursLoc == "Position6") && (ex > 6))
+                if ((NoCursLoc == "Position6") && (tableauCount > 6))
                     UpdateNoCurX(ref Position7);
-                if ((NoCursLoc == "Position5") && (ex > 5))
+                if ((NoCursLoc == "Position5") && (tableauCount > 5))
                     UpdateNoCurX(ref Position6);
-                if ((NoCursLoc == "Position4") && (ex > 4))
+                if ((NoCursLoc == "Position4") && (tableauCount > 4))
                     UpdateNoCurX(ref Position5);
-                if ((NoCursLoc == "Position3") && (ex > 3))
+                if ((NoCursLoc == "Position3") && (tableauCount > 3))
                     UpdateNoCurX(ref Position4);
-                if ((NoCursLoc == "Position2") && (ex > 2))
+                if ((NoCursLoc == "Position2") && (tableauCount > 2))
                     UpdateNoCurX(ref Position3);
-                if ((NoCursLoc == "Position1") && (ex > 1))
+                if ((NoCursLoc == "Position1") && (tableauCount > 1))
                     UpdateNoCurX(ref Position2);
                 // The reserve is tested last, so the hop to Position1 is not advanced again by the
                 // Position1 test above.
@@ -718,16 +716,16 @@ namespace WinSolitaire
                     // While dragging onto a downward tableau layout, the cursor drops near the
                     // pile's lower edge at +70. It is raised by 31 (to +39) when more than one
                     // card is held, or by 15 (to +55) when the held card came from the reserve.
-                    int index = 0;
+                    int dragLift = 0;
                     if (HeldNum > 1)
-                        index = 31;
+                        dragLift = 31;
                     if (GetCurrentSelected() == "Reserve")
-                        index = 15;
+                        dragLift = 15;
 
                     if (HeldNum > 1)
-                        Cursor.Y = myPile.Location.Y + 70 - index - ViewY;
+                        Cursor.Y = myPile.Location.Y + 70 - dragLift - ViewY;
                     else if (GetCurrentSelected() == "Reserve")
-                        Cursor.Y = myPile.Location.Y + 70 - index - ViewY;
+                        Cursor.Y = myPile.Location.Y + 70 - dragLift - ViewY;
                     else
                         Cursor.Y = myPile.Location.Y + 70 - ViewY;
                 }

@@ -311,26 +311,26 @@ namespace WinSolitaire
                 }
                 if (DragNDrop == true)
                 {
-                    // Cr lifts the drag cursor. It is 31 when more than one card is held and 15
-                    // when the cards came from the reserve; the reserve value wins when both
+                    // dragLift lifts the drag cursor. It is 31 when more than one card is held and
+                    // 15 when the cards came from the reserve; the reserve value wins when both
                     // apply. Example: with a spacing of 20, 4 cards and 3 held, Y = Location.Y +
                     // 80 + 50 - 31 - ViewY.
-                    int Cr = 0;
+                    int dragLift = 0;
                     if (HeldNum > 1)
                     {
-                        Cr = 31;
+                        dragLift = 31;
                     }
                     if (GetCurrentSelected() == "Reserve")
                     {
-                        Cr = 15;
+                        dragLift = 15;
                     }
                     if (HeldNum > 1)
                     {
-                        Cursor.Y = myPile.Location.Y + TableauCardSpacing * myPile.TotalCards + 50 - Cr - ViewY;
+                        Cursor.Y = myPile.Location.Y + TableauCardSpacing * myPile.TotalCards + 50 - dragLift - ViewY;
                     }
                     else if (GetCurrentSelected() == "Reserve")
                     {
-                        Cursor.Y = myPile.Location.Y + TableauCardSpacing * myPile.TotalCards + 50 - Cr - ViewY;
+                        Cursor.Y = myPile.Location.Y + TableauCardSpacing * myPile.TotalCards + 50 - dragLift - ViewY;
                     }
                     else
                     {
@@ -340,7 +340,7 @@ namespace WinSolitaire
                     // held, the cursor sits as if the pile had 2 cards.
                     if (NoCursLoc == GetCurrentSelected())
                     {
-                        Cursor.Y = myPile.Location.Y + TableauCardSpacing * (myPile.TotalCards - HeldNum) + 50 - Cr - ViewY;
+                        Cursor.Y = myPile.Location.Y + TableauCardSpacing * (myPile.TotalCards - HeldNum) + 50 - dragLift - ViewY;
                     }
                 }
             }
@@ -375,7 +375,7 @@ namespace WinSolitaire
         {
             if (myPile.Name == "Reserve")
             {
-                int LocStore = NoCursYLoc;
+                int startYLoc = NoCursYLoc;
                 if (isDown == true)
                 {
                     // The scan stops at ReserveSize - 1. If no filled slot is found, the cursor
@@ -389,7 +389,7 @@ namespace WinSolitaire
                         }
                         if (NoCursYLoc >= ReserveSize - 1)
                         {
-                            NoCursYLoc = LocStore;
+                            NoCursYLoc = startYLoc;
                             break;
                         }
                     }
@@ -415,7 +415,7 @@ namespace WinSolitaire
                         if (NoCursYLoc == 0)
                         {
 
-                            NoCursYLoc = LocStore;
+                            NoCursYLoc = startYLoc;
                             break;
                         }
                     }
@@ -588,68 +588,68 @@ namespace WinSolitaire
 
         /// <summary>
         /// Moves the cursor on the memory grid. NoCursLvl is the row, counted from 1, and
-        /// NoCursYLoc is the column, counted from 0. MemoryGamePer is the row length and mm is the
-        /// MemDeck index of the row's first card. For "Memory", row 3, column 2 gives index 5 * 2 +
-        /// 2 = 12.
+        /// NoCursYLoc is the column, counted from 0. rowLength is the number of cards in a row and
+        /// rowStart is the MemDeck index of the row's first card. For "Memory", row 3, column 2
+        /// gives index 5 * 2 + 2 = 12.
         /// </summary>
         void NoCurMemory(string direction)
         {
             NoCursYCounter = 0;
             NoCursCounter = 0;
-            int MemoryGamePer = 4;
+            int rowLength = 4;
             if (GameType == "Memory")
             {
-                MemoryGamePer = 5;
+                rowLength = 5;
             }
             if (GameType == "Memory Hard")
             {
-                MemoryGamePer = 8;
+                rowLength = 8;
             }
             // "Ace to King" rows hold 4, 5 and 4 cards, starting at MemDeck indices 0, 4 and 9.
             // That makes 13 cards in all.
             if (NoCursLvl == 1 && GameType == "Ace to King")
             {
-                MemoryGamePer = 4;
+                rowLength = 4;
             }
             if (NoCursLvl == 2 && GameType == "Ace to King")
             {
-                MemoryGamePer = 5;
+                rowLength = 5;
             }
             if (NoCursLvl == 3 && GameType == "Ace to King")
             {
-                MemoryGamePer = 4;
+                rowLength = 4;
             }
-            int mm = 0;
+            int rowStart = 0;
             if (GameType == "Memory")
             {
-                mm = 5 * (NoCursLvl - 1);
+                rowStart = 5 * (NoCursLvl - 1);
             }
             if (GameType == "Memory Hard")
             {
-                mm = 8 * (NoCursLvl - 1);
+                rowStart = 8 * (NoCursLvl - 1);
             }
             if (NoCursLvl == 2 && GameType == "Ace to King")
             {
-                mm = 4;
+                rowStart = 4;
             }
             if (NoCursLvl == 3 && GameType == "Ace to King")
             {
-                mm = 9;
+                rowStart = 9;
             }
             if (direction == "Right")
             {
                 // Left and right stop at the row edges and never wrap to another row.
-                if (NoCursYLoc + 1 >= MemoryGamePer) { return; }
+                if (NoCursYLoc + 1 >= rowLength) { return; }
                 NoCursYLoc++;
-                Cursor.X = MemDeck[NoCursYLoc + mm].Location.X + 36;
-                Cursor.Y = MemDeck[NoCursYLoc + mm].Location.Y + 36;
+                Cursor.X = MemDeck[NoCursYLoc + rowStart].Location.X + 36;
+                Cursor.Y = MemDeck[NoCursYLoc + rowStart].Location.Y + 36;
             }
             if (direction == "Left")
             {
                 if (NoCursYLoc - 1 < 0) { return; }
                 NoCursYLoc--;
-                Cursor.X = MemDeck[NoCursYLoc + mm].Location.X + 36;
-                Cursor.Y = MemDeck[NoCursYLoc + mm].Location.Y + 36;
+                Cursor.X = MemDeck[NoCursYLoc + rowStart].Location.X + 36;
+                Cursor.Y = MemDeck[NoCursYLoc + rowStart].Location.Y + 36;
             }
             if (direction == "Down")
             {
@@ -657,28 +657,28 @@ namespace WinSolitaire
                 // memory games. The highest reachable rows are therefore 3 and 4.
                 if (GameType == "Ace to King" && NoCursLvl > 2) { return; }
                 if (GameType == "Memory" || GameType == "Memory Hard") { if (NoCursLvl > 3) { return; } }
-                // mm is recomputed for the row below before NoCursLvl is raised.
+                // rowStart is recomputed for the row below before NoCursLvl is raised.
                 if (GameType == "Memory")
                 {
-                    mm = 5 * (NoCursLvl);
+                    rowStart = 5 * (NoCursLvl);
                 }
                 if (GameType == "Memory Hard")
                 {
-                    mm = 8 * (NoCursLvl);
+                    rowStart = 8 * (NoCursLvl);
                 }
                 if (NoCursLvl + 1 == 2 && GameType == "Ace to King")
                 {
-                    mm = 4;
+                    rowStart = 4;
                 }
                 if (NoCursLvl + 1 == 3 && GameType == "Ace to King")
                 {
-                    mm = 9;
+                    rowStart = 9;
                 }
                 if (GameType == "Memory" || GameType == "Memory Hard")
                 {
                     NoCursLvl++;
-                    Cursor.X = MemDeck[NoCursYLoc + mm].Location.X + 36;
-                    Cursor.Y = MemDeck[NoCursYLoc + mm].Location.Y + 36;
+                    Cursor.X = MemDeck[NoCursYLoc + rowStart].Location.X + 36;
+                    Cursor.Y = MemDeck[NoCursYLoc + rowStart].Location.Y + 36;
                 }
                 else
                 {
@@ -694,21 +694,21 @@ namespace WinSolitaire
                     {
                         NoCursYLoc = 4;
                     }
-                    int TheLoc = 0;
+                    int deckIndex = 0;
                     if (NoCursLvl == 1 && GameType == "Ace to King")
                     {
-                        TheLoc = NoCursYLoc;
+                        deckIndex = NoCursYLoc;
                     }
                     if (NoCursLvl == 2 && GameType == "Ace to King")
                     {
-                        TheLoc = 4 + NoCursYLoc;
+                        deckIndex = 4 + NoCursYLoc;
                     }
                     if (NoCursLvl == 3 && GameType == "Ace to King")
                     {
-                        TheLoc = 9 + NoCursYLoc;
+                        deckIndex = 9 + NoCursYLoc;
                     }
-                    Cursor.X = MemDeck[TheLoc].Location.X + 36;
-                    Cursor.Y = MemDeck[TheLoc].Location.Y + 36;
+                    Cursor.X = MemDeck[deckIndex].Location.X + 36;
+                    Cursor.Y = MemDeck[deckIndex].Location.Y + 36;
 
                 }
             }
@@ -717,27 +717,27 @@ namespace WinSolitaire
                 if (NoCursLvl == 1) { return; }
                 if (GameType == "Memory")
                 {
-                    mm = 5 * (NoCursLvl - 2);
+                    rowStart = 5 * (NoCursLvl - 2);
                 }
                 if (GameType == "Memory Hard")
                 {
-                    mm = 8 * (NoCursLvl - 2);
+                    rowStart = 8 * (NoCursLvl - 2);
                 }
                 if (NoCursLvl - 1 == 2 && GameType == "Ace to King")
                 {
-                    mm = 4;
+                    rowStart = 4;
                 }
                 if (NoCursLvl - 1 == 1 && GameType == "Ace to King")
                 {
-                    mm = 0;
+                    rowStart = 0;
                 }
                 if (GameType == "Memory" || GameType == "Memory Hard")
                 {
                     NoCursLvl--;
                     // The row start is computed from the already lowered NoCursLvl. For example,
                     // "Memory Hard" going up from row 3 to row 2 reads index NoCursYLoc + 8.
-                    Cursor.X = MemDeck[NoCursYLoc + MemoryGamePer * (NoCursLvl - 1)].Location.X + 36;
-                    Cursor.Y = MemDeck[NoCursYLoc + MemoryGamePer * (NoCursLvl - 1)].Location.Y + 36;
+                    Cursor.X = MemDeck[NoCursYLoc + rowLength * (NoCursLvl - 1)].Location.X + 36;
+                    Cursor.Y = MemDeck[NoCursYLoc + rowLength * (NoCursLvl - 1)].Location.Y + 36;
                 }
                 else
                 {
@@ -752,21 +752,21 @@ namespace WinSolitaire
                     {
                         NoCursYLoc = 3;
                     }
-                    int TheLoc = 0;
+                    int deckIndex = 0;
                     if (NoCursLvl == 1 && GameType == "Ace to King")
                     {
-                        TheLoc = NoCursYLoc;
+                        deckIndex = NoCursYLoc;
                     }
                     if (NoCursLvl == 2 && GameType == "Ace to King")
                     {
-                        TheLoc = 4 + NoCursYLoc;
+                        deckIndex = 4 + NoCursYLoc;
                     }
                     if (NoCursLvl == 3 && GameType == "Ace to King")
                     {
-                        TheLoc = 9 + NoCursYLoc;
+                        deckIndex = 9 + NoCursYLoc;
                     }
-                    Cursor.X = MemDeck[TheLoc].Location.X + 36;
-                    Cursor.Y = MemDeck[TheLoc].Location.Y + 36;
+                    Cursor.X = MemDeck[deckIndex].Location.X + 36;
+                    Cursor.Y = MemDeck[deckIndex].Location.Y + 36;
                 }
             }
         }
@@ -861,10 +861,10 @@ namespace WinSolitaire
                 {
 
                     NoCursLoc = ChosenPile;
-                    CardPile TempCursLoc = GetPile(NoCursLoc);
+                    CardPile targetPile = GetPile(NoCursLoc);
                     // The cursor enters the chosen pile on its last card.
-                    NoCursYLoc = TempCursLoc.TotalCards ;
-                    UpdateNoCurX(ref TempCursLoc);
+                    NoCursYLoc = targetPile.TotalCards ;
+                    UpdateNoCurX(ref targetPile);
                     NoCursYCounter = 0;
                     NoCursLvl = 2;
                     return true;
@@ -972,8 +972,8 @@ namespace WinSolitaire
             {
 
                 NoCursLoc = ChosenPile;
-                CardPile TempCursLoc = GetPile(NoCursLoc);
-                UpdateNoCurLvl1(ref TempCursLoc);
+                CardPile targetPile = GetPile(NoCursLoc);
+                UpdateNoCurLvl1(ref targetPile);
                 NoCursYCounter = 0;
                 NoCursLvl = 1;
                 return true;

@@ -23,7 +23,7 @@ namespace WinSolitaire
 
             // Stays 0 only if no sector test matches. The six ranges below cover 0 to 360, so any
             // input that passes the dead-zone check gets a sector from 1 to 6.
-            int IntRadPress = 0; // Center
+            int pressedSector = 0; // Center
 
             float MyLeftX;
             float MyLeftY;
@@ -57,9 +57,9 @@ namespace WinSolitaire
                 MyAngle = MathHelper.ToDegrees((float)MyAngle);
 
                 // A zero component makes the quadrant formulas divide by zero, giving infinity or
-                // NaN. These overrides set exact axis angles instead. Line 54 runs after 52, so a
-                // centred stick (both zero, reached only via the d-pad) ends at 0 before the d-pad
-                // overrides.
+                // NaN. These overrides set exact axis angles instead. The X == 0 override runs
+                // after the Y == 0 one, so a centred stick (both zero, reached only via the d-pad)
+                // ends at 0 before the d-pad overrides.
                 if (PadState.ThumbSticks.Left.Y == 0 && PadState.ThumbSticks.Left.X >= 0) MyAngle = 90;
                 if (PadState.ThumbSticks.Left.Y == 0 && PadState.ThumbSticks.Left.X < 0) MyAngle = 270;
                 if (PadState.ThumbSticks.Left.Y >= 0 && PadState.ThumbSticks.Left.X == 0) MyAngle = 0;
@@ -82,12 +82,12 @@ namespace WinSolitaire
 
                 // Six 60-degree sectors offset by 30 degrees. Up wraps across 0, so it needs the
                 // OR test.
-                if (MyAngle >= 30 && MyAngle < 90) IntRadPress = 1; // Right
-                if (MyAngle >= 90 && MyAngle < 150) IntRadPress = 2; // Down Right
-                if (MyAngle >= 150 && MyAngle < 210) IntRadPress = 3; // Down
-                if (MyAngle >= 210 && MyAngle < 270) IntRadPress = 4; // Down Left
-                if (MyAngle >= 270 && MyAngle < 330) IntRadPress = 5; // Left
-                if (MyAngle >= 330 || MyAngle < 30) IntRadPress = 6; // Up
+                if (MyAngle >= 30 && MyAngle < 90) pressedSector = 1; // Right
+                if (MyAngle >= 90 && MyAngle < 150) pressedSector = 2; // Down Right
+                if (MyAngle >= 150 && MyAngle < 210) pressedSector = 3; // Down
+                if (MyAngle >= 210 && MyAngle < 270) pressedSector = 4; // Down Left
+                if (MyAngle >= 270 && MyAngle < 330) pressedSector = 5; // Left
+                if (MyAngle >= 330 || MyAngle < 30) pressedSector = 6; // Up
 
                 // While the game-type page is shown the radial menu is pinned to entry 3. The
                 // return comes before the sound, so stick motion stays silent here.
@@ -99,10 +99,10 @@ namespace WinSolitaire
 
                 // The click sound plays only when the sector changes, not on every frame the stick
                 // is held.
-                if (IntRadPress != RadMenuIndex)
+                if (pressedSector != RadMenuIndex)
                 {
                     AddSoundCue("BtnDown", DateTime.Now);
-                    RadMenuIndex = IntRadPress;
+                    RadMenuIndex = pressedSector;
                 }
 
 
@@ -275,12 +275,12 @@ namespace WinSolitaire
         /// </summary>
         private void ABtnTest()
         {
-            string PressTest;
+            string pressedPile;
 
-            PressTest = SelectionTest();
+            pressedPile = SelectionTest();
 
             // Clicking empty space clears the selection and the reserve card index.
-            if (PressTest == "none")
+            if (pressedPile == "none")
             {
                 ReserveNumber = -1;
                 UpdateSelected("none");
@@ -288,7 +288,7 @@ namespace WinSolitaire
             }
             // Stock and empty-space clicks are handled before the drag-and-drop check, so they
             // still work when drag-and-drop is enabled but no drag is active.
-            if (PressTest == "Stock")
+            if (pressedPile == "Stock")
             {
                 ReserveNumber = -1;
                 StockClick();
@@ -303,7 +303,7 @@ namespace WinSolitaire
                 ReserveNumber = -1;
                 return;
             }
-            if (PressTest == "Waste")
+            if (pressedPile == "Waste")
             {
                 ReserveNumber = -1;
                 // Waste is a move target only when something else is selected. Otherwise it
@@ -322,31 +322,31 @@ namespace WinSolitaire
             }
             // Pile names must match exactly. At most one test below succeeds, and each returns as
             // soon as it handles the name.
-            if (CursorPosTest(PressTest, "Position1") == true) return;
-            if (CursorPosTest(PressTest, "Position2") == true) return;
-            if (CursorPosTest(PressTest, "Position3") == true) return;
-            if (CursorPosTest(PressTest, "Position4") == true) return;
-            if (CursorPosTest(PressTest, "Position5") == true) return;
-            if (CursorPosTest(PressTest, "Position6") == true) return;
-            if (CursorPosTest(PressTest, "Position7") == true) return;
-            if (CursorPosTest(PressTest, "Position8") == true) return;
-            if (CursorPosTest(PressTest, "Position9") == true) return;
-            if (CursorPosTest(PressTest, "Position10") == true) return;
-            if (CursorPosTest(PressTest, "Position11") == true) return;
-            if (CursorPosTest(PressTest, "Position12") == true) return;
-            if (CursorPosTest(PressTest, "Position13") == true) return;
-            if (CursorStoreTest(PressTest, "Storage1") == true) return;
-            if (CursorStoreTest(PressTest, "Storage2") == true) return;
-            if (CursorStoreTest(PressTest, "Storage3") == true) return;
-            if (CursorStoreTest(PressTest, "Storage4") == true) return;
-            if (CursorFTest(PressTest, "F1Pile") == true) return;
-            if (CursorFTest(PressTest, "F2Pile") == true) return;
-            if (CursorFTest(PressTest, "F3Pile") == true) return;
-            if (CursorFTest(PressTest, "F4Pile") == true) return;
-            if (CursorFTest(PressTest, "F5Pile") == true) return;
-            if (CursorFTest(PressTest, "F6Pile") == true) return;
-            if (CursorFTest(PressTest, "F7Pile") == true) return;
-            if (CursorFTest(PressTest, "F8Pile") == true) return;
+            if (CursorPosTest(pressedPile, "Position1") == true) return;
+            if (CursorPosTest(pressedPile, "Position2") == true) return;
+            if (CursorPosTest(pressedPile, "Position3") == true) return;
+            if (CursorPosTest(pressedPile, "Position4") == true) return;
+            if (CursorPosTest(pressedPile, "Position5") == true) return;
+            if (CursorPosTest(pressedPile, "Position6") == true) return;
+            if (CursorPosTest(pressedPile, "Position7") == true) return;
+            if (CursorPosTest(pressedPile, "Position8") == true) return;
+            if (CursorPosTest(pressedPile, "Position9") == true) return;
+            if (CursorPosTest(pressedPile, "Position10") == true) return;
+            if (CursorPosTest(pressedPile, "Position11") == true) return;
+            if (CursorPosTest(pressedPile, "Position12") == true) return;
+            if (CursorPosTest(pressedPile, "Position13") == true) return;
+            if (CursorStoreTest(pressedPile, "Storage1") == true) return;
+            if (CursorStoreTest(pressedPile, "Storage2") == true) return;
+            if (CursorStoreTest(pressedPile, "Storage3") == true) return;
+            if (CursorStoreTest(pressedPile, "Storage4") == true) return;
+            if (CursorFTest(pressedPile, "F1Pile") == true) return;
+            if (CursorFTest(pressedPile, "F2Pile") == true) return;
+            if (CursorFTest(pressedPile, "F3Pile") == true) return;
+            if (CursorFTest(pressedPile, "F4Pile") == true) return;
+            if (CursorFTest(pressedPile, "F5Pile") == true) return;
+            if (CursorFTest(pressedPile, "F6Pile") == true) return;
+            if (CursorFTest(pressedPile, "F7Pile") == true) return;
+            if (CursorFTest(pressedPile, "F8Pile") == true) return;
         }
 
         /// <summary>
@@ -548,9 +548,7 @@ namespace WinSolitaire
         private void CursorUpdate()
         {
 
-            bool BypassCursor = UpdateNoCursor();
-
-            if (BypassCursor == true) return;
+            if (UpdateNoCursor() == true) return;
             
             float tmpMoveX;
             float tmpMoveY;

@@ -23,13 +23,13 @@ namespace WinSolitaire
         /// nothing selected it picks up cards from this pile. For a pick-up it sets BaseCard,
         /// PileSelection and the grab offset DnDPos.
         /// </summary>
-        private bool PositionSelTest(ref CardPile myPile, int myInt)
+        private bool PositionSelTest(ref CardPile myPile, int myPileNum)
         {
             //returns True when drag or space bar is down, False otherwise
 
             bool match = false;
             // Positions beyond the current game's tableau count are never hit.
-            if (myInt > CurrentGame.GetTableauPositions()) { return false; }
+            if (myPileNum > CurrentGame.GetTableauPositions()) { return false; }
 
             
             int VertDelta = TableauCardSpacing;
@@ -42,7 +42,7 @@ namespace WinSolitaire
                 if (CurrentGame.GetTableauStyle() == "Down")
                 {
                     if (myTest.X > myPile.Location.X && myTest.X < myPile.Location.X + 73 &&
-                        TableauPositions >= myInt &&
+                        TableauPositions >= myPileNum &&
                                            Cursor.Y > (myPile.Location.Y - 30 - ViewY) && Cursor.Y < (276 + (myPile.TotalCards + 2) * VertDelta - ViewY))
                     {
                         match = true;
@@ -51,7 +51,7 @@ namespace WinSolitaire
                 if (CurrentGame.GetTableauStyle() == "Right")
                 {
                     if (myTest.Y > myPile.Location.Y && myTest.Y < myPile.Location.Y + 100 &&
-                        TableauPositions >= myInt &&
+                        TableauPositions >= myPileNum &&
                                            myTest.X > myPile.Location.X && myTest.X < myPile.Location.X + ((myPile.TotalCards + 2) * VertDelta) + 72)
                     {
                         match = true;
@@ -78,7 +78,7 @@ namespace WinSolitaire
                 if (CurrentGame.GetTableauStyle() == "Down")
                 {
                     if (Cursor.X > myPile.Location.X && Cursor.X < myPile.Location.X + 71 &&
-                        TableauPositions >= myInt &&
+                        TableauPositions >= myPileNum &&
                                 Cursor.Y > (myPile.Location.Y - 30 - ViewY)  && Cursor.Y < (276 + (myPile.TotalCards + 2) * VertDelta - ViewY))
                     {
                         match = true;
@@ -88,7 +88,7 @@ namespace WinSolitaire
                 if (CurrentGame.GetTableauStyle() == "Right")
                 {
                     if (Cursor.Y > myPile.Location.Y - ViewY && Cursor.Y < myPile.Location.Y + 100 - ViewY &&
-                        TableauPositions >= myInt &&
+                        TableauPositions >= myPileNum &&
                                Cursor.X > myPile.Location.X && Cursor.X < myPile.Location.X + ((myPile.TotalCards  + 1) * VertDelta) + 72)
                     {
                         match = true;
@@ -188,11 +188,11 @@ namespace WinSolitaire
         /// Storage piles are one card deep, so only the top card (PackOrder[0]) can be taken. The
         /// hit box is the card's full 71 by 96 area.
         /// </summary>
-        private bool StorageSelTest(ref CardPile myPile, int myInt)
+        private bool StorageSelTest(ref CardPile myPile, int myPileNum)
         {
             //returns True when drag or space bar is down, False otherwise
 
-            if (Cursor.X > myPile.Location.X && Cursor.X < myPile.Location.X + 71 && StoragePositions >= myInt &&
+            if (Cursor.X > myPile.Location.X && Cursor.X < myPile.Location.X + 71 && StoragePositions >= myPileNum &&
                                            Cursor.Y > myPile.Location.Y && Cursor.Y < myPile.Location.Y + 96)
             {
                 if (GetCurrentSelected() != "none" && GetCurrentSelected() != myPile.Name)
@@ -208,9 +208,9 @@ namespace WinSolitaire
             { return false; }
         }
 
-        private bool FoundationSelTest(ref CardPile myPile, int myInt)
+        private bool FoundationSelTest(ref CardPile myPile, int myPileNum)
         {
-            if (FoundationPositions < myInt) { return false; }
+            if (FoundationPositions < myPileNum) { return false; }
             // A RightSpread foundation grows rightward by 71 per card. The wide box is only a drop
             // target, so it applies only when some other pile is selected.
             if ((CurrentGame.GetFoundationStyle() == "RightSpread")
@@ -264,23 +264,23 @@ namespace WinSolitaire
             if (myPile.TotalCards == 0) { return -1; } //no positions w/ 0 cards
             if (myPile.TotalCards == 1) { return 0; } //only 1 card
 
-            // y counts cards whose status is below 3. These are laid out first and cannot start a
-            // pick-up, so the scan begins just past them.
-            int x = 0;
-            int y = 0;
-            for (; x < myPile.TotalCards; x++)
-            { if (myPile.PackStatus[x] < 3) { y++; } }
-            x = myPile.TotalCards - y - 1;
+            // lowStatusCount counts cards whose status is below 3. These are laid out first and
+            // cannot start a pick-up, so the scan begins just past them.
+            int index = 0;
+            int lowStatusCount = 0;
+            for (; index < myPile.TotalCards; index++)
+            { if (myPile.PackStatus[index] < 3) { lowStatusCount++; } }
+            index = myPile.TotalCards - lowStatusCount - 1;
             int VertChange = TableauCardSpacing;
-            // For example, take spacing 20 and 5 cards with 2 below status 3. Then y is 2, x
-            // starts at 2 and myBound is 220. A cursor at 220–240 gives 2, and 240–260 gives 1.
-            // The top card gets the full 91-pixel face, so 260–351 gives 0.
-            int myBound = 180 + (y * VertChange);
-            while (x > 0)
+            // For example, take spacing 20 and 5 cards with 2 below status 3. Then lowStatusCount
+            // is 2, index starts at 2 and myBound is 220. A cursor at 220–240 gives 2, and 240–260
+            // gives 1. The top card gets the full 91-pixel face, so 260–351 gives 0.
+            int myBound = 180 + (lowStatusCount * VertChange);
+            while (index > 0)
             {
-                if (Cursor.Y > (myBound - ViewY) && Cursor.Y < (myBound + VertChange - ViewY)) { return x; }
+                if (Cursor.Y > (myBound - ViewY) && Cursor.Y < (myBound + VertChange - ViewY)) { return index; }
                 myBound = myBound + VertChange;
-                x--;
+                index--;
             }
             //looping should end at 0
             if (Cursor.Y > (myBound - ViewY) && Cursor.Y < (myBound + 91 - ViewY)) { return 0; }
@@ -300,28 +300,28 @@ namespace WinSolitaire
 
             if (Stock.TotalCards == 0) { return; } //do nothing feature
 
-            int x = 0;
+            int dealtCount = 0;
             // StockDealCard returns 0 once the stock runs out mid-line. The positions that did
-            // receive a card are therefore always Position1 through Position x.
-            if ((TableauPositions >= 1)) { x = x + StockDealCard(ref Position1); }
-            if ((TableauPositions >= 2)) { x = x + StockDealCard(ref Position2); }
-            if ((TableauPositions >= 3)) { x = x + StockDealCard(ref Position3); }
-            if ((TableauPositions >= 4)) { x = x + StockDealCard(ref Position4); }
-            if ((TableauPositions >= 5)) { x = x + StockDealCard(ref Position5); }
-            if ((TableauPositions >= 6)) { x = x + StockDealCard(ref Position6); }
-            if ((TableauPositions >= 7)) { x = x + StockDealCard(ref Position7); }
-            if ((TableauPositions >= 8)) { x = x + StockDealCard(ref Position8); }
-            if ((TableauPositions >= 9)) { x = x + StockDealCard(ref Position9); }
-            if ((TableauPositions >= 10)) { x = x + StockDealCard(ref Position10); }
-            if ((TableauPositions >= 11)) { x = x + StockDealCard(ref Position11); }
-            if ((TableauPositions >= 12)) { x = x + StockDealCard(ref Position12); }
-            if ((TableauPositions >= 13)) { x = x + StockDealCard(ref Position13); }
+            // receive a card are therefore always Position1 through Position dealtCount.
+            if ((TableauPositions >= 1)) { dealtCount = dealtCount + StockDealCard(ref Position1); }
+            if ((TableauPositions >= 2)) { dealtCount = dealtCount + StockDealCard(ref Position2); }
+            if ((TableauPositions >= 3)) { dealtCount = dealtCount + StockDealCard(ref Position3); }
+            if ((TableauPositions >= 4)) { dealtCount = dealtCount + StockDealCard(ref Position4); }
+            if ((TableauPositions >= 5)) { dealtCount = dealtCount + StockDealCard(ref Position5); }
+            if ((TableauPositions >= 6)) { dealtCount = dealtCount + StockDealCard(ref Position6); }
+            if ((TableauPositions >= 7)) { dealtCount = dealtCount + StockDealCard(ref Position7); }
+            if ((TableauPositions >= 8)) { dealtCount = dealtCount + StockDealCard(ref Position8); }
+            if ((TableauPositions >= 9)) { dealtCount = dealtCount + StockDealCard(ref Position9); }
+            if ((TableauPositions >= 10)) { dealtCount = dealtCount + StockDealCard(ref Position10); }
+            if ((TableauPositions >= 11)) { dealtCount = dealtCount + StockDealCard(ref Position11); }
+            if ((TableauPositions >= 12)) { dealtCount = dealtCount + StockDealCard(ref Position12); }
+            if ((TableauPositions >= 13)) { dealtCount = dealtCount + StockDealCard(ref Position13); }
             BackIndex = BackIndex + 1;
             BackCount = 0;
             BackStore[1, BackIndex] = "StockLineDeal";
             // The undo count is stored here, and UndoStockDealLine relies on it to know how many
             // positions to take back.
-            BackNumStore[BackIndex] = x;
+            BackNumStore[BackIndex] = dealtCount;
         }
 
         /// <summary>
@@ -331,21 +331,21 @@ namespace WinSolitaire
         private void UndoStockDealLine()
         {
             //BackNumStore holds the number of cards to remove from the line
-            int x = BackNumStore[BackIndex];
+            int dealtCount = BackNumStore[BackIndex];
 
-            if ((TableauPositions >= 13) && (x > 12)) { UndoStockDealCard(ref Position13); }
-            if ((TableauPositions >= 12) && (x > 11)) { UndoStockDealCard(ref Position12); }
-            if ((TableauPositions >= 11) && (x > 10)) { UndoStockDealCard(ref Position11); }
-            if ((TableauPositions >= 10) && (x > 9)) { UndoStockDealCard(ref Position10); }
-            if ((TableauPositions >= 9) && (x > 8)) { UndoStockDealCard(ref Position9); }
-            if ((TableauPositions >= 8) && (x > 7)) { UndoStockDealCard(ref Position8); }
-            if ((TableauPositions >= 7) && (x > 6)) { UndoStockDealCard(ref Position7); }
-            if ((TableauPositions >= 6) && (x > 5)) { UndoStockDealCard(ref Position6); }
-            if ((TableauPositions >= 5) && (x > 4)) { UndoStockDealCard(ref Position5); }
-            if ((TableauPositions >= 4) && (x > 3)) { UndoStockDealCard(ref Position4); }
-            if ((TableauPositions >= 3) && (x > 2)) { UndoStockDealCard(ref Position3); }
-            if ((TableauPositions >= 2) && (x > 1)) { UndoStockDealCard(ref Position2); }
-            if ((TableauPositions >= 1) && (x > 0)) { UndoStockDealCard(ref Position1); }
+            if ((TableauPositions >= 13) && (dealtCount > 12)) { UndoStockDealCard(ref Position13); }
+            if ((TableauPositions >= 12) && (dealtCount > 11)) { UndoStockDealCard(ref Position12); }
+            if ((TableauPositions >= 11) && (dealtCount > 10)) { UndoStockDealCard(ref Position11); }
+            if ((TableauPositions >= 10) && (dealtCount > 9)) { UndoStockDealCard(ref Position10); }
+            if ((TableauPositions >= 9) && (dealtCount > 8)) { UndoStockDealCard(ref Position9); }
+            if ((TableauPositions >= 8) && (dealtCount > 7)) { UndoStockDealCard(ref Position8); }
+            if ((TableauPositions >= 7) && (dealtCount > 6)) { UndoStockDealCard(ref Position7); }
+            if ((TableauPositions >= 6) && (dealtCount > 5)) { UndoStockDealCard(ref Position6); }
+            if ((TableauPositions >= 5) && (dealtCount > 4)) { UndoStockDealCard(ref Position5); }
+            if ((TableauPositions >= 4) && (dealtCount > 3)) { UndoStockDealCard(ref Position4); }
+            if ((TableauPositions >= 3) && (dealtCount > 2)) { UndoStockDealCard(ref Position3); }
+            if ((TableauPositions >= 2) && (dealtCount > 1)) { UndoStockDealCard(ref Position2); }
+            if ((TableauPositions >= 1) && (dealtCount > 0)) { UndoStockDealCard(ref Position1); }
 
         }
 
@@ -374,8 +374,7 @@ namespace WinSolitaire
                 if (myPile.PackStatus[i + 1] < 2) { break; }
                 DeckCard c1 = ChooseCard(myPile.PackOrder[i]);
                 DeckCard c2 = ChooseCard(myPile.PackOrder[i + 1]);
-                bool match = TestCardOrder(ref c1, ref c2);
-                if (match == false) { break; }
+                if (TestCardOrder(ref c1, ref c2) == false) { break; }
                 else { myPile.PackStatus[i + 1] = 3; }
                 i++;
             }
@@ -417,8 +416,7 @@ namespace WinSolitaire
                 if ((myPile.PackStatus[i + 1] < 2) || (myPile.PackStatus[i + 1] < 2)) { break; }
                 DeckCard c1 = ChooseCard(myPile.PackOrder[i]);
                 DeckCard c2 = ChooseCard(myPile.PackOrder[i + 1]);
-                bool match = TestCardOrder(ref c1, ref c2);
-                if (match == false) { break; }
+                if (TestCardOrder(ref c1, ref c2) == false) { break; }
                 else { myPile.PackStatus[i + 1] = 3; }
                 i++;
             }
@@ -592,18 +590,18 @@ namespace WinSolitaire
         {
             // a quick function to test whether the position is used by the current game
 
-            int i = CurrentGame.GetTableauPositions();
-            if ((i < 13) && (myPos == "Position13")) { return false; }
-            if ((i < 12) && (myPos == "Position12")) { return false; }
-            if ((i < 11) && (myPos == "Position11")) { return false; }
-            if ((i < 10) && (myPos == "Position10")) { return false; }
-            if ((i < 9) && (myPos == "Position9")) { return false; }
-            if ((i < 8) && (myPos == "Position8")) { return false; }
-            if ((i < 7) && (myPos == "Position7")) { return false; }
-            if ((i < 6) && (myPos == "Position6")) { return false; }
-            if ((i < 5) && (myPos == "Position5")) { return false; }
-            if ((i < 4) && (myPos == "Position4")) { return false; }
-            if ((i < 3) && (myPos == "Position3")) { return false; }
+            int tableauCount = CurrentGame.GetTableauPositions();
+            if ((tableauCount < 13) && (myPos == "Position13")) { return false; }
+            if ((tableauCount < 12) && (myPos == "Position12")) { return false; }
+            if ((tableauCount < 11) && (myPos == "Position11")) { return false; }
+            if ((tableauCount < 10) && (myPos == "Position10")) { return false; }
+            if ((tableauCount < 9) && (myPos == "Position9")) { return false; }
+            if ((tableauCount < 8) && (myPos == "Position8")) { return false; }
+            if ((tableauCount < 7) && (myPos == "Position7")) { return false; }
+            if ((tableauCount < 6) && (myPos == "Position6")) { return false; }
+            if ((tableauCount < 5) && (myPos == "Position5")) { return false; }
+            if ((tableauCount < 4) && (myPos == "Position4")) { return false; }
+            if ((tableauCount < 3) && (myPos == "Position3")) { return false; }
             return true;
         }
     }

@@ -19,11 +19,10 @@ namespace WinSolitaire
 	        CardPile TargetPile = this.GetPile(PSel);
 	        CardPile SourcePile = Waste;
 		    DeckCard MoveTo = TargetPile.TopCard;
-	        int NumCrdToMove = 1, tStorage, tPosi, SpacesTotal;
-	        // CanMove is true when tableau building is not allowed, so the whole method exits
-	        // before any pile is examined.
-	        bool CanMove =! CurrentGame.AllowTableauBuliding() ;
-            if (CanMove)
+	        int NumCrdToMove = 1, maxRun, emptyColumns, SpacesTotal;
+	        // When tableau building is not allowed, the whole method exits before any pile is
+	        // examined.
+            if (!CurrentGame.AllowTableauBuliding())
             {
                 /* tableau building not allowed leave now */
                 return(false);
@@ -193,7 +192,7 @@ namespace WinSolitaire
                 // columns.
                 if (this.GameType == "FreeCell")
                 {
-                    tStorage = 0;
+                    maxRun = 0;
                     SpacesTotal = 0;
                     if (this.Storage1.TotalCards == 0)
                     {
@@ -212,45 +211,45 @@ namespace WinSolitaire
                         SpacesTotal += 1;
                     }
                     // This value is replaced below and not read before that.
-                    tStorage = SpacesTotal + 1;
-                    tPosi = 0;
+                    maxRun = SpacesTotal + 1;
+                    emptyColumns = 0;
                     // An empty column that is itself the target does not count as spare space.
                     if ((this.Position1.TotalCards == 0) & (TargetPile.Name != "Position1"))
                     {
-                        tPosi += 1;
+                        emptyColumns += 1;
                     }
                     if ((this.Position2.TotalCards == 0) & (TargetPile.Name != "Position2"))
                     {
-                        tPosi += 1;
+                        emptyColumns += 1;
                     }
                     if ((this.Position3.TotalCards == 0) & (TargetPile.Name != "Position3"))
                     {
-                        tPosi += 1;
+                        emptyColumns += 1;
                     }
                     if ((this.Position4.TotalCards == 0) & (TargetPile.Name != "Position4"))
                     {
-                        tPosi += 1;
+                        emptyColumns += 1;
                     }
                     if ((this.Position5.TotalCards == 0) & (TargetPile.Name != "Position5"))
                     {
-                        tPosi += 1;
+                        emptyColumns += 1;
                     }
                     if ((this.Position6.TotalCards == 0) & (TargetPile.Name != "Position6"))
                     {
-                        tPosi += 1;
+                        emptyColumns += 1;
                     }
                     if ((this.Position7.TotalCards == 0) & (TargetPile.Name != "Position7"))
                     {
-                        tPosi += 1;
+                        emptyColumns += 1;
                     }
                     if ((this.Position8.TotalCards == 0) & (TargetPile.Name != "Position8"))
                     {
-                        tPosi += 1;
+                        emptyColumns += 1;
                     }
                     // Run limit is (empty columns + 1) × (empty cells + 1). Example: 2 empty cells
                     // and 1 spare empty column give (1+1)×(2+1) = 6 cards.
-                    tStorage = (tPosi + 1) * (SpacesTotal + 1);
-                    if (tStorage < NumCrdToMove)
+                    maxRun = (emptyColumns + 1) * (SpacesTotal + 1);
+                    if (maxRun < NumCrdToMove)
                     {
                         // Clears every selection on a refused move so the next click starts fresh.
                         this.UpdateSelected("none");
@@ -1116,7 +1115,7 @@ namespace WinSolitaire
 	        {
 		        myY = (float)((MCardSpeed * Math.Sin(Angle)));
 	        }
-	        myMCard = new MovingCard(new Vector2((float)myXPos, (float)myYPos), new Vector2((float)(myX), (float)(myY)), myDCard.Texture, new Vector2((float)(Math.Abs(myTargetX - myXPos)), (float)(Math.Abs(myTargetY - myYPos))));
+	        myMCard = new MovingCard(new Vector2((float)myXPos, (float)myYPos), new Vector2(myX, myY), myDCard.Texture, new Vector2(Math.Abs(myTargetX - myXPos), Math.Abs(myTargetY - myYPos)));
 	        // Only slot n is written; slots from MCardNum up keep older cards, which the update
 	        // loops skip.
 	        for (int i = 0; i < (M1DeckSize); i++)
@@ -1255,7 +1254,7 @@ namespace WinSolitaire
 	        {
 		        myY = -(float)((MCardSpeed * Math.Sin(Angle)));
 	        }
-	        myMCard = new MovingCard(new Vector2((float)myXPos, (float)myYPos), new Vector2((float)(myX), (float)(myY)), myDCard.Texture, new Vector2((float)(Math.Abs(myTargetX-myXPos)), (float)(Math.Abs(myTargetY-myYPos))));
+	        myMCard = new MovingCard(new Vector2((float)myXPos, (float)myYPos), new Vector2(myX, myY), myDCard.Texture, new Vector2(Math.Abs(myTargetX-myXPos), Math.Abs(myTargetY-myYPos)));
 	        M2Deck[n]=myMCard;
 	        /* Chain them together into an array */
 	        /* M2 array only holds the entire M1 array for a moment*/
@@ -1361,17 +1360,17 @@ namespace WinSolitaire
         private int GetReserveStart()
         {
             /* Start pulling up the Reserve Card Array at this index */
-            int rez, n;
-            rez = 0;
+            int startIndex, n;
+            startIndex = 0;
             for (n = 1; n < ReserveSize; n++)
             {
                 if (Reserve.PackOrder[ReserveSize - n] != "none")
                 {
-                    rez = ReserveSize - n;
-                    return (rez);
+                    startIndex = ReserveSize - n;
+                    return (startIndex);
                 }
             }
-            return (rez);
+            return (startIndex);
         }
         /// <summary>
         /// Maps a card name to its Deck entry. Any name not listed, including "none", returns the
