@@ -101,63 +101,63 @@ namespace WinSolitaire
 
 
             // Load card images
-            string strHD = "CardImages/";
+            string cardFolder = "CardImages/";
 
-            // strHD becomes either "CardImages/HD/" or "CardImages/SD/". For example, with UseHD
+            // cardFolder becomes either "CardImages/HD/" or "CardImages/SD/". For example, with UseHD
             // false the two of hearts loads from "CardImages/SD/TwoH". Only the faces built from
-            // strHD below follow this choice; the faces with literal paths load from the fixed
+            // cardFolder below follow this choice; the faces with literal paths load from the fixed
             // folder they name.
             if (UseHD == true)
-            {strHD = strHD + "HD/"; }
+            {cardFolder = cardFolder + "HD/"; }
             else
-            {strHD = strHD + "SD/"; }
+            {cardFolder = cardFolder + "SD/"; }
 
             Deck.AceH.Texture = content.Load<Texture2D>("CardImages/HD/AceH");
             Deck.AceD.Texture = content.Load<Texture2D>("CardImages/HD/AceD");
             Deck.AceC.Texture = content.Load<Texture2D>("CardImages/HD/AceC");
 
-            Deck.TwoH.Texture = content.Load<Texture2D>(strHD + "TwoH");
-            Deck.TwoD.Texture = content.Load<Texture2D>(strHD + "TwoD");
+            Deck.TwoH.Texture = content.Load<Texture2D>(cardFolder + "TwoH");
+            Deck.TwoD.Texture = content.Load<Texture2D>(cardFolder + "TwoD");
             Deck.TwoS.Texture = content.Load<Texture2D>("CardImages/HD/TwoS");
             Deck.TwoC.Texture = content.Load<Texture2D>("CardImages/HD/TwoC");
 
-            Deck.ThreeH.Texture = content.Load<Texture2D>(strHD + "ThreeH");
-            Deck.ThreeD.Texture = content.Load<Texture2D>(strHD + "ThreeD");
+            Deck.ThreeH.Texture = content.Load<Texture2D>(cardFolder + "ThreeH");
+            Deck.ThreeD.Texture = content.Load<Texture2D>(cardFolder + "ThreeD");
             Deck.ThreeS.Texture = content.Load<Texture2D>("CardImages/HD/ThreeS");
             Deck.ThreeC.Texture = content.Load<Texture2D>("CardImages/HD/ThreeC");
 
-            Deck.FourH.Texture = content.Load<Texture2D>(strHD + "FourH");
-            Deck.FourD.Texture = content.Load<Texture2D>(strHD + "FourD");
+            Deck.FourH.Texture = content.Load<Texture2D>(cardFolder + "FourH");
+            Deck.FourD.Texture = content.Load<Texture2D>(cardFolder + "FourD");
             Deck.FourS.Texture = content.Load<Texture2D>("CardImages/HD/FourS");
             Deck.FourC.Texture = content.Load<Texture2D>("CardImages/HD/FourC");
 
-            Deck.FiveH.Texture = content.Load<Texture2D>(strHD + "FiveH");
-            Deck.FiveD.Texture = content.Load<Texture2D>(strHD + "FiveD");
+            Deck.FiveH.Texture = content.Load<Texture2D>(cardFolder + "FiveH");
+            Deck.FiveD.Texture = content.Load<Texture2D>(cardFolder + "FiveD");
             Deck.FiveS.Texture = content.Load<Texture2D>("CardImages/HD/FiveS");
             Deck.FiveC.Texture = content.Load<Texture2D>("CardImages/HD/FiveC");
 
-            Deck.SixH.Texture = content.Load<Texture2D>(strHD + "SixH");
-            Deck.SixD.Texture = content.Load<Texture2D>(strHD + "SixD");
+            Deck.SixH.Texture = content.Load<Texture2D>(cardFolder + "SixH");
+            Deck.SixD.Texture = content.Load<Texture2D>(cardFolder + "SixD");
             Deck.SixS.Texture = content.Load<Texture2D>("CardImages/HD/SixS");
             Deck.SixC.Texture = content.Load<Texture2D>("CardImages/HD/SixC");
 
-            Deck.SevenH.Texture = content.Load<Texture2D>(strHD + "SevenH");
-            Deck.SevenD.Texture = content.Load<Texture2D>(strHD + "SevenD");
+            Deck.SevenH.Texture = content.Load<Texture2D>(cardFolder + "SevenH");
+            Deck.SevenD.Texture = content.Load<Texture2D>(cardFolder + "SevenD");
             Deck.SevenS.Texture = content.Load<Texture2D>("CardImages/HD/SevenS");
             Deck.SevenC.Texture = content.Load<Texture2D>("CardImages/HD/SevenC");
 
-            Deck.EightH.Texture = content.Load<Texture2D>(strHD + "EightH");
-            Deck.EightD.Texture = content.Load<Texture2D>(strHD + "EightD");
+            Deck.EightH.Texture = content.Load<Texture2D>(cardFolder + "EightH");
+            Deck.EightD.Texture = content.Load<Texture2D>(cardFolder + "EightD");
             Deck.EightS.Texture = content.Load<Texture2D>("CardImages/HD/EightS");
             Deck.EightC.Texture = content.Load<Texture2D>("CardImages/HD/EightC");
 
-            Deck.NineH.Texture = content.Load<Texture2D>(strHD + "NineH");
-            Deck.NineD.Texture = content.Load<Texture2D>(strHD + "NineD");
+            Deck.NineH.Texture = content.Load<Texture2D>(cardFolder + "NineH");
+            Deck.NineD.Texture = content.Load<Texture2D>(cardFolder + "NineD");
             Deck.NineS.Texture = content.Load<Texture2D>("CardImages/HD/NineS");
             Deck.NineC.Texture = content.Load<Texture2D>("CardImages/HD/NineC");
 
-            Deck.TenH.Texture = content.Load<Texture2D>(strHD + "TenH");
-            Deck.TenD.Texture = content.Load<Texture2D>(strHD + "TenD");
+            Deck.TenH.Texture = content.Load<Texture2D>(cardFolder + "TenH");
+            Deck.TenD.Texture = content.Load<Texture2D>(cardFolder + "TenD");
             Deck.TenS.Texture = content.Load<Texture2D>("CardImages/HD/TenS");
             Deck.TenC.Texture = content.Load<Texture2D>("CardImages/HD/TenC");
 
@@ -373,11 +373,9 @@ namespace WinSolitaire
 
         private float HorizPixelToPersp(float HPix)
         {   // Converts horizontal pixel count to perspective depth.
-            double HPersp;
             // This divisor is marginally below 360, so the result is a hair larger than HPix /
             // 360. For example, 71 pixels gives about 0.19722 units.
-            HPersp = HPix / 359.9999550000056;
-            HPix = (float)HPersp;
+            HPix = (float)(HPix / 359.9999550000056);
             return HPix;
         }
 
@@ -418,8 +416,8 @@ namespace WinSolitaire
             // The half extents of a 71 × 96 pixel card are about 0.1333 units vertically and about
             // 0.0986 units horizontally. The thickness, 0.025 units, is fixed in world units
             // rather than derived from pixels.
-            float vertDepth = (VertPixelToPersp(96)) / 2F;
-            float horizDepth = (HorizPixelToPersp(71)) / 2F;
+            float halfHeight = (VertPixelToPersp(96)) / 2F;
+            float halfWidth = (HorizPixelToPersp(71)) / 2F;
             float depth = 0.025f;
 
             vertexDeclaration = new VertexDeclaration(graphics.GraphicsDevice, VertexPositionNormalTexture.VertexElements);
@@ -429,15 +427,15 @@ namespace WinSolitaire
             // -depth with the same texture coordinates. Positive x is paired with texture u = 0,
             // so the image's left edge sits on +x. All normals point Forward whichever face they
             // belong to.
-            pointList[0] = new VertexPositionNormalTexture(new Vector3(horizDepth, vertDepth, 0), Vector3.Forward, topLeft);
-            pointList[1] = new VertexPositionNormalTexture(new Vector3(-horizDepth, vertDepth, 0), Vector3.Forward, topRight);
-            pointList[2] = new VertexPositionNormalTexture(new Vector3(-horizDepth, -vertDepth, 0), Vector3.Forward, bottomRight);
-            pointList[3] = new VertexPositionNormalTexture(new Vector3(horizDepth, -vertDepth, 0), Vector3.Forward, bottomLeft);
+            pointList[0] = new VertexPositionNormalTexture(new Vector3(halfWidth, halfHeight, 0), Vector3.Forward, topLeft);
+            pointList[1] = new VertexPositionNormalTexture(new Vector3(-halfWidth, halfHeight, 0), Vector3.Forward, topRight);
+            pointList[2] = new VertexPositionNormalTexture(new Vector3(-halfWidth, -halfHeight, 0), Vector3.Forward, bottomRight);
+            pointList[3] = new VertexPositionNormalTexture(new Vector3(halfWidth, -halfHeight, 0), Vector3.Forward, bottomLeft);
 
-            pointList[4] = new VertexPositionNormalTexture(new Vector3(horizDepth, vertDepth, -depth), Vector3.Forward, topLeft);
-            pointList[5] = new VertexPositionNormalTexture(new Vector3(-horizDepth, vertDepth, -depth), Vector3.Forward, topRight);
-            pointList[6] = new VertexPositionNormalTexture(new Vector3(-horizDepth, -vertDepth, -depth), Vector3.Forward, bottomRight);
-            pointList[7] = new VertexPositionNormalTexture(new Vector3(horizDepth, -vertDepth, -depth), Vector3.Forward, bottomLeft);
+            pointList[4] = new VertexPositionNormalTexture(new Vector3(halfWidth, halfHeight, -depth), Vector3.Forward, topLeft);
+            pointList[5] = new VertexPositionNormalTexture(new Vector3(-halfWidth, halfHeight, -depth), Vector3.Forward, topRight);
+            pointList[6] = new VertexPositionNormalTexture(new Vector3(-halfWidth, -halfHeight, -depth), Vector3.Forward, bottomRight);
+            pointList[7] = new VertexPositionNormalTexture(new Vector3(halfWidth, -halfHeight, -depth), Vector3.Forward, bottomLeft);
 
             // The buffer holds exactly the eight vertices, and every index in the triangle lists
             // must stay in the range 0 to 7.

@@ -120,23 +120,23 @@ namespace WinSolitaire
             GameWon = true;
             Player1.IncreaseWon();
             ShowLeaderboard = true;
-            Vector2 VPCenter;
+            Vector2 CenPageTopLeft;
 
             if (enableWidescreen)
             {
-                VPCenter = new Vector2(390, 124);
+                CenPageTopLeft = new Vector2(390, 124);
             }
             else
             {
                 // Centres a 500 wide board in the viewport. For example, a VPW of 1280 gives an X
                 // of (1280 - 500) / 2 = 390, the same X the widescreen branch uses as a constant.
-                VPCenter = new Vector2((VPW - 500f) / 2f, 124);
+                CenPageTopLeft = new Vector2((VPW - 500f) / 2f, 124);
             }
 
             // The cursor is placed 247 to the right of the board's left edge at height 410. The
             // mouse is then moved to match, scaled by ScaleRatio, so the hardware pointer lines up
             // with the logical cursor.
-            Cursor = new Vector2(VPCenter.X + 247, 410);
+            Cursor = new Vector2(CenPageTopLeft.X + 247, 410);
             Mouse.SetPosition((int)(Cursor.X * ScaleRatio), (int)(Cursor.Y * ScaleRatio));
             ScoreGame();
             // WinnerTimer starts at 100 and the game timer is paused, so play time stops counting
@@ -509,7 +509,7 @@ namespace WinSolitaire
         //Foundation Comparison Test
         private bool FTransferTest(ref CardPile DestPile, ref DeckCard myMovingCard, ref CardPile MovingPile)
         {
-            bool ValueMatch1 = false;
+            bool ValueMatch = false;
             if (M2Pile != "none")
             {
                 return false;
@@ -632,7 +632,7 @@ namespace WinSolitaire
             {
                 if (myMovingCard.Rank != F1Base)
                 {
-                    ValueMatch1 = true;
+                    ValueMatch = true;
                 }
 
             }
@@ -641,7 +641,7 @@ namespace WinSolitaire
             {
                 if (myMovingCard.Rank != F2Base)
                 {
-                    ValueMatch1 = true;
+                    ValueMatch = true;
                 }
 
             }
@@ -650,7 +650,7 @@ namespace WinSolitaire
             {
                 if (myMovingCard.Rank != F3Base)
                 {
-                    ValueMatch1 = true;
+                    ValueMatch = true;
                 }
 
             }
@@ -659,7 +659,7 @@ namespace WinSolitaire
             {
                 if (myMovingCard.Rank != F4Base)
                 {
-                    ValueMatch1 = true;
+                    ValueMatch = true;
                 }
 
             }
@@ -668,7 +668,7 @@ namespace WinSolitaire
             {
                 if (myMovingCard.Rank != F5Base)
                 {
-                    ValueMatch1 = true;
+                    ValueMatch = true;
                 }
 
             }
@@ -677,7 +677,7 @@ namespace WinSolitaire
             {
                 if (myMovingCard.Rank != F6Base)
                 {
-                    ValueMatch1 = true;
+                    ValueMatch = true;
                 }
 
             }
@@ -686,7 +686,7 @@ namespace WinSolitaire
             {
                 if (myMovingCard.Rank != F7Base)
                 {
-                    ValueMatch1 = true;
+                    ValueMatch = true;
                 }
 
             }
@@ -695,14 +695,14 @@ namespace WinSolitaire
             {
                 if (myMovingCard.Rank != F8Base)
                 {
-                    ValueMatch1 = true;
+                    ValueMatch = true;
                 }
 
             }
 
-            if ((DestPile.TopCard.Rank == (myMovingCard.Rank - 1)) && (ValueMatch1 != false))
+            if ((DestPile.TopCard.Rank == (myMovingCard.Rank - 1)) && (ValueMatch != false))
             {
-                ValueMatch1 = true;
+                ValueMatch = true;
             }
             else
             {
@@ -713,7 +713,7 @@ namespace WinSolitaire
                     return true;
                 }
 
-                ValueMatch1 = false;
+                ValueMatch = false;
             }
 
             // Under FirstDealt, a base card of the recorded suit is accepted on any of F2 to F8
@@ -840,7 +840,7 @@ namespace WinSolitaire
 
             }
 
-            return ValueMatch1;
+            return ValueMatch;
         }
 
         /// <summary>
@@ -851,21 +851,21 @@ namespace WinSolitaire
         /// </summary>
         private void OsmosisFoundationSort(ref CardPile myPile)
         {
-            string[] Orders = new string[13];
+            string[] OrderCopy = new string[13];
             int i;
             for (i = 0; i < myPile.TotalCards; i++)
             {
-                Orders[i] = myPile.PackOrder[i];
+                OrderCopy[i] = myPile.PackOrder[i];
             }
 
             int InsertPos = 0;
             for (i = 1; i < 14; i++)
             {
-                for (int l = myPile.TotalCards - 1; l >= 0; l--)
+                for (int CardNum = myPile.TotalCards - 1; CardNum >= 0; CardNum--)
                 {
-                    if (ChooseCard(Orders[l]).Rank == i)
+                    if (ChooseCard(OrderCopy[CardNum]).Rank == i)
                     {
-                        myPile.PackOrder[InsertPos] = Orders[l];
+                        myPile.PackOrder[InsertPos] = OrderCopy[CardNum];
                         InsertPos++;
                         break;
                     }
@@ -1040,7 +1040,7 @@ namespace WinSolitaire
             bool DPileFirstCard = false;
             int i;
             int NumberOfCardsToTransfer = 1;
-            int UncheckByNum = -1;
+            int JokerSwapRank = -1;
             if (SPile == "Stock")
             {
                 return;
@@ -1056,12 +1056,12 @@ namespace WinSolitaire
                 // A "Joker" entry is paired with the swap entry just before it. That entry's rank
                 // gives the joker's position, at TotalCards minus the rank, where the real card
                 // goes back.
-                UncheckByNum = BackNumStore[BackIndex - 1];
+                JokerSwapRank = BackNumStore[BackIndex - 1];
                 BackStore[0, BackIndex] = "none";
                 BackStore[1, BackIndex] = "none";
                 BackStore[2, BackIndex] = "none";
                 BackNumStore[BackIndex] = 0;
-                UncheckByNum = BackNumStore[BackIndex - 1];
+                JokerSwapRank = BackNumStore[BackIndex - 1];
                 BackIndex--;
                 DPile = BackStore[1, BackIndex];
                 SPile = BackStore[0, BackIndex];
@@ -1070,7 +1070,7 @@ namespace WinSolitaire
                 // Puts the swapped card back on the origin and restores the joker in its
                 // foundation slot. The top joker is then removed by shifting the pile down one
                 // place.
-                StartPile.TopCard = ChooseCard(DestinationPile.PackOrder[DestinationPile.TotalCards - UncheckByNum]);
+                StartPile.TopCard = ChooseCard(DestinationPile.PackOrder[DestinationPile.TotalCards - JokerSwapRank]);
                 if (BackStore[2, BackIndex] == "TurnOne")
                 {
                     StartPile.PackStatus[0] = 0;
@@ -1095,7 +1095,7 @@ namespace WinSolitaire
                 // A status of 3 is written for every card returned to a pile. TurnOne and TurnTwo
                 // set the status of the card that was on top before the return.
                 StartPile.PackStatus[0] = 3;
-                DestinationPile.PackOrder[DestinationPile.TotalCards - UncheckByNum] = "Joker";
+                DestinationPile.PackOrder[DestinationPile.TotalCards - JokerSwapRank] = "Joker";
                 DestinationPile.TotalCards--;
                 for (i = 0; i <= DestinationPile.TotalCards; i++)
                 {
@@ -1237,7 +1237,7 @@ namespace WinSolitaire
             BackIndex--;
             ViewYMax = GetViewYMax();
             // An undone joker swap stops here, without a penalty or a second undo.
-            if (UncheckByNum != -1)
+            if (JokerSwapRank != -1)
             {
                 return;
             }

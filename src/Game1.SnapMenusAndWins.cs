@@ -21,12 +21,12 @@ namespace WinSolitaire
         {
             // "Used" means a shoulder button already acted once for this hold, so nothing more
             // happens this frame.
-            String DHeld = GetDPadResult ();
+            String DPadResult = GetDPadResult ();
             String DpadHeld;
-            if (DHeld != "none") {
-                if (DHeld == "Used") { return; }
+            if (DPadResult != "none") {
+                if (DPadResult == "Used") { return; }
                 // "Used" indicates L/R Shoulder button has already been activated once
-                DpadHeld = DHeld;
+                DpadHeld = DPadResult;
             } // End If
             else {
                 // With no D-pad direction, the thumbstick drives the menu through an accumulator,
@@ -287,18 +287,18 @@ namespace WinSolitaire
             Boolean shifted = false;
             // Shift is found in a first pass so it applies to every key pressed in the same frame,
             // whatever order the keys are listed in.
-            foreach (Keys Key0 in KeyState.GetPressedKeys()) {
-                if (Key0 == Keys.LeftShift || Key0 == Keys.RightShift) 
+            foreach (Keys HeldKey in KeyState.GetPressedKeys()) {
+                if (HeldKey == Keys.LeftShift || HeldKey == Keys.RightShift) 
                 { shifted = true; } // End If
             } // End Foreach
-            foreach (Keys Key1 in KeyState.GetPressedKeys()) {
+            foreach (Keys PressedKey in KeyState.GetPressedKeys()) {
                 // A key counts as new only if it was not already down last frame. This stops a
                 // held key from repeating into the name.
                 Boolean NewPress = true;
-                foreach (Keys Key2 in OldKeyState.GetPressedKeys()) 
-                    { if (Key1 == Key2) { NewPress = false; } } // End Foreach
-                string myString = Key1.ToString();
-                Keys myNewKey = Key1;
+                foreach (Keys OldKey in OldKeyState.GetPressedKeys()) 
+                    { if (PressedKey == OldKey) { NewPress = false; } } // End Foreach
+                string myString = PressedKey.ToString();
+                Keys myNewKey = PressedKey;
                 myString = TestKeyString(myString, ref myNewKey);
                 // Escape cancels profile entry and returns the name to the "none" sentinel.
                 if (myNewKey == Keys.Escape) {
@@ -320,15 +320,15 @@ namespace WinSolitaire
                 // Any other key whose name is longer than one character, such as an arrow, Caps
                 // Lock or a function key, adds nothing.
                 if (myString.Length > 1) { myString = ""; }
-                if (Key1 == Keys.LeftShift) { myString = ""; }
-                if (Key1 == Keys.RightShift) { myString = ""; }
+                if (PressedKey == Keys.LeftShift) { myString = ""; }
+                if (PressedKey == Keys.RightShift) { myString = ""; }
                 // Key names come back in upper case, such as "A", so without Shift they are
                 // lowered. Digits are unaffected.
                 if (!shifted) { myString = myString.ToLower(); }
                 if (NewPress) { NewProfileString += myString; }
                 // Enter ends input even when nothing is typed. A profile is only created when the
                 // name is not the "none" sentinel.
-                if (Key1 == Keys.Enter) {
+                if (PressedKey == Keys.Enter) {
                     EnableKeys = false;
                     ProfileName = NewProfileString;
                     if (ProfileName != "none") {
@@ -814,8 +814,8 @@ namespace WinSolitaire
             // Leaderboard
             ShowLeaderboard = true; 
             // The cursor goes to the board's OK, as for a card game's win.
-            Vector2 VPCenter = (enableWidescreen) ? new Vector2(390f, 124f) : new Vector2((VPW - 500f) / 2f, 124f);
-            Cursor = new Vector2(VPCenter.X + 247f, 410f);
+            Vector2 CenPageTopLeft = (enableWidescreen) ? new Vector2(390f, 124f) : new Vector2((VPW - 500f) / 2f, 124f);
+            Cursor = new Vector2(CenPageTopLeft.X + 247f, 410f);
             Mouse.SetPosition((int)(Cursor.X * ScaleRatio), (int)(Cursor.Y * ScaleRatio));
             // The profile is saved after scoring, so any medal state set in ScoreGame is included.
             Player1.SavePlayer();
@@ -869,17 +869,17 @@ namespace WinSolitaire
                     return;
                 } // End If
             int NewHS = 9;
-            bool TieFound = true;
+            bool KeepClimbing = true;
             // The new position is found by walking up from the bottom. A higher score, or an equal
             // score with a lower time, outranks the entry. For example, with scores 50, 40, 40
             // (times 90 and 120 for the two 40s), a 40 in 100 seconds lands between them.
-            while (TieFound && NewHS >= 0) {
+            while (KeepClimbing && NewHS >= 0) {
                 if (GameScore > HighScoreList.HiScore[NewHS]) { NewHS--; }
                 else if (GameScore == HighScoreList.HiScore[NewHS] &&
                     GameTime < HighScoreList.Time[NewHS]) { NewHS--; }
-                else { TieFound = false; }
+                else { KeepClimbing = false; }
                 if (NewHS == -1) {
-                    if (TieFound) { TieFound = false; }
+                    if (KeepClimbing) { KeepClimbing = false; }
                 }
             } // End While
             // The walk stops one slot above the insert point, so the increment gives the position

@@ -133,8 +133,8 @@ namespace WinSolitaire
             graphics.PreferredBackBufferHeight = preferredWindowHeight;
             graphics.PreparingDeviceSettings += new EventHandler<PreparingDeviceSettingsEventArgs>(PreparingDeviceSettings);
             graphics.ApplyChanges();
-            VPW = (int)preferredWindowWidth;
-            VPH = (int)preferredWindowHeight;
+            VPW = preferredWindowWidth;
+            VPH = preferredWindowHeight;
         }
         /// <summary>
         /// Allows the game to perform any initialization it needs to before starting to run.
@@ -238,29 +238,29 @@ namespace WinSolitaire
         {
             // This copies PIndex into a local value that is always one of the four player slots,
             // and defaults to PlayerIndex.One.
-            PlayerIndex PIndAttache = PlayerIndex.One;
+            PlayerIndex gamerIndex = PlayerIndex.One;
             if (PIndex == PlayerIndex.One)
             {
-                PIndAttache = PlayerIndex.One;
+                gamerIndex = PlayerIndex.One;
             }
             if (PIndex == PlayerIndex.Two)
             {
-                PIndAttache = PlayerIndex.Two;
+                gamerIndex = PlayerIndex.Two;
             }
             if (PIndex == PlayerIndex.Three)
             {
-                PIndAttache = PlayerIndex.Three;
+                gamerIndex = PlayerIndex.Three;
             }
             if (PIndex == PlayerIndex.Four)
             {
-                PIndAttache = PlayerIndex.Four;
+                gamerIndex = PlayerIndex.Four;
             }
             // Making sure player has signed in
-            SignedInGamer SIG = Gamer.SignedInGamers[PIndAttache];
+            SignedInGamer signedInGamer = Gamer.SignedInGamers[gamerIndex];
 
             // With no gamer signed in on this controller, the start screen stays up and the
             // sign-in guide opens. Nothing below runs until a later call finds a signed-in gamer.
-            if (SIG == null)
+            if (signedInGamer == null)
             {
                 ShowStart = true;
                 Guide.ShowSignIn(1, false);
@@ -272,8 +272,7 @@ namespace WinSolitaire
                 // the collection reports no gamers at all.
                 if (Gamer.SignedInGamers.Count >= 1)
                 {
-                    SignedInGamer gsif = Gamer.SignedInGamers[PIndAttache];
-                    ProfileName = gsif.Gamertag;
+                    ProfileName = Gamer.SignedInGamers[gamerIndex].Gamertag;
                 }
                 else
                 {

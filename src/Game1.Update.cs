@@ -128,8 +128,8 @@ namespace WinSolitaire
 
             // The presence mode is set every frame for every signed-in gamer, so a gamer who signs
             // in later picks it up as well.
-            foreach (SignedInGamer sg in Gamer.SignedInGamers)
-                sg.Presence.PresenceMode = (GamerPresenceMode)37;
+            foreach (SignedInGamer signedInGamer in Gamer.SignedInGamers)
+                signedInGamer.Presence.PresenceMode = (GamerPresenceMode)37;
 
             // MenuExpansion counts up from 0 and stops at -1 after five frames; -1 means idle, and
             // any other value is a frame of the opening animation.
@@ -841,8 +841,8 @@ namespace WinSolitaire
                 {
                     // The cursor is placed relative to a 500-wide panel, centred on the viewport
                     // unless widescreen is on, where it starts at a fixed x of 390.
-                    Vector2 vector = (enableWidescreen) ? new Vector2(390f, 124f) : new Vector2((VPW - 500f) / 2f, 124f);
-                    Cursor = new Vector2(vector.X + 247f, 410f);
+                    Vector2 panelOrigin = (enableWidescreen) ? new Vector2(390f, 124f) : new Vector2((VPW - 500f) / 2f, 124f);
+                    Cursor = new Vector2(panelOrigin.X + 247f, 410f);
                     Mouse.SetPosition((int)(Cursor.X * ScaleRatio), (int)(Cursor.Y * ScaleRatio));
                 }
             }
@@ -1028,7 +1028,7 @@ namespace WinSolitaire
                     if (F8Pile.Selected)
                         pile = F8Pile;
 
-                    int sNum = 0;
+                    int slotIndex = 0;
 
                     // Only one card is lifted from the reserve or the waste.
                     if (HeldPile == "Reserve" || HeldPile == "Waste")
@@ -1044,9 +1044,9 @@ namespace WinSolitaire
                         myMCard = new MovingCard(new Vector2(0f, 0f), new Vector2(1f, 1f), deckCard.Texture, new Vector2(-1f, -1f));
 
                         if (CurrentGame.GetReserveLayout() == "HorizontalSpread")
-                            DnDPos = new Vector2((float)(Cursor.X - (Reserve.Location.X + (ReserveNumber * 40))), (float)(Cursor.Y - Reserve.Location.Y));
+                            DnDPos = new Vector2(Cursor.X - (Reserve.Location.X + (ReserveNumber * 40)), Cursor.Y - Reserve.Location.Y);
                         else
-                            DnDPos = new Vector2((float)(Cursor.X - Reserve.Location.X), (float)(Cursor.Y - (Reserve.Location.Y + (ReserveNumber * 24))));
+                            DnDPos = new Vector2(Cursor.X - Reserve.Location.X, Cursor.Y - (Reserve.Location.Y + (ReserveNumber * 24)));
 
                         M1Deck[0] = myMCard;
                         UpdateMPile();
@@ -1056,18 +1056,18 @@ namespace WinSolitaire
 
                     // Cards are copied top first: slot 0 gets PackOrder[MCardNum - 1], and so on
                     // down to PackOrder[0]. Slots at or beyond M1DeckSize are left unfilled.
-                    while (sNum < MCardNum)
+                    while (slotIndex < MCardNum)
                     {
-                        DeckCard deckCard = ChooseCard(pile.PackOrder[(MCardNum - (sNum + 1))]);
+                        DeckCard deckCard = ChooseCard(pile.PackOrder[(MCardNum - (slotIndex + 1))]);
                         myMCard = new MovingCard(new Vector2(0f, 0f), new Vector2(1f, 1f), deckCard.Texture, new Vector2(-1f, -1f));
 
                         for (int i = 0; i < M1DeckSize; i++)
                         {
-                            if (sNum == i)
+                            if (slotIndex == i)
                                 M1Deck[i] = myMCard;
                         }
 
-                        sNum++;
+                        slotIndex++;
                     }
 
                     if (M1Deck[0] != null)

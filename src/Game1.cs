@@ -316,33 +316,33 @@ namespace WinSolitaire
         #region Get Memory Pos
 
         /// <summary>
-        /// Maps a card index to its grid cell. A row holds aa + 1 cards: 5 in Memory and 8 in
+        /// Maps a card index to its grid cell. A row holds lastColumn + 1 cards: 5 in Memory and 8 in
         /// Memory Hard. Columns are 100 apart and rows 105 apart.
         /// </summary>
         private Vector2 GetMemCardPos(int n, Vector2 StartPosition)
         {
-            int yl = 0;
-            int aa;
+            int row = 0;
+            int lastColumn;
 
             if (GameType == "Memory Hard")
             {
-                aa = 7;
+                lastColumn = 7;
             }
             else
             {
-                aa = 4;
+                lastColumn = 4;
             }
 
-            // This loop works like a division, with n ending as the column and yl as the row.
+            // This loop works like a division, with n ending as the column and row as the row number.
             // Example in Memory: n = 12 becomes 7 with row 1, then 2 with row 2, so the card sits
             // at (X + 200, Y + 210).
-            while (n > aa)
+            while (n > lastColumn)
             {
-                n = n - (aa + 1);
-                yl++;
+                n = n - (lastColumn + 1);
+                row++;
             }
                                
-            return new Vector2(StartPosition.X + n * 100, StartPosition.Y + yl * 105);
+            return new Vector2(StartPosition.X + n * 100, StartPosition.Y + row * 105);
         }
 
         #endregion
@@ -356,18 +356,18 @@ namespace WinSolitaire
         private void OrganiseA2K()
         {
             //set up pairs
-            int[] UsedInt = new int[13];
+            int[] cardUsed = new int[13];
 
             int PairCount = 0;
             while (PairCount < 13)
             {
                 // The draw is retried until it hits a free slot. The loop always ends, but later
                 // numbers can take several tries as fewer slots remain free.
-                int v = rand.Next(0, 13);
-                if (UsedInt[v] == 0)
+                int cardIndex = rand.Next(0, 13);
+                if (cardUsed[cardIndex] == 0)
                 {
-                    MemDeck[v].PairNum = PairCount;
-                    UsedInt[v] = 1;
+                    MemDeck[cardIndex].PairNum = PairCount;
+                    cardUsed[cardIndex] = 1;
                     PairCount++;
                 }
             }
@@ -414,16 +414,16 @@ namespace WinSolitaire
 
             for (pc = 0; pc < NumOfCards; pc++)
             {
-                int rn = -1;
+                int pairNum = -1;
                 // GenPairNum returns -1 when its random pick is already used twice, so the draw
                 // repeats. The loop always ends, because a value with a free slot remains until
                 // all cards have been dealt.
-                while (rn == -1)
+                while (pairNum == -1)
                 {
-                    rn = GenPairNum();
+                    pairNum = GenPairNum();
                 }
 
-                SetPairNum(pc, rn);
+                SetPairNum(pc, pairNum);
                 
             }
         }
@@ -431,49 +431,49 @@ namespace WinSolitaire
 
         #region Set Pair Num
         /// <summary>
-        /// Sets both the face texture and the pair number of card myX. Pair numbers here are
+        /// Sets both the face texture and the pair number of the card at cardIndex. Pair numbers here are
         /// one-based. Memory maps the values 1 to 10 and Memory Hard maps 1 to 16.
         /// </summary>
-        private void SetPairNum(int myX, int myY)
+        private void SetPairNum(int cardIndex, int pairNum)
         {
             if (GameType == "Memory")
             {
-                if (myY == 1) { MemDeck[myX].Face = Deck.AceD.Texture; }
-                if (myY == 2) { MemDeck[myX].Face = Deck.KingS.Texture; }
-                if (myY == 3) { MemDeck[myX].Face = Deck.QueenH.Texture; }
-                if (myY == 4) { MemDeck[myX].Face = Deck.JackC.Texture; }
-                if (myY == 5) { MemDeck[myX].Face = Deck.TenD.Texture; }
-                if (myY == 6) { MemDeck[myX].Face = Deck.NineS.Texture; }
-                if (myY == 7) { MemDeck[myX].Face = Deck.EightH.Texture; }
-                if (myY == 8) { MemDeck[myX].Face = Deck.SevenC.Texture; }
-                if (myY == 9) { MemDeck[myX].Face = Deck.SixD.Texture; }
-                if (myY == 10) { MemDeck[myX].Face = Deck.FiveS.Texture; }
+                if (pairNum == 1) { MemDeck[cardIndex].Face = Deck.AceD.Texture; }
+                if (pairNum == 2) { MemDeck[cardIndex].Face = Deck.KingS.Texture; }
+                if (pairNum == 3) { MemDeck[cardIndex].Face = Deck.QueenH.Texture; }
+                if (pairNum == 4) { MemDeck[cardIndex].Face = Deck.JackC.Texture; }
+                if (pairNum == 5) { MemDeck[cardIndex].Face = Deck.TenD.Texture; }
+                if (pairNum == 6) { MemDeck[cardIndex].Face = Deck.NineS.Texture; }
+                if (pairNum == 7) { MemDeck[cardIndex].Face = Deck.EightH.Texture; }
+                if (pairNum == 8) { MemDeck[cardIndex].Face = Deck.SevenC.Texture; }
+                if (pairNum == 9) { MemDeck[cardIndex].Face = Deck.SixD.Texture; }
+                if (pairNum == 10) { MemDeck[cardIndex].Face = Deck.FiveS.Texture; }
             }
 
             if (GameType == "Memory Hard")
             {
                 // In hard mode a pair is one face drawn twice, so AceH and AceS are separate
                 // pairs. Matching works on PairNum, not on rank.
-                if (myY == 1) { MemDeck[myX].Face = Deck.AceH.Texture; }
-                if (myY == 2) { MemDeck[myX].Face = Deck.AceS.Texture; }
-                if (myY == 3) { MemDeck[myX].Face = Deck.KingH.Texture; }
-                if (myY == 4) { MemDeck[myX].Face = Deck.KingS.Texture; }
-                if (myY == 5) { MemDeck[myX].Face = Deck.QueenH.Texture; }
-                if (myY == 6) { MemDeck[myX].Face = Deck.QueenS.Texture; }
-                if (myY == 7) { MemDeck[myX].Face = Deck.JackH.Texture; }
-                if (myY == 8) { MemDeck[myX].Face = Deck.JackS.Texture; }
-                if (myY == 9) { MemDeck[myX].Face = Deck.TenH.Texture; }
-                if (myY == 10) { MemDeck[myX].Face = Deck.TenS.Texture; }
-                if (myY == 11) { MemDeck[myX].Face = Deck.NineH.Texture; }
-                if (myY == 12) { MemDeck[myX].Face = Deck.NineS.Texture; }
-                if (myY == 13) { MemDeck[myX].Face = Deck.EightH.Texture; }
-                if (myY == 14) { MemDeck[myX].Face = Deck.EightS.Texture; }
-                if (myY == 15) { MemDeck[myX].Face = Deck.SevenH.Texture; }
-                if (myY == 16) { MemDeck[myX].Face = Deck.SevenS.Texture; }
+                if (pairNum == 1) { MemDeck[cardIndex].Face = Deck.AceH.Texture; }
+                if (pairNum == 2) { MemDeck[cardIndex].Face = Deck.AceS.Texture; }
+                if (pairNum == 3) { MemDeck[cardIndex].Face = Deck.KingH.Texture; }
+                if (pairNum == 4) { MemDeck[cardIndex].Face = Deck.KingS.Texture; }
+                if (pairNum == 5) { MemDeck[cardIndex].Face = Deck.QueenH.Texture; }
+                if (pairNum == 6) { MemDeck[cardIndex].Face = Deck.QueenS.Texture; }
+                if (pairNum == 7) { MemDeck[cardIndex].Face = Deck.JackH.Texture; }
+                if (pairNum == 8) { MemDeck[cardIndex].Face = Deck.JackS.Texture; }
+                if (pairNum == 9) { MemDeck[cardIndex].Face = Deck.TenH.Texture; }
+                if (pairNum == 10) { MemDeck[cardIndex].Face = Deck.TenS.Texture; }
+                if (pairNum == 11) { MemDeck[cardIndex].Face = Deck.NineH.Texture; }
+                if (pairNum == 12) { MemDeck[cardIndex].Face = Deck.NineS.Texture; }
+                if (pairNum == 13) { MemDeck[cardIndex].Face = Deck.EightH.Texture; }
+                if (pairNum == 14) { MemDeck[cardIndex].Face = Deck.EightS.Texture; }
+                if (pairNum == 15) { MemDeck[cardIndex].Face = Deck.SevenH.Texture; }
+                if (pairNum == 16) { MemDeck[cardIndex].Face = Deck.SevenS.Texture; }
             }
             
-            // PairNum is set even if no face matched myY, so matching still works by number.
-            MemDeck[myX].PairNum = myY;
+            // PairNum is set even if no face matched pairNum, so matching still works by number.
+            MemDeck[cardIndex].PairNum = pairNum;
         }
         #endregion
 
@@ -484,21 +484,21 @@ namespace WinSolitaire
         /// </summary>
         private int GenPairNum()
         {
-            int xnum = rand.Next(0, NumOfCards / 2);
+            int pairIndex = rand.Next(0, NumOfCards / 2);
                         
-            if (NumUsed[xnum, 0] == false)
+            if (NumUsed[pairIndex, 0] == false)
             {
-                NumUsed[xnum, 0] = true;
+                NumUsed[pairIndex, 0] = true;
                 // The value is shifted up by one so that pair numbers start at 1, as SetPairNum
                 // expects.
-                return xnum + 1;
+                return pairIndex + 1;
             }
             else
             {
-                if (NumUsed[xnum, 1] == false)
+                if (NumUsed[pairIndex, 1] == false)
                 {
-                    NumUsed[xnum, 1] = true;
-                    return xnum + 1;
+                    NumUsed[pairIndex, 1] = true;
+                    return pairIndex + 1;
                 }
             }
 

@@ -62,8 +62,7 @@ namespace WinSolitaire
         /// </summary>
         public void LoadRules()
         {
-            RulesProfile RP = Load();
-            lines = RP.Lines;
+            lines = Load().Lines;
             return;
         }
 
@@ -83,34 +82,34 @@ namespace WinSolitaire
         /// </summary>
         RulesProfile Load()
         {
-            RulesProfile RP = new RulesProfile();
-            string filename;
+            RulesProfile rulesProfile = new RulesProfile();
+            string filePath;
 		    // The file name is built straight from the game name, so names with spaces, such as
 		    // "Klondike by Threes", give file names with spaces. Save builds the name the same
 		    // way, so the two always agree.
 		    string saveFileName = gametype + "Rules.xml";
 
 		    StorageContainer container = device.OpenContainer("WSRules");
-		    filename = Path.Combine(container.Path, saveFileName);
+		    filePath = Path.Combine(container.Path, saveFileName);
 
 		    // A missing file is an expected case, for example before anything has been saved. The
 		    // container still has to be released before returning.
-		    if(!File.Exists(filename)) 
+		    if(!File.Exists(filePath)) 
 		    {
 			    container.Dispose();
-			    return RP;
+			    return rulesProfile;
 		    }
 
 		    // The stream is closed only on the normal path; if Deserialize throws, neither the
 		    // stream nor the container is released here.
-		    FileStream fs = File.Open(filename, FileMode.Open, FileAccess.Read);
+		    FileStream fs = File.Open(filePath, FileMode.Open, FileAccess.Read);
 		    XmlSerializer xs = new XmlSerializer(typeof(RulesProfile));
-		    RP = (RulesProfile)xs.Deserialize(fs);
+		    rulesProfile = (RulesProfile)xs.Deserialize(fs);
 
 		    fs.Close();
 		
 		    container.Dispose();
-		    return RP;
+		    return rulesProfile;
 	    }
 
 	    /// <summary>
@@ -121,27 +120,27 @@ namespace WinSolitaire
 	    {
             lines = SetRules();
 
-            RulesProfile RP = new RulesProfile();
-            RP.Lines = lines;
+            RulesProfile rulesProfile = new RulesProfile();
+            rulesProfile.Lines = lines;
 
-            Save(RP);
+            Save(rulesProfile);
 	    }
 
 	    /// <summary>
 	    /// FileMode.Create truncates an existing file or creates a new one, so a longer earlier
 	    /// file leaves no trailing data.
 	    /// </summary>
-	    void Save(RulesProfile sg)
+	    void Save(RulesProfile rulesProfile)
 	    {
-		    string filename;
+		    string filePath;
 		    string saveFileName = gametype + "Rules.xml";
 
 		    StorageContainer container = device.OpenContainer("WSRules");
-		    filename = Path.Combine(container.Path, saveFileName);
+		    filePath = Path.Combine(container.Path, saveFileName);
 
-		    FileStream fs = File.Open(filename, FileMode.Create);
+		    FileStream fs = File.Open(filePath, FileMode.Create);
 		    XmlSerializer xs = new XmlSerializer(typeof(RulesProfile));
-		    xs.Serialize(fs, sg);
+		    xs.Serialize(fs, rulesProfile);
 
 		    fs.Close();
 		    container.Dispose();

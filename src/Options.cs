@@ -104,27 +104,27 @@ namespace WinSolitaire
         private void LoadOptions()
         {
             // May write to storage: a missing file makes Load save the defaults first.
-            SaveOptions g = Load();
-            usewidescreen = g.usewidescreen;
-            usedragndrop = g.usedragndrop;
-            autologin = g.autologin;
-            autologinname = g.autologinname;
-            disableautoatend = g.disableautoatend;
-            soundfxvolume = g.soundfxvolume;
-            usesoundfx = g.usesoundfx;
-            autonewgame = g.autonewgame;
-            lastgameplayed = g.lastgameplayed;
-            cardback = g.cardback;
-            gamepadspeed = g.gamepadspeed;
+            SaveOptions options = Load();
+            usewidescreen = options.usewidescreen;
+            usedragndrop = options.usedragndrop;
+            autologin = options.autologin;
+            autologinname = options.autologinname;
+            disableautoatend = options.disableautoatend;
+            soundfxvolume = options.soundfxvolume;
+            usesoundfx = options.usesoundfx;
+            autonewgame = options.autonewgame;
+            lastgameplayed = options.lastgameplayed;
+            cardback = options.cardback;
+            gamepadspeed = options.gamepadspeed;
             // A file without this element, or with 0 stored, yields 0, so the default 15 is put
             // back. Other fields get no such repair, so a missing string stays null.
             if (gamepadspeed == 0)
                 gamepadspeed = 15;
-            dndvision = g.dndvision;
-            usemusic = g.usemusic;
-            musicvolume = g.musicvolume;
-            background = g.background;
-            freecursor = g.freecursor;
+            dndvision = options.dndvision;
+            usemusic = options.usemusic;
+            musicvolume = options.musicvolume;
+            background = options.background;
+            freecursor = options.freecursor;
         }
 
 
@@ -161,27 +161,27 @@ namespace WinSolitaire
         /// </summary>
         private SaveOptions UseDefaults()
         {
-            SaveOptions g = new SaveOptions();
+            SaveOptions options = new SaveOptions();
 
-            g.usewidescreen = true;
-            g.usedragndrop = true;
-            g.autologin = false;
-            g.autologinname = "none";
-            g.disableautoatend = false;
-            g.soundfxvolume = 0.5f;
-            g.usesoundfx = true;
-            g.autonewgame = false;
-            g.lastgameplayed = "Klondike";
-            g.cardback = "Renveto";
-            g.gamepadspeed = 15f;
-            g.dndvision = true;
-            g.usemusic = true;
-            g.musicvolume = 0.3f;
-            g.background = "Green Canvas";
-            g.freecursor = true;
+            options.usewidescreen = true;
+            options.usedragndrop = true;
+            options.autologin = false;
+            options.autologinname = "none";
+            options.disableautoatend = false;
+            options.soundfxvolume = 0.5f;
+            options.usesoundfx = true;
+            options.autonewgame = false;
+            options.lastgameplayed = "Klondike";
+            options.cardback = "Renveto";
+            options.gamepadspeed = 15f;
+            options.dndvision = true;
+            options.usemusic = true;
+            options.musicvolume = 0.3f;
+            options.background = "Green Canvas";
+            options.freecursor = true;
 
-            Save(g);
-            return g;
+            Save(options);
+            return options;
         }
 
         /// <summary>
@@ -190,32 +190,32 @@ namespace WinSolitaire
         /// </summary>
         public void OptionsChange()
         {
-            SaveOptions g = new SaveOptions();
-            g.usewidescreen = usewidescreen;
-            g.usedragndrop = usedragndrop;
-            g.autologin = autologin;
-            g.autologinname = autologinname;
-            g.disableautoatend = disableautoatend;
-            g.usesoundfx = usesoundfx;
-            g.soundfxvolume = soundfxvolume;
-            g.autonewgame = autonewgame;
-            g.lastgameplayed = lastgameplayed;
-            g.cardback = cardback;
-            g.gamepadspeed = gamepadspeed;
-            g.dndvision = dndvision;
-            g.usemusic = usemusic;
-            g.musicvolume = musicvolume;
-            g.background = background;
-            g.freecursor = freecursor;
+            SaveOptions options = new SaveOptions();
+            options.usewidescreen = usewidescreen;
+            options.usedragndrop = usedragndrop;
+            options.autologin = autologin;
+            options.autologinname = autologinname;
+            options.disableautoatend = disableautoatend;
+            options.usesoundfx = usesoundfx;
+            options.soundfxvolume = soundfxvolume;
+            options.autonewgame = autonewgame;
+            options.lastgameplayed = lastgameplayed;
+            options.cardback = cardback;
+            options.gamepadspeed = gamepadspeed;
+            options.dndvision = dndvision;
+            options.usemusic = usemusic;
+            options.musicvolume = musicvolume;
+            options.background = background;
+            options.freecursor = freecursor;
 
-            Save(g);
+            Save(options);
         }
 
         /// <summary>
         /// FileMode.Create truncates an existing file, so shorter XML leaves no stale bytes at the
         /// end.
         /// </summary>
-        private void Save(SaveOptions sg)
+        private void Save(SaveOptions options)
         {
             string filename = profile + "GameOptions.xml";
             StorageContainer container = device.OpenContainer("WSOptions");
@@ -225,7 +225,7 @@ namespace WinSolitaire
             FileStream fileStream = File.Open(filenamepath, FileMode.Create);
             // Must serialize the same type that Load deserializes.
             XmlSerializer serializer = new XmlSerializer(typeof(SaveOptions));
-            serializer.Serialize(fileStream, sg);
+            serializer.Serialize(fileStream, options);
             fileStream.Close();
             container.Dispose();
         }

@@ -255,7 +255,7 @@ namespace WinSolitaire
         private PlayerProfile Load()
         {
             // return a new gamerProfile
-            PlayerProfile player = new PlayerProfile();
+            PlayerProfile profile = new PlayerProfile();
             // The file name is built from the player name, e.g. "Player1" gives "Player1WSP.xml".
             // Changing Name therefore changes which file later loads and saves use.
             string fileName = name + "WSP.xml";
@@ -267,18 +267,18 @@ namespace WinSolitaire
                 // The container is disposed on both paths so it is not left open when no file is
                 // found.
                 container.Dispose();
-                return player;
+                return profile;
             }
 
             FileStream stream = File.Open(filePath, FileMode.OpenOrCreate, FileAccess.Read);
             XmlSerializer serializer =
                 new XmlSerializer(typeof(PlayerProfile));
-            player = (PlayerProfile)serializer.Deserialize(stream);
+            profile = (PlayerProfile)serializer.Deserialize(stream);
             stream.Close();
 
             container.Dispose();
 
-            return player;
+            return profile;
         }
         public void SavePlayer()
         {
@@ -287,7 +287,7 @@ namespace WinSolitaire
             PlayerProfile store = new PlayerProfile { playername = name, usedragndrop = usedragndrop, gamesplayed = gamesplayed, gameswon = gameswon, streak = streak, maxstreak = maxstreak, medals = medals};
             Save(store); 
          }
-        private void Save(PlayerProfile sg)
+        private void Save(PlayerProfile profile)
         {
             string fileName = name + "WSP.xml";
             StorageContainer container = device.OpenContainer("WSProfiles");
@@ -296,7 +296,7 @@ namespace WinSolitaire
             FileStream stream = File.Open(filePath, FileMode.Create);
             XmlSerializer serializer =
                 new XmlSerializer(typeof(PlayerProfile));
-            serializer.Serialize(stream, sg);
+            serializer.Serialize(stream, profile);
             stream.Close();
 
             container.Dispose();
